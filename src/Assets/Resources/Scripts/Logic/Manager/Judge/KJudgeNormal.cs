@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class KJudgeNormal : KJudge
+{
+    public KActor			m_target;
+
+    public override void Tick()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class KBalanceMonData
+{
+	public int m_grade;
+	public int m_HP;
+}

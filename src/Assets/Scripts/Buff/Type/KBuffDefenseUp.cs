@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+public class KBuffDefenseUp : KBuff 
+{
+    public override void Init(KUnit unit, float durationTime, List<float> value)
+    {
+        m_type = eBUFF_TYPE.DefenseUp;
+        base.Init(unit, durationTime, value);
+    }
+
+    public override void OnActive()
+    {
+        m_unit.Ablility.m_defense += KUtil.GetPercentValue(m_unit.Ablility.m_defense, m_values[0]);
+    }
+
+    public override void Tick()
+    {
+        if (!m_active)
+            return;
+
+        m_durationTime -= KTime.deltaTime;
+        if (0.0f >= m_durationTime)
+        {
+            m_active = false;
+        }
+    }
+
+    public override void OnDeative()
+    {
+    }
+}

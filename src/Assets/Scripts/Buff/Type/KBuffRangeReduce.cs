@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+public class KDebuffRangeReduce : KBuff 
+{
+    public override void Init(KUnit unit, float durationTime, List<float> value)
+    {
+        m_type = eBUFF_TYPE.RangeReduce;
+        base.Init(unit, durationTime, value);
+    }
+
+    public override void OnActive()
+    {
+        m_unit.Ablility.m_buffAttackRange += m_values[0];
+        KMonoSingletonGeneratable<KDamageFontManager>.Instance.AddBuffFont(m_unit.TM.position, eBUFF_FONT.RANGE_DOWN);
+    }
+
+    public override void Tick()
+    {
+        if (!m_active)
+            return;
+
+        m_durationTime -= KTime.deltaTime;
+        if (0.0f >= m_durationTime)
+        {
+            m_active = false;
+        }
+    }
+
+    public override void OnDeative()
+    {
+        m_unit.Ablility.m_buffAttackRange = 0.0f;
+    }
+};

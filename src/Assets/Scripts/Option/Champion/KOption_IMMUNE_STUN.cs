@@ -1,0 +1,7 @@
+public class KOption_IMMUNE_STUN : KOption
+{
+	public override void ApplyAbility()
+	{
+		m_ability.m_immuneStun = true;
+	}
+}

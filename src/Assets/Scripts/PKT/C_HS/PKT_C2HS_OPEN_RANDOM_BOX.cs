@@ -1,0 +1,33 @@
+using PelveVio;
+using TypeDefine;
+
+namespace HS_C_Packet
+{
+	public class PKT_C2HS_OPEN_RANDOM_BOX
+	{
+		public uint m_taskId;
+		public ulong m_itemId;
+		
+		public PKT_C2HS_OPEN_RANDOM_BOX()
+		{
+		}
+		
+		public PKT_C2HS_OPEN_RANDOM_BOX(ref uint taskId, ref ulong itemId)
+		{
+			m_taskId = taskId;
+			m_itemId = itemId;
+		}
+		
+		public PKT_C2HS_OPEN_RANDOM_BOX( ref PacketReader reader ) : this()
+		{
+			reader.Read(out m_taskId);
+			reader.Read(out m_itemId);
+		}
+		
+		public void Serialize( ref PacketWriter ar )
+		{
+			ar.Write(m_taskId);
+			ar.Write(m_itemId);
+		}
+	};
+}

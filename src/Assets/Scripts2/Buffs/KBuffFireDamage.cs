@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class KBuffFireDamage : KBuff
+{
+    public KBuffFireDamage()
+    {
+    }
+
+    public override void Init(KUnit unit, float durationTime, List<float> value)
+    {
+        m_type = eBUFF_TYPE.FireDamage;
+        base.Init(unit, durationTime, value);
+    }
+
+    public override void OnActive()
+    {
+    }
+
+    public override void Tick()
+    {
+        if (false == m_active)
+        {
+            return;
+        }
+
+        if (false == m_infinity)
+        {
+            m_durationTime -= KTime.deltaTime;
+            if (0 >= m_durationTime)
+            {
+                m_active = false;
+            }
+        }
+    }
+
+    public override void OnDeative()
+    {
+    }
+
+    public override void OnHit(KUnit unit)
+    {
+        float damage = KUtil.GetPercentValue(m_unit.Ablility.Attack, m_values[0]);
+        unit.SetDamage(eELEMENT.FIRE, damage, m_unit.ID, m_unit.Ablility.m_level, false);
+    }
+}

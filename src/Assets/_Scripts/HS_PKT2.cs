@@ -1,0 +1,3 @@
+namespace HS_C_Packet
+{
+}

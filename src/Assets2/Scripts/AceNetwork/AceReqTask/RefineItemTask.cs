@@ -1,0 +1,52 @@
+namespace PelveVio
+{
+    public class RefineItemTask : TransactionTask
+    {
+        private ulong m_itemID;
+
+        public RefineItemTask(ulong itemID)
+            :base(10000ul)
+        {
+            m_itemID = itemID;
+        }
+
+        public override void Start()
+        {
+            if (!KNetwork.Instance.m_hostNet.m_isInitComplete)
+                return;
+
+            KNetwork.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_REFINE_ITEM(Id, m_itemID));
+        }
+
+        public override void Success()
+        {
+            
+        }
+
+        public override void Error()
+        {
+            
+        }
+        public override ETransactionResult Execute(ushort protocol, ref PacketReader reader)
+        {
+            switch ((P2P_PROTOCOL_s)protocol)
+            {
+                case P2P_PROTOCOL_s.PG_HS2C_REFINE_ITEM:
+                    {
+                        var pkt = new HS_C_Packet.PKT_HS2C_REFINE_ITEM(ref reader);
+                        return HANDLE_HS2C_REFINE_ITEM(ref pkt);
+                    }
+                
+                default:
+                    return ETransactionResult.ER_Progress;
+            }
+        }
+
+        public ETransactionResult HANDLE_HS2C_REFINE_ITEM(ref HS_C_Packet.PKT_HS2C_REFINE_ITEM pkt)
+        {
+            KNetwork.Instance.m_hostNet.RPC_HS2C_REFINE_ITEM(ref pkt);
+
+            return ETransactionResult.ER_Done;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FTestFlickerCharacter : MonoBehaviour
+{
+	void Start()
+	{
+		
+	}
+	
+	void Update()
+	{
+        
+    }
+}

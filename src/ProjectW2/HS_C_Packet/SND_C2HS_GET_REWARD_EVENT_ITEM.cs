@@ -1,0 +1,46 @@
+namespace HS_C_Packet
+{
+	public struct SND_C2HS_GET_REWARD_EVENT_ITEM : PelveVio.ISND
+	{
+		public PKT_C2HS_GET_REWARD_EVENT_ITEM		m_pkt;
+		
+        public SND_C2HS_GET_REWARD_EVENT_ITEM
+		( 
+			System.UInt32 tranTaskId
+			, System.UInt64 eventId
+			, System.Int32 dayIndex
+		)
+		{
+			m_pkt = new PKT_C2HS_GET_REWARD_EVENT_ITEM
+			( 
+				ref tranTaskId
+				, ref eventId
+				, ref dayIndex
+			);
+		}
+		
+		#region ISND Members
+
+		public byte		IsEncrypt()
+		{
+			return 1;
+		}
+
+		public int		GetBufferSize()
+		{
+			return 2048;
+		}
+		
+		public void		RPC(ref PelveVio.PacketWriter ar)
+		{
+			System.UInt16 service = 0;
+			ar.Write( service );
+			System.UInt16 protocol = (System.UInt16)HS_C_Constants.eProtocol.PRT_C2HS_GET_REWARD_EVENT_ITEM;
+			ar.Write( protocol );
+
+			m_pkt.Serialize( ref ar );
+		}
+
+		#endregion		
+	}
+}

@@ -1,0 +1,44 @@
+namespace HS_C_Packet
+{
+	public struct SND_C2HS_USE_CUPON : PelveVio.ISND
+	{
+		public PKT_C2HS_USE_CUPON		m_pkt;
+		
+        public SND_C2HS_USE_CUPON
+		( 
+			System.UInt32 tranTaskId
+			, System.String cuponString
+		)
+		{
+			m_pkt = new PKT_C2HS_USE_CUPON
+			( 
+				ref tranTaskId
+				, ref cuponString
+			);
+		}
+		
+		#region ISND Members
+
+		public byte		IsEncrypt()
+		{
+			return 1;
+		}
+
+		public int		GetBufferSize()
+		{
+			return 2048;
+		}
+		
+		public void		RPC(ref PelveVio.PacketWriter ar)
+		{
+			System.UInt16 service = 0;
+			ar.Write( service );
+			System.UInt16 protocol = (System.UInt16)HS_C_Constants.eProtocol.PRT_C2HS_USE_CUPON;
+			ar.Write( protocol );
+
+			m_pkt.Serialize( ref ar );
+		}
+
+		#endregion		
+	}
+}

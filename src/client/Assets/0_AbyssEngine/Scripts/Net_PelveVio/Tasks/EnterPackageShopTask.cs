@@ -1,0 +1,49 @@
+using UnityEngine;
+using PelveVio;
+
+namespace PelveVio
+{
+    public class EnterPackageShopTask : TransactionTask
+    {
+        public EnterPackageShopTask()
+            : base(10000)
+        {
+
+        }
+
+        public override void Start()
+        {
+            if (KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.m_isInitComplete == false)
+            {
+                return;
+            }
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_ENTER_PACKAGE_SHOP(Id));
+        }
+
+        public override void Success()
+        {
+        }
+
+        public override void Error()
+        {
+        }
+
+        public override ETransactionResult Execute(ushort protocol, ref PacketReader reader)
+        {
+            if (protocol == 2506)
+            {
+                HS_C_Packet.PKT_HS2C_ENTER_PACKAGE_SHOP rpc = new HS_C_Packet.PKT_HS2C_ENTER_PACKAGE_SHOP(ref reader);
+                return HANDLE_HS2C_ENTER_PACKAGE_SHOP(ref rpc);
+            }
+
+            return ETransactionResult.ER_Progress;
+        }
+
+        public ETransactionResult HANDLE_HS2C_ENTER_PACKAGE_SHOP(ref HS_C_Packet.PKT_HS2C_ENTER_PACKAGE_SHOP pkt)
+        {
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.RPC_HS2C_ENTER_PACKAGE_SHOP(ref pkt);
+            return ETransactionResult.ER_Done;
+
+        }
+    }
+}

@@ -1,0 +1,7 @@
+public class KConsumableItem : KItem
+{
+	public override eITEM_CATEGORY GetCategory()
+	{
+		return eITEM_CATEGORY.CONSUMABLE;
+	}
+}
