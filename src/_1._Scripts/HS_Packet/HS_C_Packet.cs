@@ -853,6 +853,8 @@ namespace HS_C_Packet
 
 	public class PKT_HS2C_WARP_ENTER_WORLD
 	{
+		public const ushort protocol = 3003;
+
 		public enum Result : byte
 		{
 			SUCCESS,

@@ -40,7 +40,7 @@ public class KNetwork : KMonoSingletonGeneratable<KNetwork>
 		string serverIp;
 		switch (KMonoSingletonGeneratable<KConfig>.Instance.m_targetServer)
 		{
-		case KConfig.eBUILD_TYPE.PELBEVO:
+		case KConfig.eBUILD_TYPE.WOOKWON:
 			serverIp = "192.168.0.2";
 			break;
 
@@ -64,7 +64,11 @@ public class KNetwork : KMonoSingletonGeneratable<KNetwork>
 			serverIp = "192.168.0.6";
 			break;
 		}
+		serverIp = Environment.GetEnvironmentVariable("GAME_FRONT_SERVER") ?? serverIp;
 		ushort serverPort = 20000;
+		string portSetting = Environment.GetEnvironmentVariable("GAME_FRONT_PORT");
+		if (portSetting != null)
+			serverPort = ushort.Parse(portSetting);
 		bool isSuccess = m_frontServerNet.Initialize(serverIp, serverPort);
 	}
 

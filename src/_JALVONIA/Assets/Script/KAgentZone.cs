@@ -184,11 +184,11 @@ public class KAgentZone : MonoBehaviour
 	
 			float bossAttack = data.m_attack;
 			bossMonster.Ablility.m_attackMinDamage = KUtil.GetPercentValue(bossAttack,bossMonData.m_minATK);
-			bossMonster.Ablility.m_attackMinDamage = KUtil.GetPercentValue(bossAttack,bossMonData.m_maxATK);
+			bossMonster.Ablility.m_attackMaxDamage = KUtil.GetPercentValue(bossAttack,bossMonData.m_maxATK);
 
 
 			float bossDefense = data.m_defense;
-			bossMonster.Ablility.m_defense = KUtil.GetPercentValue(bossAttack,bossMonData.m_DEF);
+			bossMonster.Ablility.m_defense = KUtil.GetPercentValue(bossDefense,bossMonData.m_DEF);
 			x = UnityEngine.Random.Range(genPos.x - randomRange,genPos.x + randomRange);
 			z = UnityEngine.Random.Range(genPos.z - randomRange,genPos.z + randomRange);
 		}
@@ -233,10 +233,10 @@ public class KAgentZone : MonoBehaviour
 
 			float bossAttack = data.m_attack;
 			bossMonster.Ablility.m_attackMinDamage = KUtil.GetPercentValue(bossAttack,monData.m_minATK);
-			bossMonster.Ablility.m_attackMinDamage = KUtil.GetPercentValue(bossAttack,monData.m_maxATK);
+			bossMonster.Ablility.m_attackMaxDamage = KUtil.GetPercentValue(bossAttack,monData.m_maxATK);
 
 			float bossDefense = data.m_defense;
-			bossMonster.Ablility.m_defense = KUtil.GetPercentValue(bossAttack,monData.m_DEF);
+			bossMonster.Ablility.m_defense = KUtil.GetPercentValue(bossDefense,monData.m_DEF);
 
 			//추가 버프
 			Dictionary<int, List<KBuffData>> addBuffDatas = new Dictionary<int, List<KBuffData>>();
@@ -301,10 +301,10 @@ public class KAgentZone : MonoBehaviour
 
 			float attack = data.m_attack;
 			monster.Ablility.m_attackMinDamage = KUtil.GetPercentValue(attack,monData.m_minATK);
-			monster.Ablility.m_attackMinDamage = KUtil.GetPercentValue(attack,monData.m_maxATK);
+			monster.Ablility.m_attackMaxDamage = KUtil.GetPercentValue(attack,monData.m_maxATK);
 
 			float defense = data.m_defense;
-			monster.Ablility.m_defense = KUtil.GetPercentValue(attack,monData.m_DEF);
+			monster.Ablility.m_defense = KUtil.GetPercentValue(defense,monData.m_DEF);
 
 
 			//추가 버프

@@ -44,7 +44,7 @@ namespace PelveVio
             m_decryptModule = new Arc4( ref tmpKey, pkt.m_cipherKey.Count );
 
             EnterW2WorldTask task = new EnterW2WorldTask(
-                (uint)WORLD_TYPE.Game,
+                (byte)WORLD_TYPE.Game,
                 KMonoSingletonGeneratable<KConfig>.Instance.m_PID,
                 SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.currentAccount,
                 SystemInfo.deviceUniqueIdentifier
@@ -200,7 +200,7 @@ namespace PelveVio
 
                 if (task != null)
                 {
-                    if (task.Execute((int)protocol, ref reader) == ETransactionResult.ER_Done)
+                    if (task.Execute(protocol, ref reader) == ETransactionResult.ER_Done)
                     {
                         task.Success();
                         task.Close();

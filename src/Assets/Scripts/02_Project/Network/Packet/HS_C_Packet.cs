@@ -238,6 +238,8 @@ namespace HS_C_Packet
 
     public class PKT_HS2C_USER_LOGIN
     {
+        public const ushort protocol = 501;
+
         public enum Result : byte
         {
             SUCCESS = 0,

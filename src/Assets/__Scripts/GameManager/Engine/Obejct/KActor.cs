@@ -171,6 +171,7 @@ public class KActor : MonoBehaviour {
 	void UpdateApply(){
 		for( int i = m_applySequences.Count - 1; i > -1; --i ){
 			KApplySequence seq = m_applySequences[i];
+			seq.m_accumTime += KTime.deltaTime * m_tickScale;
 			for( int j = seq.m_datas.Count - 1; j > -1; --j ){
 				KActionData d = seq.m_datas[j];
 				if( seq.m_accumTime < d.m_time ) continue;

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using PelveVio;
+using TypeDefine;
+
+namespace HS_C_Packet
+{
+	public class PKT_HS2C_GET_MY_ACHIEVEMENT_INFO
+	{
+		public List<TypeDefine.W2AchievementInfo> m_achievementInfo;
+		
+		public PKT_HS2C_GET_MY_ACHIEVEMENT_INFO()
+		{
+			m_achievementInfo = new List<TypeDefine.W2AchievementInfo>();
+		}
+		
+		public PKT_HS2C_GET_MY_ACHIEVEMENT_INFO(ref List<TypeDefine.W2AchievementInfo> achievementInfo)
+		{
+			m_achievementInfo = achievementInfo;
+		}
+		
+		public PKT_HS2C_GET_MY_ACHIEVEMENT_INFO( ref PacketReader reader ) : this()
+		{
+			m_achievementInfo = new List<TypeDefine.W2AchievementInfo>();
+			{
+				UInt16 nCount = 0;
+				reader.Read(out nCount);
+				for (UInt16 i = 0; i < nCount; ++i)
+				{
+					TypeDefine.W2AchievementInfo __value = new TypeDefine.W2AchievementInfo(); __value.UnSerialize( ref reader );
+					m_achievementInfo.Add(__value);
+				}
+			}
+		}
+		
+		public void Serialize( ref PacketWriter ar )
+		{
+			ar.Write((UInt16)m_achievementInfo.Count);
+			foreach (TypeDefine.W2AchievementInfo _value in m_achievementInfo)
+			{
+				TypeDefine.W2AchievementInfo __value = _value;
+				__value.Serialize( ref ar );
+			}
+		}
+	};
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+// 성장 패키지 UI. GrowPackageType은 KPackageManager의 패키지 묶음 번호(packageIdx):
+// 1~4 레벨 달성, 5~6 층 클리어, 7 출석 (KPackageRewardWindow의 탭), 8 용병 패키지.
+public class KGrowPackageUI : MonoBehaviour
+{
+    public enum GrowPackageType
+    {
+        none = 0,
+        level_1,
+        level_2,
+        level_3,
+        level_4,
+        floor_1,
+        floor_2,
+        attendance,
+        mertenary,
+    }
+}

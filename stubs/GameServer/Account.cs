@@ -1,0 +1,393 @@
+// Stand-in for the game's front/host server: the one account it keeps in memory for a run.
+using System;
+using System.Collections.Generic;
+using TypeDefine;
+
+namespace GameServerStandIn
+{
+    // An item the account owns: in storage, in the travel bag, equipped or in a mail.
+    public class ServerItem
+    {
+        public ulong Id;
+        public int Index;           // item table index (an unidentified item keeps the index it will show once identified)
+        public eITEM_TYPE Type;
+        public eITEM_CLASS Class;
+        public int Count = 1;
+        public int Origin = 1;      // W2Item.m_itemOrigen: level the item came with
+        public int Level;           // W2Item.m_itemLevel: times refined
+        public int Performance;
+        public int Performance2;
+        public bool Identified = true;
+        public bool Stack;
+
+        public W2SimpleItem ToSimple()
+        {
+            W2SimpleItem simple = new W2SimpleItem();
+            simple.m_itemId = Id;
+            simple.m_itemClass = (ushort)Class;
+            simple.m_itemType = (ushort)Type;
+            simple.m_itemIndex = (uint)Index;
+            simple.m_itemCount = Count;
+            return simple;
+        }
+
+        public W2Item ToW2Item()
+        {
+            W2Item item = new W2Item();
+            item.m_itemBase = ToSimple();
+            item.m_itemPerformance = Performance;
+            item.m_itemPerformance2 = Performance2;
+            item.m_itemOrigen = Origin;
+            item.m_itemLevel = Level;
+            item.m_isIdentifyed = Identified ? 1 : 0;
+            return item;
+        }
+    }
+
+    public class ServerMail
+    {
+        public ulong Id;
+        public string Title;
+        public string Sender;
+        public string LimitTime;
+        public List<ServerItem> Items = new List<ServerItem>();
+
+        public MailInfo ToMailInfo()
+        {
+            MailInfo info = new MailInfo();
+            info.m_mailId = Id;
+            info.m_title = Title;
+            info.m_sender = Sender;
+            info.m_limiteTime = LimitTime;
+            return info;
+        }
+    }
+
+    public class ServerPackage
+    {
+        public ulong Id;
+        public int Index;
+        public int ReceivedIndex;
+        public DateTime LastReceived;
+
+        public W2PackageInfo ToInfo()
+        {
+            W2PackageInfo info = new W2PackageInfo();
+            info.m_packageID = Id;
+            info.m_packageIndex = Index;
+            info.m_receivedIndex = ReceivedIndex;
+            info.m_lastRecvTime = LastReceived.ToString("yyyy-MM-dd HH:mm:ss");
+            return info;
+        }
+    }
+
+    public class Account
+    {
+        public const int DiamondItem = 900001;
+        public const int GoldItem = 900002;
+        public const int PortalStone = 900003;
+        public const int HpPotion = 900004;
+        public const int IdentifyScroll = 900005;
+        public const int MpPotion = 900006;
+        public const int EnchantStone = 900007;
+        public const int WarpStone = 900008;
+        public const int RandomBox = 8;     // an unidentified item of index 8 opens as a random box (KCharacterWindow)
+
+        public ulong AccountId = 10001;
+        public ulong HeroId = 1;
+        public string Name;                 // null until INIT_NEW_VI: USER_LOGIN then answers NEW_VI
+        public uint HeroIndex = 1;
+        public int Level = 1;
+        public long Exp;
+        public int Gold = 10000;
+        public int Diamonds = 100;
+        public int StorageSlots = 48;
+        public int BagSlots = 12;
+        public int StatPoint;
+        public HeroStatus Status = new HeroStatus();
+        public int PortalFloor = 1;
+        public int CurrentFloor = 1;
+        public int TopFloor;
+        public int TowerClearFloor;
+        public int TowerRewardFloor;
+        public string ChatChannel = string.Empty;
+        public string GameToken = string.Empty;
+        public int OtpKey;
+
+        public List<ServerItem> Storage = new List<ServerItem>();
+        public List<ServerItem> Bag = new List<ServerItem>();
+        public Dictionary<eITEM_SLOT, ServerItem> Equipped = new Dictionary<eITEM_SLOT, ServerItem>();
+        public List<ServerMail> Mails = new List<ServerMail>();
+        public Dictionary<eITEM_CATEGORY, long> EnchantLevels = new Dictionary<eITEM_CATEGORY, long>();
+        public int QuestIndex;
+        public int QuestProgress;
+        public int MonsterKills;
+        public int BossKills;
+        public Dictionary<string, int> AchievementsReceived = new Dictionary<string, int>();
+        public List<ServerPackage> Packages = new List<ServerPackage>();
+        public List<W2EventRecompenseInfo> EventRewards = new List<W2EventRecompenseInfo>();
+        public HashSet<string> UsedCoupons = new HashSet<string>();
+        public HashSet<int> UsedCouponTypes = new HashSet<int>();
+
+        private ulong m_nextId = 1000;
+        private DataTables m_data;
+        private Random m_random;
+
+        // The account a new player gets: hero 1 with its weapon, potions, portal and warp stones, identify scrolls,
+        // an unidentified item, a random box, a spare weapon and armour, one mail with an item, the attendance package.
+        public Account(DataTables data, Random random)
+        {
+            m_data = data;
+            m_random = random;
+
+            ChampRow champ;
+            if (data.Champs.TryGetValue((int)HeroIndex, out champ))
+            {
+                Status.m_str = champ.Str;
+                Status.m_vit = champ.Vit;
+                Status.m_dex = champ.Dex;
+                Status.m_int = champ.Int;
+                if (champ.InventorySlotCount > 0)
+                    BagSlots = champ.InventorySlotCount;
+                ItemRow weapon = data.GetItem(champ.WeaponIndex);
+                if (weapon != null)
+                    Equipped[weapon.Slot] = NewItem(weapon, 1);
+            }
+            EnchantLevels[eITEM_CATEGORY.WEAPON] = 1;
+            EnchantLevels[eITEM_CATEGORY.WEAR] = 1;
+            EnchantLevels[eITEM_CATEGORY.ACCESSORY] = 1;
+
+            AddToStorage(HpPotion, 20);
+            AddToStorage(MpPotion, 20);
+            AddToStorage(PortalStone, 10);
+            AddToStorage(IdentifyScroll, 5);
+            AddToStorage(WarpStone, 3);
+            AddToStorage(EnchantStone, 10);
+
+            foreach (eITEM_TYPE type in new eITEM_TYPE[] { eITEM_TYPE.WEAPON, eITEM_TYPE.ARMOR })
+            {
+                ItemRow spare = RandomEquipment(type, null, 1);
+                if (spare != null)
+                    Storage.Add(NewItem(spare, 1));
+            }
+            ItemRow hidden = RandomEquipment(null, null, 1);
+            if (hidden != null)
+            {
+                ServerItem unidentified = NewItem(hidden, 1);
+                unidentified.Identified = false;
+                Storage.Add(unidentified);
+            }
+            ServerItem box = new ServerItem();
+            box.Id = NewId();
+            box.Index = RandomBox;
+            box.Type = eITEM_TYPE.CONSUMABLE;
+            box.Class = eITEM_CLASS.NORMAL;
+            box.Identified = false;
+            Storage.Add(box);
+
+            ServerMail welcome = NewMail("환영합니다", "운영자");
+            AddToMail(welcome, HpPotion, 5);
+            Mails.Add(welcome);
+
+            if (data.Quests.Count > 0)
+                QuestIndex = data.Quests[0].Index;
+
+            foreach (PackageRewardRow reward in data.PackageRewards)
+            {
+                if (reward.PackageIndex != 7)
+                    continue;
+                ServerPackage attendance = new ServerPackage();
+                attendance.Id = NewId();
+                attendance.Index = 7;
+                attendance.LastReceived = DateTime.Now.AddDays(-1);
+                Packages.Add(attendance);
+                break;
+            }
+        }
+
+        public ulong NewId()
+        {
+            return m_nextId++;
+        }
+
+        public int Roll(int min, int maxInclusive)
+        {
+            return m_random.Next(min, maxInclusive + 1);
+        }
+
+        // An item of a table row; equipment gets its performance from the LEVELTABLE row of its level and its variation roll.
+        public ServerItem NewItem(ItemRow row, int count)
+        {
+            ServerItem item = new ServerItem();
+            item.Id = NewId();
+            item.Index = row.Index;
+            item.Type = row.Type;
+            item.Class = row.Class;
+            item.Count = count;
+            item.Stack = row.IsStack;
+            item.Origin = Math.Max(1, row.RequireLevel);
+            if (!item.Stack)
+            {
+                item.Performance2 = Roll(row.PvariationMin, Math.Max(row.PvariationMin, row.PvariationMax));
+                UpdatePerformance(item);
+            }
+            return item;
+        }
+
+        public void UpdatePerformance(ServerItem item)
+        {
+            ItemRow row = m_data.GetItem(item.Index);
+            LevelRow level = m_data.GetLevel(item.Origin + item.Level);
+            if (row == null || level == null)
+                return;
+            int basis = row.Category == eITEM_CATEGORY.WEAPON ? level.PerfWeapon : row.Category == eITEM_CATEGORY.WEAR ? level.PerfArmor : level.PerfAccessory;
+            item.Performance = (int)Math.Floor(basis * (1 + item.Performance2 * 0.01f));
+        }
+
+        // A random equipment row of a type and class (either may be null = any) for a level; falls back to any class.
+        public ItemRow RandomEquipment(eITEM_TYPE? type, eITEM_CLASS? itemClass, int level)
+        {
+            List<ItemRow> rows = m_data.Equipments.FindAll(r => (type == null || r.Type == type) && (itemClass == null || r.Class == itemClass) && r.RequireLevel <= level);
+            if (rows.Count == 0)
+                rows = m_data.Equipments.FindAll(r => type == null || r.Type == type);
+            if (rows.Count == 0)
+                return null;
+            return rows[m_random.Next(rows.Count)];
+        }
+
+        public ServerItem FindStorage(ulong id) { return Storage.Find(i => i.Id == id); }
+        public ServerItem FindBag(ulong id) { return Bag.Find(i => i.Id == id); }
+        public ServerItem FindStack(int index) { return Storage.Find(i => i.Stack && i.Index == index); }
+        public ServerMail FindMail(ulong id) { return Mails.Find(m => m.Id == id); }
+
+        public int CountOf(int index)
+        {
+            ServerItem stack = FindStack(index);
+            return stack == null ? 0 : stack.Count;
+        }
+
+        // Adds items to storage (diamond and gold items become money); returns the storage entries that changed.
+        public List<ServerItem> AddToStorage(int index, int count)
+        {
+            List<ServerItem> changed = new List<ServerItem>();
+            if (index == DiamondItem) { Diamonds += count; return changed; }
+            if (index == GoldItem) { Gold += count; return changed; }
+            ItemRow row = m_data.GetItem(index);
+            if (row == null || count <= 0)
+                return changed;
+            if (row.IsStack)
+            {
+                ServerItem stack = FindStack(index);
+                if (stack == null)
+                {
+                    stack = NewItem(row, 0);
+                    Storage.Add(stack);
+                }
+                stack.Count += count;
+                changed.Add(stack);
+            }
+            else
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    ServerItem item = NewItem(row, 1);
+                    Storage.Add(item);
+                    changed.Add(item);
+                }
+            }
+            return changed;
+        }
+
+        // Puts an item that already exists (from a mail, the bag, a drop) into storage; returns the storage entry.
+        public ServerItem PutInStorage(ServerItem item)
+        {
+            if (item.Index == DiamondItem) { Diamonds += item.Count; return null; }
+            if (item.Index == GoldItem) { Gold += item.Count; return null; }
+            if (item.Stack)
+            {
+                ServerItem stack = FindStack(item.Index);
+                if (stack != null)
+                {
+                    stack.Count += item.Count;
+                    return stack;
+                }
+            }
+            Storage.Add(item);
+            return item;
+        }
+
+        // Takes count of a stacked item from storage; false when there are too few.
+        public bool TakeFromStack(int index, int count, out ServerItem stack)
+        {
+            stack = FindStack(index);
+            if (stack == null || stack.Count < count)
+                return false;
+            stack.Count -= count;
+            if (stack.Count == 0)
+                Storage.Remove(stack);
+            return true;
+        }
+
+        public ServerMail NewMail(string title, string sender)
+        {
+            ServerMail mail = new ServerMail();
+            mail.Id = NewId();
+            mail.Title = title;
+            mail.Sender = sender;
+            mail.LimitTime = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss");
+            return mail;
+        }
+
+        // Adds an item of a table row to a mail (unknown indices and empty counts are left out).
+        public void AddToMail(ServerMail mail, int index, int count)
+        {
+            if (count <= 0)
+                return;
+            ItemRow row = m_data.GetItem(index);
+            if (row == null && index != DiamondItem && index != GoldItem)
+                return;
+            ServerItem item;
+            if (row == null)
+            {
+                item = new ServerItem();
+                item.Id = NewId();
+                item.Index = index;
+                item.Type = eITEM_TYPE.CONSUMABLE;
+                item.Class = eITEM_CLASS.NORMAL;
+                item.Count = count;
+                item.Stack = true;
+            }
+            else if (row.IsStack)
+                item = NewItem(row, count);
+            else
+            {
+                for (int i = 1; i < count; i++)
+                    mail.Items.Add(NewItem(row, 1));
+                item = NewItem(row, 1);
+            }
+            mail.Items.Add(item);
+        }
+
+        public bool Pay(int priceType, int price)
+        {
+            switch ((ePRICE_TYPE)priceType)
+            {
+                case ePRICE_TYPE.GOLD:
+                    if (Gold < price) return false;
+                    Gold -= price;
+                    return true;
+                case ePRICE_TYPE.DIAMOND:
+                    if (Diamonds < price) return false;
+                    Diamonds -= price;
+                    return true;
+            }
+            return false;   // real money (CASH) and ads are not paid this way
+        }
+
+        public long EnchantLevel(eITEM_CATEGORY category)
+        {
+            long level;
+            return EnchantLevels.TryGetValue(category, out level) ? level : 1;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for an ad network SDK (ad service): Show reports the ad as watched on the next frame.
+using System;
+using System.Collections;
+using UnityEngine;
+
+public static class AdService
+{
+    static AdServiceRunner s_runner;
+
+    public static void Show(Action onWatched)
+    {
+        if (s_runner == null)
+        {
+            GameObject go = new GameObject("ad service");
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            s_runner = go.AddComponent<AdServiceRunner>();
+        }
+        s_runner.StartCoroutine(CoWatch(onWatched));
+    }
+
+    static IEnumerator CoWatch(Action onWatched)
+    {
+        yield return null;
+        if (onWatched != null)
+            onWatched();
+    }
+}
+
+public class AdServiceRunner : MonoBehaviour
+{
+}

@@ -1,0 +1,28 @@
+// Stand-in for NGUI's UIRoot/UICamera (NGUI plug-in): the root's scaling settings and the camera that NGUI puts beside UICamera.
+using UnityEngine;
+
+public class UIRoot : MonoBehaviour
+{
+    public enum Scaling
+    {
+        Flexible,
+        Constrained,
+        ConstrainedOnMobiles,
+    }
+
+    public Scaling scalingStyle = Scaling.Flexible;
+    public int manualWidth = 1280;
+    public int manualHeight = 720;
+    public bool fitWidth;
+    public bool fitHeight = true;
+}
+
+[RequireComponent(typeof(Camera))]
+public class UICamera : MonoBehaviour
+{
+    void Awake()
+    {
+        if (GetComponent<Camera>() == null)
+            gameObject.AddComponent<Camera>();
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.Debug (Unity engine): log lines go to standard error. (The project's own global
+// Debug class shadows this one in the scripts.)
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static bool developerConsoleVisible { get; set; }
+        public static bool isDebugBuild => false;
+
+        public static void Log(object message) => Console.Error.WriteLine(message);
+        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
+        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
+    }
+}
