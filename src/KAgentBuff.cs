@@ -164,7 +164,7 @@ public class KAgentBuff
         buff.OnActive();
     }
 
-    public void AddDebuff( eBUFF_TYPE type, KUnit unit, float durationTime, List<float> value, bool overlap = false )
+    public void AddDebuff( eBUFF_TYPE type, KUnit unit, float durationTime, List<float> value = null, bool overlap = false )
     {
         switch (type)
         {

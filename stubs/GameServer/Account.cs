@@ -177,13 +177,7 @@ namespace GameServerStandIn
                 unidentified.Identified = false;
                 Storage.Add(unidentified);
             }
-            ServerItem box = new ServerItem();
-            box.Id = NewId();
-            box.Index = RandomBox;
-            box.Type = eITEM_TYPE.CONSUMABLE;
-            box.Class = eITEM_CLASS.NORMAL;
-            box.Identified = false;
-            Storage.Add(box);
+            Storage.Add(NewBox());
 
             ServerMail welcome = NewMail("환영합니다", "운영자");
             AddToMail(welcome, HpPotion, 5);
@@ -244,6 +238,18 @@ namespace GameServerStandIn
             item.Performance = (int)Math.Floor(basis * (1 + item.Performance2 * 0.01f));
         }
 
+        // The random box (index 8) is in no item table: an unidentified consumable, one entry per box.
+        public ServerItem NewBox()
+        {
+            ServerItem box = new ServerItem();
+            box.Id = NewId();
+            box.Index = RandomBox;
+            box.Type = eITEM_TYPE.CONSUMABLE;
+            box.Class = eITEM_CLASS.NORMAL;
+            box.Identified = false;
+            return box;
+        }
+
         // A random equipment row of a type and class (either may be null = any) for a level; falls back to any class.
         public ItemRow RandomEquipment(eITEM_TYPE? type, eITEM_CLASS? itemClass, int level)
         {
@@ -272,6 +278,13 @@ namespace GameServerStandIn
             List<ServerItem> changed = new List<ServerItem>();
             if (index == DiamondItem) { Diamonds += count; return changed; }
             if (index == GoldItem) { Gold += count; return changed; }
+            if (index == RandomBox)
+            {
+                for (int i = 0; i < count; i++)
+                    changed.Add(NewBox());
+                Storage.AddRange(changed);
+                return changed;
+            }
             ItemRow row = m_data.GetItem(index);
             if (row == null || count <= 0)
                 return changed;
@@ -343,6 +356,12 @@ namespace GameServerStandIn
         {
             if (count <= 0)
                 return;
+            if (index == RandomBox)
+            {
+                for (int i = 0; i < count; i++)
+                    mail.Items.Add(NewBox());
+                return;
+            }
             ItemRow row = m_data.GetItem(index);
             if (row == null && index != DiamondItem && index != GoldItem)
                 return;

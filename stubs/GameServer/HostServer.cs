@@ -94,16 +94,16 @@ namespace GameServerStandIn
                 {
                     PKT_C2HS_CHAT_MSG q = new PKT_C2HS_CHAT_MSG(ref r);
                     PKT_HS2C_CHAT_MSG p = new PKT_HS2C_CHAT_MSG();
-                    p.m_chatMsg = ChatMessage(q.m_chatType, q.m_chatMsg);
+                    p.m_chatMsg = ChatMessage(q.m_communityType, q.m_chatMsg);
                     Broadcast(2005, p);
-                    return "CHAT_MSG type " + q.m_chatType + " '" + q.m_chatMsg + "' -> to channel " + a.ChatChannel;
+                    return "CHAT_MSG type " + q.m_communityType + " '" + q.m_chatMsg + "' -> to channel " + a.ChatChannel;
                 }
                 case 2006:
                 {
                     PKT_C2HS_CHAT_MSG_ITEM q = new PKT_C2HS_CHAT_MSG_ITEM(ref r);
                     PKT_HS2C_CHAT_MSG_ITEM p = new PKT_HS2C_CHAT_MSG_ITEM();
                     p.m_item = q.m_item;
-                    p.m_chatMsg = ChatMessage(q.m_chatType, q.m_chatMsg);
+                    p.m_chatMsg = ChatMessage(q.m_communityType, q.m_chatMsg);
                     Broadcast(2007, p);
                     return "CHAT_MSG_ITEM '" + q.m_chatMsg + "' -> to channel " + a.ChatChannel;
                 }
@@ -282,16 +282,16 @@ namespace GameServerStandIn
         {
             Account a = Account;
             PKT_HS2C_INIT_NEW_VI p = new PKT_HS2C_INIT_NEW_VI();
-            p.m_result = 0;
+            p.m_result = (byte)PKT_HS2C_INIT_NEW_VI.Result.SUCCESS;
             if (a.Name != null || string.IsNullOrEmpty(q.m_nickName))
-                p.m_result = 1;
+                p.m_result = (byte)PKT_HS2C_INIT_NEW_VI.Result.UNKNOWN_ERROR;
             else
             {
                 a.Name = q.m_nickName;
                 a.HeroIndex = q.m_heroIndex;
             }
             c.Send(505, p, q.m_taskId);
-            return "INIT_NEW_VI '" + q.m_nickName + "' -> " + (p.m_result == 0 ? "SUCCESS" : "refused (account has a name)");
+            return "INIT_NEW_VI '" + q.m_nickName + "' -> " + (PKT_HS2C_INIT_NEW_VI.Result)p.m_result;
         }
 
         // Everything the client keeps about its account, hero first (the later handlers use KMy.ChampInfo), a mail before its items.
@@ -367,7 +367,7 @@ namespace GameServerStandIn
             c.Send(4001, (ref PacketWriter ar) => { });
 
             PKT_HS2C_GET_MY_INFO done = new PKT_HS2C_GET_MY_INFO();
-            done.m_result = 0;
+            done.m_result = (byte)PKT_HS2C_GET_MY_INFO.Result.SUCCESS;
             c.Send(1015, done, taskId);
             return "GET_MY_INFO -> '" + a.Name + "' level " + a.Level + ", gold " + a.Gold + ", diamonds " + a.Diamonds
                 + ", " + a.Storage.Count + " stored, " + a.Equipped.Count + " equipped, " + a.Mails.Count + " mail(s)";
@@ -383,9 +383,9 @@ namespace GameServerStandIn
             p.m_mailID = q.m_mailID;
             p.m_items = new List<W2MailItem>();
             if (mail == null)
-                p.m_result = 1;
+                p.m_result = (byte)PKT_HS2C_RECEIVE_MAIL_ITEM.Result.UNKNOWN_ERROR;
             else if (a.Storage.Count + mail.Items.FindAll(i => !i.Stack).Count > a.StorageSlots)
-                p.m_result = 2;     // storage full
+                p.m_result = (byte)PKT_HS2C_RECEIVE_MAIL_ITEM.Result.INVENTORY_FULL;
             else
             {
                 List<ServerItem> changed = new List<ServerItem>();
@@ -399,9 +399,10 @@ namespace GameServerStandIn
                 a.Mails.Remove(mail);
                 SendMoney(c);
                 SendStorage(c, changed);
+                p.m_result = (byte)PKT_HS2C_RECEIVE_MAIL_ITEM.Result.SUCCESS;
             }
             c.Send(1506, p, q.m_taskId);
-            return "RECEIVE_MAIL_ITEM " + q.m_mailID + " -> " + (p.m_result == 0 ? p.m_items.Count + " item(s) to storage" : p.m_result == 2 ? "storage full" : "no such mail");
+            return "RECEIVE_MAIL_ITEM " + q.m_mailID + " -> " + (PKT_HS2C_RECEIVE_MAIL_ITEM.Result)p.m_result + ", " + p.m_items.Count + " item(s) to storage";
         }
 
         private void SendMails(Connection c, List<ServerMail> mails)
@@ -802,6 +803,8 @@ namespace GameServerStandIn
         private ServerItem DropItem(W2SimpleItem drop, int floor)
         {
             Account a = Account;
+            if (drop.m_itemIndex == Account.RandomBox)
+                return a.NewBox();
             ItemRow row = drop.m_itemIndex != 0 ? Data.GetItem((int)drop.m_itemIndex) : a.RandomEquipment((eITEM_TYPE)drop.m_itemType, (eITEM_CLASS)drop.m_itemClass, Math.Max(1, floor));
             if (row == null)
                 return null;
@@ -1073,7 +1076,7 @@ namespace GameServerStandIn
             p.m_getItems.Add(got);
             p.m_result = (byte)(p.m_itemIds.Count > 0 ? PKT_HS2C_DECOMPOSITION_ITEM.Result.SUCCESS : PKT_HS2C_DECOMPOSITION_ITEM.Result.UNKNOWN_ERROR);
             c.Send(3509, p, q.m_taskId);
-            return "DECOMPOSITION_ITEM " + q.m_itemIds.Count + " item(s) -> " + stones + " enchant stone(s)";
+            return "DECOMPOSITION_ITEM " + q.m_itemIds.Count + " item(s) -> " + (PKT_HS2C_DECOMPOSITION_ITEM.Result)p.m_result + ", " + p.m_itemIds.Count + " decomposed for " + stones + " enchant stone(s)";
         }
 
         // Removes a non-equipped item from storage or the bag.

@@ -762,7 +762,7 @@ public class KGUI : KMonoSingletonGeneratable<KGUI>
     }
     #endregion
 
-    public GameObject ShowMessageBox(eMASSEGE_TYPE type, string caption, string message, UIEventListener.VoidDelegate DoOK, UIEventListener.VoidDelegate DoCancel ,bool changeMsgColor = false)
+    public GameObject ShowMessageBox(eMASSEGE_TYPE type, string caption, string message, UIEventListener.VoidDelegate DoOK = null, UIEventListener.VoidDelegate DoCancel = null ,bool changeMsgColor = false)
     {
         GameObject goMessageBox = KMonoSingletonGeneratable<KResourceManager>.Instance.GetClone("gui/root massege");
         goMessageBox.name = "MSG";

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIRoot/UICamera (NGUI plug-in): the root's scaling settings and the camera that NGUI puts beside UICamera.
+// Stand-in for NGUI's UIRoot/UICamera (NGUI plug-in): the root's scaling settings and UICamera, which brings its Camera along (RequireComponent).
 using UnityEngine;
 
 public class UIRoot : MonoBehaviour
@@ -20,9 +20,4 @@ public class UIRoot : MonoBehaviour
 [RequireComponent(typeof(Camera))]
 public class UICamera : MonoBehaviour
 {
-    void Awake()
-    {
-        if (GetComponent<Camera>() == null)
-            gameObject.AddComponent<Camera>();
-    }
 }

@@ -326,7 +326,7 @@ public class KUnit : KActor
 	}
     
 	//---------------------------------------------------------------------------------------------------
-	public override float SetDamage( eELEMENT element, float damage, int attackerID, int level, bool critical )
+	public override float SetDamage( eELEMENT element, float damage, int attackerID, int level, bool critical = false )
     {
         if( m_invincible ) return 0.0f;
         if( IsDie() ) return 0.0f;

@@ -133,7 +133,7 @@ public class KActor : MonoBehaviour {
 		
 	}
 	
-	public virtual float SetDamage(eELEMENT element, float damage, int attackerID, int level, bool critical){
+	public virtual float SetDamage(eELEMENT element, float damage, int attackerID, int level, bool critical = false){
 		return 0.0f; // 유효데미지 리턴;
 	}
 	
