@@ -178,22 +178,6 @@ public class KGameManager : KMonoSingletonGeneratable<KGameManager>
         KMonoSingletonGeneratable<KGUI>.Instance.GameWindow.Pause();
     }
 
-    //! 쓰러진 캐릭터를 서버를 통해 부활시킨다 (응답: RESURRECTION 상태 -> STAND -> FLOOR_PLAY)
-    public void Resurrection()
-    {
-        KMonoSingletonGeneratable<KNetwork>.Instance.REQ_RESURRECTION();
-    }
-
-    //! 포탈로 마을에 귀환 (캐릭터 RETURN 상태: 주문 시간 뒤 REQ_PORTAL -> 가방을 창고로 -> 로비)
-    public void ReturnToTown()
-    {
-        KChampion champ = KMonoSingletonGeneratable<KActorManager>.Instance.Chamion;
-        //! 쓰러진 채로 귀환하면 더는 맞지 않는다
-        if (champ.IsDie())
-            champ.Invincible = true;
-        champ.SetNextState(eUNIT_STATE.RETURN);
-    }
-
     #region State
 
     //! 상태 변경
@@ -265,6 +249,7 @@ public class KGameManager : KMonoSingletonGeneratable<KGameManager>
 
     protected virtual void FLOOR_PLAY_ENTER()
     {
+        KMonoSingletonGeneratable<KGUI>.Instance.SetBlockUIInput(false);
         KMonoSingletonGeneratable<KInputSystem>.Instance.SetActive(true);
     }
 
@@ -329,10 +314,11 @@ public class KGameManager : KMonoSingletonGeneratable<KGameManager>
         SetNextState(eGAME_STATE.READY);
     }
 
-    //! 캐릭터 사망: 부활(Resurrection) 또는 귀환(ReturnToTown)을 기다린다.
+    //! 캐릭터 사망: 부활 또는 마을 귀환을 묻는다.
     //! 부활하면 KChampion.RESURRECTION_EXIT 가 FLOOR_PLAY 로 돌려 놓는다.
     protected virtual void FLOOR_DIE_ENTER()
     {
+        KMonoSingletonGeneratable<KGUI>.Instance.GameWindow.ShowResurrection();
     }
 
     #endregion

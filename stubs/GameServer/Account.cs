@@ -101,12 +101,12 @@ namespace GameServerStandIn
         public long Exp;
         public int Gold = 10000;
         public int Diamonds = 100;
-        public int StorageSlots = 48;
+        public int StorageSlots = 24;     // one warehouse page (DEFINE.WAREHOUSE_SLOT_MAX_COUNT); INVENTORYSLOTSHOP sells more
         public int BagSlots = 12;
         public int StatPoint;
         public HeroStatus Status = new HeroStatus();
-        public int PortalFloor = 1;
-        public int CurrentFloor = 1;
+        public int PortalFloor;           // the floor the town portal leads back to (0: none yet)
+        public int CurrentFloor;          // the floor being played (0: in town)
         public int TopFloor;
         public int TowerClearFloor;
         public int TowerRewardFloor;
@@ -186,16 +186,13 @@ namespace GameServerStandIn
             if (data.Quests.Count > 0)
                 QuestIndex = data.Quests[0].Index;
 
-            foreach (PackageRewardRow reward in data.PackageRewards)
+            if (data.PackageRewards.Exists(r => r.PackageIndex == 7))
             {
-                if (reward.PackageIndex != 7)
-                    continue;
-                ServerPackage attendance = new ServerPackage();
+                ServerPackage attendance = new ServerPackage();   // package 7 is the daily attendance (KPackageRewardItem)
                 attendance.Id = NewId();
                 attendance.Index = 7;
                 attendance.LastReceived = DateTime.Now.AddDays(-1);
                 Packages.Add(attendance);
-                break;
             }
         }
 
@@ -209,7 +206,8 @@ namespace GameServerStandIn
             return m_random.Next(min, maxInclusive + 1);
         }
 
-        // An item of a table row; equipment gets its performance from the LEVELTABLE row of its level and its variation roll.
+        // An item of a table row; equipment gets its performance from the LEVELTABLE row of its level (weapon, armour or
+        // accessory column) and a variation roll between the row's PvariationMin and PvariationMax percent.
         public ServerItem NewItem(ItemRow row, int count)
         {
             ServerItem item = new ServerItem();
@@ -235,7 +233,7 @@ namespace GameServerStandIn
             if (row == null || level == null)
                 return;
             int basis = row.Category == eITEM_CATEGORY.WEAPON ? level.PerfWeapon : row.Category == eITEM_CATEGORY.WEAR ? level.PerfArmor : level.PerfAccessory;
-            item.Performance = (int)Math.Floor(basis * (1 + item.Performance2 * 0.01f));
+            item.Performance = basis * item.Performance2 / 100;     // variation roll = percent of the level's value
         }
 
         // The random box (index 8) is in no item table: an unidentified consumable, one entry per box.

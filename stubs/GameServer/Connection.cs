@@ -16,7 +16,6 @@ namespace GameServerStandIn
         private Arc4 m_encrypt;
         private Arc4 m_decrypt;
         private readonly object m_sendLock = new object();
-        private static readonly Random s_random = new Random();
 
         public Connection(Socket socket)
         {
@@ -50,11 +49,9 @@ namespace GameServerStandIn
                     handler(this, protocol, reader);
                 }
             }
-            catch (SocketException)
+            catch (Exception)
             {
-            }
-            catch (ObjectDisposedException)
-            {
+                // the client went away (or sent something that is not a packet): the connection ends
             }
             Close();
         }
@@ -75,9 +72,9 @@ namespace GameServerStandIn
         // CIPHER_KEY body: a fresh session key, RC4-encrypted with one of the special keys; both directions use it from now on.
         public void SendCipherKey(ushort protocol)
         {
-            short index = (short)s_random.Next(Arc4SpecialKey.Count);
+            short index = (short)Random.Shared.Next(Arc4SpecialKey.Count);
             byte[] key = new byte[16];
-            s_random.NextBytes(key);
+            Random.Shared.NextBytes(key);
             byte[] cipherKey = (byte[])key.Clone();
             byte[] special = Arc4SpecialKey.Get(index);
             new Arc4(ref special, Arc4SpecialKey.size).Encrypt(ref cipherKey, ref cipherKey, 0, cipherKey.Length);

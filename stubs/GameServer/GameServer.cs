@@ -43,7 +43,7 @@ namespace GameServerStandIn
             m_host.Start();
             StartThread(() => Accept(m_front, false));
             StartThread(() => Accept(m_host, true));
-            Log("server", "front 127.0.0.1:" + m_frontPort + ", host 127.0.0.1:" + m_hostPort);
+            Log("server", "front 127.0.0.1:" + m_frontPort + ", host 127.0.0.1:" + m_hostPort + ", " + Data.Items.Count + " items in the data tables");
         }
 
         public void Stop()

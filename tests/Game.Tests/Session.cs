@@ -118,7 +118,8 @@ public sealed class Session : IDisposable
         Run(1.5f); // the window binds its OK button a second after it opens
         Click("btn_0");
         Assert.True(RunUntil(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY, 60f), "no lobby; screen:\n" + Screen);
-        Run(3f);
+        WaitFor("root help"); // the first visit's help
+        Click("btn_close");
     }
 
     public void Dispose()
