@@ -16,12 +16,42 @@ public class StartTests
     }
 
     [Fact]
-    public void LoginAsksNicknameThenOpensLobbyWithServerAccount()
+    public void NicknameIsCheckedThenLobbyShowsTheServersAccount()
     {
         using (var session = new Session())
         {
-            session.Login("hero");
-            Assert.Contains("hero", session.Screen);
+            lock (session.Server.Account)
+            {
+                session.Server.Account.Gold = 12345;
+                session.Server.Account.Diamonds = 77;
+            }
+            session.StartUp();
+            session.Click("btn_login");
+            Assert.True(session.RunUntil(() => UIScreen.Type("input", ""), 30f), session.Screen);
+            session.Run(1.5f); // the window binds its OK button a second after it opens
+
+            // An empty name is not sent.
+            session.Click("btn_0");
+            session.Run(1f);
+            Assert.Contains("root nickname", session.Screen);
+            Assert.DoesNotContain("MSG", session.Screen);
+
+            // A name with a banned word is refused with the code's message and not sent.
+            session.Type("input", "badwordhero");
+            session.Click("btn_0");
+            session.WaitFor("닉네임에 금지어가 포함되어 있습니다");
+            lock (session.Server.Account)
+                Assert.Null(session.Server.Account.Name);
+            session.Click("btn_0");
+
+            session.Type("input", "hero");
+            session.Click("btn_0");
+            session.WaitFor("root help", 60f); // the lobby, with its first-visit help on top
+            string lobby = session.Screen;
+            Assert.Contains("hero", lobby);
+            Assert.Contains("Lv [FFFF00]1", lobby);
+            Assert.Contains("12,345", lobby);
+            Assert.Contains("77", lobby);
             Assert.Empty(EngineLoop.Errors);
         }
     }
