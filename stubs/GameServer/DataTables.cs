@@ -62,6 +62,8 @@ namespace GameServerStandIn
         public Dictionary<int, SlotShopRow> SlotShop = new Dictionary<int, SlotShopRow>();
         public SortedDictionary<int, PackageRow> Packages = new SortedDictionary<int, PackageRow>();
         public List<PackageRewardRow> PackageRewards = new List<PackageRewardRow>();
+        public Dictionary<int, int> FloorMonsters = new Dictionary<int, int>();   // MAP: floor -> monsters and bosses on it
+        public List<int> DropItems = new List<int>();                               // ITEM_DROP indexes
 
         private byte[] m_bytes;
         private int m_offset;
@@ -197,6 +199,17 @@ namespace GameServerStandIn
                 row.Index = Int(); Str();
                 row.SlotType = Int(); row.BuyCount = Int(); row.AfterCount = Int(); row.PriceType = Int(); row.Price = Int();
                 SlotShop[row.Index] = row;
+            });
+            Load(folder, "MAP", () =>
+            {
+                int floor = Int();
+                FloorMonsters[floor] = Int() + Int();
+                for (int i = 0; i < 7; i++)
+                    Int();
+            });
+            Load(folder, "ITEM_DROP", () =>
+            {
+                DropItems.Add(Int()); Str(); Str(); Str(); Str(); Int();
             });
             Load(folder, "SHOPPACKAGE", () =>
             {

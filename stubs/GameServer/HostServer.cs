@@ -136,7 +136,7 @@ namespace GameServerStandIn
                 {
                     PKT_C2HS_ENTER_WORLD q = new PKT_C2HS_ENTER_WORLD(ref r);
                     a.CurrentFloor = q.m_floorId;
-                    c.Send(3010, new PKT_HS2C_DROP_ITEM_COUNT());
+                    c.Send(3010, DropItemCount(q.m_floorId));
                     PKT_HS2C_ENTER_WORLD p = new PKT_HS2C_ENTER_WORLD();
                     p.m_result = (byte)PKT_HS2C_ENTER_WORLD.Result.SUCCESS;
                     p.m_floorId = q.m_floorId;

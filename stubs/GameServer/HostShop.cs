@@ -75,7 +75,12 @@ namespace GameServerStandIn
             Data.Shop.TryGetValue(q.m_shopIdx, out row);
             PKT_HS2C_BUY_SHOP_ITEM p = new PKT_HS2C_BUY_SHOP_ITEM();
             string line;
-            if (row == null || !IsGameMoney(row.PriceType))
+            if (row != null && (ePRICE_TYPE)row.PriceType == ePRICE_TYPE.CASH)
+            {
+                p.m_result = (byte)PKT_HS2C_BUY_SHOP_ITEM.Result.UNKNOWN_ERROR;   // not bought here: the store's purchase comes back as CHECK_BILL
+                line = OpenBill(c, row.ProductId);
+            }
+            else if (row == null || !IsGameMoney(row.PriceType))
             {
                 p.m_result = (byte)PKT_HS2C_BUY_SHOP_ITEM.Result.UNKNOWN_ERROR;
                 line = row == null ? "no such item" : "refused (" + (ePRICE_TYPE)row.PriceType + " is not sold here)";
@@ -103,7 +108,12 @@ namespace GameServerStandIn
             Data.Packages.TryGetValue(q.m_shopPackageIdx, out row);
             PKT_HS2C_BUY_SHOP_PACKAGE_ITEM p = new PKT_HS2C_BUY_SHOP_PACKAGE_ITEM();
             string line;
-            if (row == null || !IsGameMoney(row.PriceType))
+            if (row != null && (ePRICE_TYPE)row.PriceType == ePRICE_TYPE.CASH)
+            {
+                p.m_result = (byte)PKT_HS2C_BUY_SHOP_PACKAGE_ITEM.Result.UNKNOWN_ERROR;
+                line = OpenBill(c, row.ProductId);
+            }
+            else if (row == null || !IsGameMoney(row.PriceType))
             {
                 p.m_result = (byte)PKT_HS2C_BUY_SHOP_PACKAGE_ITEM.Result.UNKNOWN_ERROR;
                 line = row == null ? "no such package" : "refused (" + (ePRICE_TYPE)row.PriceType + " is not sold here)";
@@ -184,14 +194,14 @@ namespace GameServerStandIn
             return "END_AD " + q.m_shopIdx + " -> " + (given ? "item " + row.ItemIndex + " x" + row.ItemCount + " to storage" : "refused");
         }
 
-        // A random item of the gamble row's slot from the item tables.
+        // A random item of the gamble row's kind from the item tables (SHOPRANDOMITEM slot type 1 weapon, 2 armour, 3 accessory).
         private string Gamble(Connection c, PKT_C2HS_GAMBLE_ITEM q)
         {
             Account a = Account;
             GambleRow row = Data.Gambles.Find(g => g.Index == q.m_gambleIndex);
             PKT_HS2C_GAMBLE_ITEM p = new PKT_HS2C_GAMBLE_ITEM();
             string line;
-            List<ItemRow> rows = Data.Equipments.FindAll(i => row != null && (int)i.Slot == row.SlotType);
+            List<ItemRow> rows = Data.Equipments.FindAll(i => row != null && (int)i.Category + 1 == row.SlotType);
             if (rows.Count == 0)
                 rows = Data.Equipments;
             if (row == null || rows.Count == 0)
@@ -216,6 +226,16 @@ namespace GameServerStandIn
             }
             c.Send(2512, p, q.m_taskId);
             return "GAMBLE_ITEM " + q.m_gambleIndex + " -> " + line;
+        }
+
+        // Real-money purchases: a bill (CREATE_BILL) sends the client to its store; what the store answers comes back as CHECK_BILL.
+        private string OpenBill(Connection c, string productId)
+        {
+            PKT_HS2C_CREATE_BILL bill = new PKT_HS2C_CREATE_BILL();
+            bill.m_transactionId = Account.NewId();
+            bill.m_productId = productId ?? string.Empty;
+            c.Send(2519, bill);
+            return "CREATE_BILL " + bill.m_transactionId + " '" + bill.m_productId + "' (paid in the store)";
         }
 
         // Real-money purchases: this stand-in has no store behind it, so every bill fails.

@@ -21,12 +21,40 @@ namespace GameServerStandIn
             {
                 a.CurrentFloor = q.m_floorId;
                 SendStorage(c, new List<ServerItem> { stack });
+                c.Send(3010, DropItemCount(q.m_floorId));
                 p.m_result = (byte)PKT_HS2C_WARP_ENTER_WORLD.Result.SUCCESS;
             }
             else
                 p.m_result = (byte)PKT_HS2C_WARP_ENTER_WORLD.Result.NEED_WARP_STONE;
             c.Send(3003, p, q.m_taskId);
             return "WARP_ENTER_WORLD floor " + q.m_floorId + " -> " + (PKT_HS2C_WARP_ENTER_WORLD.Result)p.m_result;
+        }
+
+        // The monsters of a floor in spawn order (KGameManager.PopMonsterInfo): grade and the ITEM_DROP items each drops.
+        // MAP gives the count (floors without a row: 25 and a boss, as KDataManager.GetMapData); one in ten is SPECIAL,
+        // one in four drops an item, the last one (the boss on a boss floor) drops three.
+        private PKT_HS2C_DROP_ITEM_COUNT DropItemCount(int floor)
+        {
+            int count;
+            if (!Data.FloorMonsters.TryGetValue(floor, out count))
+                count = 26;
+            PKT_HS2C_DROP_ITEM_COUNT p = new PKT_HS2C_DROP_ITEM_COUNT();
+            for (int i = 0; i < count; i++)
+            {
+                W2MonsterInfo info = new W2MonsterInfo();
+                info.m_monsterType = (byte)(m_random.Next(10) == 0 ? eUNIT_GRADE.SPECIAL : eUNIT_GRADE.NORMAL);
+                int drops = i == count - 1 ? 3 : m_random.Next(4) == 0 ? 1 : 0;
+                for (int d = 0; d < drops && Data.DropItems.Count > 0; d++)
+                {
+                    W2MonsterDropItem drop = new W2MonsterDropItem();
+                    drop.m_itemIndex = (uint)Data.DropItems[m_random.Next(Data.DropItems.Count)];
+                    drop.m_itemClass = (ushort)(m_random.Next(5) == 0 ? eITEM_CLASS.RARE : eITEM_CLASS.NORMAL);
+                    drop.m_itemCount = 1;
+                    info.m_dropItems.Add(drop);
+                }
+                p.m_dropItemInfo.Add(info);
+            }
+            return p;
         }
 
         // Floor cleared: exp, gold and kills are added, the floor's items go to the travel bag.
@@ -44,9 +72,8 @@ namespace GameServerStandIn
             }
             a.CurrentFloor = q.m_floorId + 1;
 
-            SendMoney(c);
-            SendBag(c);
-            c.Send(3010, new PKT_HS2C_DROP_ITEM_COUNT());
+            SendMoney(c);   // the client keeps the items it picked up in its bag: no bag list here (it would add them twice)
+            c.Send(3010, DropItemCount(q.m_floorId + 1));
             if (q.m_floorId > a.TopFloor)
             {
                 a.TopFloor = q.m_floorId;
@@ -146,7 +173,7 @@ namespace GameServerStandIn
             a.BossKills += kills.m_bossMonsterKill;
             QuestRow quest = Data.Quests.Find(qr => qr.Index == a.QuestIndex);
             if (quest != null)
-                a.QuestProgress += quest.Type.Contains("BOSS") ? kills.m_bossMonsterKill : kills.m_monsterKill;
+                a.QuestProgress = Math.Min(quest.TargetCount, a.QuestProgress + (quest.Type.Contains("BOSS") ? kills.m_bossMonsterKill : kills.m_monsterKill));
         }
 
         // Quest progress and achievement counts after a floor.

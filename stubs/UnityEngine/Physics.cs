@@ -54,8 +54,10 @@ namespace UnityEngine
         public bool isGrounded => true;
         public Vector3 velocity { get; private set; }
 
+        // Always grounded: the ground stops the downward part (gravity) of a motion.
         public CollisionFlags Move(Vector3 motion)
         {
+            if (motion.y < 0f) motion.y = 0f;
             transform.position += motion;
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             return CollisionFlags.Below;

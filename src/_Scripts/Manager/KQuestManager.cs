@@ -57,6 +57,10 @@ public class KQuestManager : KMonoSingletonGeneratable<KQuestManager>
         if (m_currentQuestTempProgress < quest.m_tagetCount)
         {
             ++m_currentQuestTempProgress;
+            if (null != KMonoSingletonGeneratable<KGUI>.Instance.QuestWindow)
+            {
+                KMonoSingletonGeneratable<KGUI>.Instance.QuestWindow.UpdateQuest();
+            }
         }
     }
 

@@ -6,6 +6,7 @@ using UnityEngine;
 public static class UIScreen
 {
     // Sends OnClick to the front-most active object of that name whose collider is enabled.
+    // A name "a/b/c" means the object c whose parent is b and grandparent a (cells of the same name apart).
     public static bool Click(string name)
     {
         GameObject target = null;
@@ -97,11 +98,24 @@ public static class UIScreen
         return found;
     }
 
+    static bool IsPath(Transform t, string path)
+    {
+        string[] names = path.Split('/');
+        if (names.Length < 2)
+            return false;
+        for (int i = names.Length - 1; i >= 0; --i, t = t.parent)
+        {
+            if (t == null || t.name != names[i])
+                return false;
+        }
+        return true;
+    }
+
     static void Collect(Transform t, string name, List<GameObject> found)
     {
         if (!t.gameObject.activeSelf)
             return;
-        if (t.name == name)
+        if (t.name == name || IsPath(t, name))
             found.Add(t.gameObject);
         for (int i = 0; i < t.childCount; ++i)
             Collect(t.GetChild(i), name, found);

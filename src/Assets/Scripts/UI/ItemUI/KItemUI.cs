@@ -156,21 +156,21 @@ public class KItemUI : MonoBehaviour {
             UIEventListener.Get(m_btn1.gameObject).onClick = OnClickEquip;
 
             // 판매
+            m_btn2.gameObject.SetActive(true);
             lab = m_btn2.gameObject.GetComponentInChildren<UILabel>();
             lab.text = "판매";
-            m_btn2.gameObject.SetActive(true);
             UIEventListener.Get(m_btn2.gameObject).onClick = OnClickSell;
 
             // 제련
+            m_btn3.gameObject.SetActive(true);
             lab = m_btn3.gameObject.GetComponentInChildren<UILabel>();
             lab.text = "제련";
-            m_btn3.gameObject.SetActive(true);
             UIEventListener.Get(m_btn3.gameObject).onClick = OnClickItemGrow;
 
             // 분해
+            m_btn4.gameObject.SetActive(true);
             lab = m_btn4.gameObject.GetComponentInChildren<UILabel>();
             lab.text = "분해";
-            m_btn4.gameObject.SetActive(true);
             UIEventListener.Get(m_btn4.gameObject).onClick = OnClickExtract;
         }
         else

@@ -6,8 +6,9 @@ public class KDropMoney : KDropItem {
 
 	protected override bool Pickup(){
 		KChampionInfo champInfo = KMonoSingletonGeneratable<KMy>.Instance.ChampInfo;
-		champInfo.m_getGold += m_money;
+		int carried = champInfo.m_pickupGold;
 		champInfo.PickupGold( m_money );
+		champInfo.m_getGold += champInfo.m_pickupGold - carried;	// 가방에 담을 수 있는 골드(MaxSupplyGold)를 넘는 만큼은 못 챙긴다
 		return true;
 	}
 }
