@@ -10,6 +10,15 @@ public class StartTests
         using (var session = new Session())
         {
             session.StartUp();
+            // Every table the title loads holds rows (a missing or unreadable table leaves its container null or empty).
+            foreach (var field in typeof(KDataManager).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (typeof(System.Collections.ICollection).IsAssignableFrom(field.FieldType))
+                {
+                    var rows = (System.Collections.ICollection)field.GetValue(KDataManager.Instance);
+                    Assert.True(rows != null && rows.Count > 0, field.Name + " holds no rows");
+                }
+            }
             Assert.NotNull(KDataManager.Instance.GetItemData(900003));
             Assert.Empty(EngineLoop.Errors);
         }
