@@ -64,4 +64,19 @@ public class StartTests
             Assert.Empty(EngineLoop.Errors);
         }
     }
+
+    [Fact]
+    public void LobbyForgeOpensAndSoldierIsNotReadyYet()
+    {
+        using (var session = new Session())
+        {
+            session.Login();
+            session.Click("btn_forge");
+            session.WaitFor("root enchant");
+            session.Click("btn_close");
+            session.Click("btn_soldier");
+            session.WaitFor("준비중 입니다.");
+            Assert.Empty(EngineLoop.Errors);
+        }
+    }
 }
