@@ -17,6 +17,7 @@ public class DungeonTests
     static void EnterFloor(Session session, string pick = null)
     {
         session.Click("btn_battle");
+        session.WaitFor("root dungeon");
         if (pick != null)
             session.Click(pick);
         session.Click("btn_enter");
@@ -52,13 +53,7 @@ public class DungeonTests
         using (var session = new Session())
         {
             session.Login("hero");
-            session.Click("btn_battle");
-            Assert.Contains("root dungeon", session.Screen);
-            session.Click("btn_enter");
-            Assert.True(session.RunUntil(() => Scene == eSCENE_TYPE.GAME, 30f), "no floor; screen:\n" + session.Screen);
-            session.WaitFor("root help");
-            session.Click("btn_close");
-            Assert.True(session.RunUntil(() => GameState == eGAME_STATE.FLOOR_PLAY, 30f));
+            EnterFloor(session);
 
             string hud = session.Screen;
             Assert.Contains("root game", hud);
