@@ -36,8 +36,7 @@ public class SocialTests
             Assert.Contains("x 5", s.Screen);
 
             s.Click("cell_mail(Clone)/btn");
-            Assert.True(s.RunUntil(() => Count(HpPotion) == before + 5), s.Screen);
-            Assert.DoesNotContain("환영합니다", s.Screen);
+            Assert.True(s.RunUntil(() => Count(HpPotion) == before + 5 && !s.Shows("환영합니다")), s.Screen);
             lock (s.Server.Account)
                 Assert.Empty(s.Server.Account.Mails);
 
