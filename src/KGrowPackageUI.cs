@@ -6,14 +6,6 @@ public class KGrowPackageUI : MonoBehaviour
 {
     public enum GrowPackageType
     {
-        none = 0,
-        level_1,
-        level_2,
-        level_3,
-        level_4,
-        floor_1,
-        floor_2,
-        attendance,
-        mertenary,
+        mertenary = 8,
     }
 }

@@ -76,13 +76,14 @@ namespace GameServerStandIn
             info.m_packageID = Id;
             info.m_packageIndex = Index;
             info.m_receivedIndex = ReceivedIndex;
-            info.m_lastRecvTime = LastReceived.ToString("yyyy-MM-dd HH:mm:ss");
+            info.m_lastRecvTime = LastReceived.ToString(Account.TimeFormat);
             return info;
         }
     }
 
     public class Account
     {
+        public const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
         public const int DiamondItem = 900001;
         public const int GoldItem = 900002;
         public const int PortalStone = 900003;
@@ -103,7 +104,6 @@ namespace GameServerStandIn
         public int Diamonds = 100;
         public int StorageSlots = 24;     // one warehouse page (DEFINE.WAREHOUSE_SLOT_MAX_COUNT); INVENTORYSLOTSHOP sells more
         public int BagSlots = 12;
-        public int StatPoint;
         public HeroStatus Status = new HeroStatus();
         public int PortalFloor;           // the floor the town portal leads back to (0: none yet)
         public int CurrentFloor;          // the floor being played (0: in town)
@@ -201,11 +201,6 @@ namespace GameServerStandIn
             return m_nextId++;
         }
 
-        public int Roll(int min, int maxInclusive)
-        {
-            return m_random.Next(min, maxInclusive + 1);
-        }
-
         // An item of a table row; equipment gets its performance from the LEVELTABLE row of its level (weapon, armour or
         // accessory column) and a variation roll between the row's PvariationMin and PvariationMax percent.
         public ServerItem NewItem(ItemRow row, int count)
@@ -220,7 +215,7 @@ namespace GameServerStandIn
             item.Origin = Math.Max(1, row.RequireLevel);
             if (!item.Stack)
             {
-                item.Performance2 = Roll(row.PvariationMin, Math.Max(row.PvariationMin, row.PvariationMax));
+                item.Performance2 = m_random.Next(row.PvariationMin, Math.Max(row.PvariationMin, row.PvariationMax) + 1);
                 UpdatePerformance(item);
             }
             return item;
@@ -239,13 +234,21 @@ namespace GameServerStandIn
         // The random box (index 8) is in no item table: an unidentified consumable, one entry per box.
         public ServerItem NewBox()
         {
-            ServerItem box = new ServerItem();
-            box.Id = NewId();
-            box.Index = RandomBox;
-            box.Type = eITEM_TYPE.CONSUMABLE;
-            box.Class = eITEM_CLASS.NORMAL;
+            ServerItem box = NewUnlisted(RandomBox, 1);
             box.Identified = false;
             return box;
+        }
+
+        // An item of no item table (the random box, diamonds, gold): a plain consumable.
+        private ServerItem NewUnlisted(int index, int count)
+        {
+            ServerItem item = new ServerItem();
+            item.Id = NewId();
+            item.Index = index;
+            item.Type = eITEM_TYPE.CONSUMABLE;
+            item.Class = eITEM_CLASS.NORMAL;
+            item.Count = count;
+            return item;
         }
 
         // A random equipment row of a type and class (either may be null = any) for a level; falls back to any class.
@@ -270,61 +273,27 @@ namespace GameServerStandIn
             return stack == null ? 0 : stack.Count;
         }
 
-        // Adds items to storage (diamond and gold items become money); returns the storage entries that changed.
+        // Adds items of a table row to storage; returns the storage entries that changed.
         public List<ServerItem> AddToStorage(int index, int count)
         {
             List<ServerItem> changed = new List<ServerItem>();
-            if (index == DiamondItem) { Diamonds += count; return changed; }
-            if (index == GoldItem) { Gold += count; return changed; }
-            if (index == RandomBox)
-            {
-                for (int i = 0; i < count; i++)
-                    changed.Add(NewBox());
-                Storage.AddRange(changed);
-                return changed;
-            }
-            ItemRow row = m_data.GetItem(index);
-            if (row == null || count <= 0)
-                return changed;
-            if (row.IsStack)
-            {
-                ServerItem stack = FindStack(index);
-                if (stack == null)
-                {
-                    stack = NewItem(row, 0);
-                    Storage.Add(stack);
-                }
-                stack.Count += count;
-                changed.Add(stack);
-            }
-            else
-            {
-                for (int i = 0; i < count; i++)
-                {
-                    ServerItem item = NewItem(row, 1);
-                    Storage.Add(item);
-                    changed.Add(item);
-                }
-            }
+            foreach (ServerItem item in NewItems(index, count))
+                PutInStorage(item, changed);
             return changed;
         }
 
-        // Puts an item that already exists (from a mail, the bag, a drop) into storage; returns the storage entry.
-        public ServerItem PutInStorage(ServerItem item)
+        // Puts an item into storage (diamond and gold items become money, a stacked one joins its stack); the storage entry goes to changed.
+        public void PutInStorage(ServerItem item, List<ServerItem> changed)
         {
-            if (item.Index == DiamondItem) { Diamonds += item.Count; return null; }
-            if (item.Index == GoldItem) { Gold += item.Count; return null; }
-            if (item.Stack)
-            {
-                ServerItem stack = FindStack(item.Index);
-                if (stack != null)
-                {
-                    stack.Count += item.Count;
-                    return stack;
-                }
-            }
-            Storage.Add(item);
-            return item;
+            if (item.Index == DiamondItem) { Diamonds += item.Count; return; }
+            if (item.Index == GoldItem) { Gold += item.Count; return; }
+            ServerItem stack = item.Stack ? FindStack(item.Index) : null;
+            if (stack != null)
+                stack.Count += item.Count;
+            else
+                Storage.Add(stack = item);
+            if (!changed.Contains(stack))
+                changed.Add(stack);
         }
 
         // Takes count of a stacked item from storage; false when there are too few.
@@ -345,44 +314,36 @@ namespace GameServerStandIn
             mail.Id = NewId();
             mail.Title = title;
             mail.Sender = sender;
-            mail.LimitTime = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss");
+            mail.LimitTime = DateTime.Now.AddDays(30).ToString(TimeFormat);
             return mail;
         }
 
-        // Adds an item of a table row to a mail (unknown indices and empty counts are left out).
         public void AddToMail(ServerMail mail, int index, int count)
         {
+            mail.Items.AddRange(NewItems(index, count));
+        }
+
+        // New items of a table row (or random boxes, or a diamond/gold item); unknown indices and empty counts give none.
+        private List<ServerItem> NewItems(int index, int count)
+        {
+            List<ServerItem> items = new List<ServerItem>();
+            ItemRow row = m_data.GetItem(index);
             if (count <= 0)
-                return;
-            if (index == RandomBox)
+                return items;
+            if (index == RandomBox || (row != null && !row.IsStack))
             {
                 for (int i = 0; i < count; i++)
-                    mail.Items.Add(NewBox());
-                return;
+                    items.Add(index == RandomBox ? NewBox() : NewItem(row, 1));
             }
-            ItemRow row = m_data.GetItem(index);
-            if (row == null && index != DiamondItem && index != GoldItem)
-                return;
-            ServerItem item;
-            if (row == null)
+            else if (row != null)
+                items.Add(NewItem(row, count));
+            else if (index == DiamondItem || index == GoldItem)
             {
-                item = new ServerItem();
-                item.Id = NewId();
-                item.Index = index;
-                item.Type = eITEM_TYPE.CONSUMABLE;
-                item.Class = eITEM_CLASS.NORMAL;
-                item.Count = count;
-                item.Stack = true;
+                ServerItem money = NewUnlisted(index, count);
+                money.Stack = true;
+                items.Add(money);
             }
-            else if (row.IsStack)
-                item = NewItem(row, count);
-            else
-            {
-                for (int i = 1; i < count; i++)
-                    mail.Items.Add(NewItem(row, 1));
-                item = NewItem(row, 1);
-            }
-            mail.Items.Add(item);
+            return items;
         }
 
         public bool Pay(int priceType, int price)

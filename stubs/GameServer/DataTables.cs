@@ -10,7 +10,6 @@ namespace GameServerStandIn
     public class ItemRow
     {
         public int Index;
-        public string Name;
         public eITEM_CATEGORY Category;
         public eITEM_TYPE Type;
         public eITEM_SLOT Slot;
@@ -38,13 +37,13 @@ namespace GameServerStandIn
     public class ChampRow { public int Index; public int Str, Vit, Dex, Int; public int WeaponIndex; public int InventorySlotCount; }
     public class RandomBoxRow { public int ItemIndex; public float Min, Max; public int[] Counts = new int[6]; }
     public class TowerRow { public int Floor; public eITEM_TYPE ItemType; public eITEM_CLASS ItemClass; public int ItemIndex; public int ItemCount; }
-    public class AchievementRow { public int Index; public string Type; public int TargetCount; public int RewardItemIndex; public int RewardItemCount; }
+    public class AchievementRow { public string Type; public int TargetCount; public int RewardItemIndex; public int RewardItemCount; }
     public class QuestRow { public int Index; public string Type; public int TargetCount; public eITEM_TYPE ItemType; public eITEM_CLASS ItemClass; public int RewardItemIndex; public int RewardItemCount; }
     public class GambleRow { public int Index; public int SlotType; public int PriceType; public int Price; }
     public class ShopRow { public int Index; public int ItemIndex, ItemCount, BonusIndex, BonusCount, PackageIndex, BuyPossibleCount, PriceType, Price; public string ProductId; }
-    public class SlotShopRow { public int Index; public int SlotType, BuyCount, AfterCount, PriceType, Price; }
+    public class SlotShopRow { public int Index; public int AfterCount, PriceType, Price; }
     public class PackageRow { public int Index; public int Selling, GroupId, HeroLevelMin, HeroLevelMax, FloorMin, FloorMax, PriceType, Price, BonusIndex, BonusCount; public string ProductId; }
-    public class PackageRewardRow { public int Index; public int PackageIndex; public int Condition1, Condition2; public List<int> ItemIndexs = new List<int>(); public List<int> ItemCounts = new List<int>(); }
+    public class PackageRewardRow { public int Index; public int PackageIndex; public int Condition1; public List<int> ItemIndexs = new List<int>(); public List<int> ItemCounts = new List<int>(); }
 
     public class DataTables
     {
@@ -132,7 +131,7 @@ namespace GameServerStandIn
             {
                 ItemRow row = new ItemRow();
                 row.Category = eITEM_CATEGORY.CONSUMABLE;
-                row.Index = Int(); row.Name = Str();
+                row.Index = Int(); Str();
                 row.Type = Parse<eITEM_TYPE>(Str());
                 row.Class = Parse<eITEM_CLASS>(Str());
                 Str(); Str(); Str();
@@ -163,7 +162,7 @@ namespace GameServerStandIn
             Load(folder, "ACHIEVEMENT", () =>
             {
                 AchievementRow row = new AchievementRow();
-                row.Index = Int(); row.Type = Str(); Str();
+                Int(); row.Type = Str(); Str();
                 row.TargetCount = Int(); row.RewardItemIndex = Int(); row.RewardItemCount = Int(); Int();
                 Achievements.Add(row);
             });
@@ -197,7 +196,7 @@ namespace GameServerStandIn
             {
                 SlotShopRow row = new SlotShopRow();
                 row.Index = Int(); Str();
-                row.SlotType = Int(); row.BuyCount = Int(); row.AfterCount = Int(); row.PriceType = Int(); row.Price = Int();
+                Int(); Int(); row.AfterCount = Int(); row.PriceType = Int(); row.Price = Int();
                 SlotShop[row.Index] = row;
             });
             Load(folder, "MAP", () =>
@@ -226,7 +225,7 @@ namespace GameServerStandIn
                 Load(folder, table, () =>
                 {
                     PackageRewardRow row = new PackageRewardRow();
-                    row.Index = Int(); row.PackageIndex = Int(); row.Condition1 = Int(); row.Condition2 = Int();
+                    row.Index = Int(); row.PackageIndex = Int(); row.Condition1 = Int(); Int();
                     for (int i = 0; i < 4; i++)
                     {
                         int itemIndex = Int();
@@ -242,19 +241,8 @@ namespace GameServerStandIn
             }
         }
 
-        public ItemRow GetItem(int index)
-        {
-            ItemRow row;
-            Items.TryGetValue(index, out row);
-            return row;
-        }
-
-        public LevelRow GetLevel(int level)
-        {
-            LevelRow row;
-            Levels.TryGetValue(level, out row);
-            return row;
-        }
+        public ItemRow GetItem(int index) { return Items.GetValueOrDefault(index); }
+        public LevelRow GetLevel(int level) { return Levels.GetValueOrDefault(level); }
 
         // The level a hero with this total exp has: KChampionInfo.AddExp levels up when GetExp(level) <= total exp.
         public int LevelOfExp(long exp)
@@ -270,7 +258,7 @@ namespace GameServerStandIn
         {
             ItemRow row = new ItemRow();
             row.Category = category;
-            row.Index = Int(); row.Name = Str();
+            row.Index = Int(); Str();
             row.Type = Parse<eITEM_TYPE>(Str());
             row.Slot = Parse<eITEM_SLOT>(Str());
             row.Class = Parse<eITEM_CLASS>(Str());

@@ -33,8 +33,6 @@ namespace GameServerStandIn
             Account = new Account(Data, m_random);
         }
 
-        public int HostPort { get { return m_hostPort; } }
-
         public void Start()
         {
             m_front = new TcpListener(IPAddress.Loopback, m_frontPort);
@@ -87,7 +85,7 @@ namespace GameServerStandIn
                 }
                 StartThread(() =>
                 {
-                    connection.Run(isHost ? (Connection.Handler)OnHostPacket : OnFrontPacket);
+                    connection.Run((c, protocol, reader) => OnPacket(isHost, c, protocol, reader));
                     lock (m_connections)
                     {
                         m_connections.Remove(connection);
@@ -102,69 +100,54 @@ namespace GameServerStandIn
             Console.WriteLine("[" + server + "] " + line);
         }
 
-        // Front server: version check and key exchange, then the host address, account id and one-time key.
-        private void OnFrontPacket(Connection connection, ushort protocol, PacketReader reader)
+        // Every request is answered under the account lock, one log line each.
+        private void OnPacket(bool isHost, Connection c, ushort protocol, PacketReader reader)
         {
+            string line;
             try
             {
-                AnswerFront(connection, protocol, reader);
+                lock (Account)
+                    line = isHost ? Answer(c, protocol, reader) : AnswerFront(c, protocol, reader);
             }
             catch (Exception e)
             {
-                Log("front", "protocol " + protocol + " failed: " + e.Message);
+                line = "protocol " + protocol + " failed: " + e.Message;
             }
+            Log(isHost ? "host" : "front", line);
         }
 
-        private void AnswerFront(Connection connection, ushort protocol, PacketReader reader)
+        // Front server: version check and key exchange, then the host address, account id and one-time key.
+        private string AnswerFront(Connection c, ushort protocol, PacketReader r)
         {
             switch ((FR_C_PACKET)protocol)
             {
                 case FR_C_PACKET.C2FR_CHECK_VERSION:
                 {
-                    PKT_C2FR_CHECK_VERSION request = new PKT_C2FR_CHECK_VERSION(ref reader);
-                    PKT_FR2C_CHECK_VERSION reply = new PKT_FR2C_CHECK_VERSION();
-                    reply.m_result = (byte)PKT_FR2C_CHECK_VERSION.Result.SUCCESS;
-                    connection.Send((ushort)FR_C_PACKET.FR2C_CHECK_VERSION, reply);
-                    connection.SendCipherKey((ushort)FR_C_PACKET.FR2C_CIPHER_KEY);
-                    Log("front", "CHECK_VERSION packet " + request.m_packetVersion + " -> SUCCESS, CIPHER_KEY");
-                    break;
+                    PKT_C2FR_CHECK_VERSION q = new PKT_C2FR_CHECK_VERSION(ref r);
+                    PKT_FR2C_CHECK_VERSION p = new PKT_FR2C_CHECK_VERSION();
+                    p.m_result = (byte)PKT_FR2C_CHECK_VERSION.Result.SUCCESS;
+                    c.Send((ushort)FR_C_PACKET.FR2C_CHECK_VERSION, p);
+                    c.SendCipherKey((ushort)FR_C_PACKET.FR2C_CIPHER_KEY);
+                    return "CHECK_VERSION packet " + q.m_packetVersion + " -> SUCCESS, CIPHER_KEY";
                 }
                 case FR_C_PACKET.C2FR_ENTER_W2_WORLD:
                 {
-                    PKT_C2FR_ENTER_W2_WORLD request = new PKT_C2FR_ENTER_W2_WORLD(ref reader);
-                    EnterWorld(connection, request.m_taskId, request.m_userId);
-                    break;
+                    PKT_C2FR_ENTER_W2_WORLD q = new PKT_C2FR_ENTER_W2_WORLD(ref r);
+                    Account.OtpKey = m_random.Next(1, int.MaxValue);
+                    PKT_FR2C_W2_SERVER_INFO info = new PKT_FR2C_W2_SERVER_INFO();
+                    info.m_ip = "127.0.0.1";
+                    info.m_port = (uint)m_hostPort;
+                    info.m_accountID = Account.AccountId;
+                    info.m_optKey = Account.OtpKey;
+                    info.m_hostRoomIndex = 1;
+                    c.Send((ushort)FR_C_PACKET.FR2C_W2_SERVER_INFO, info);
+                    PKT_FR2C_ENTER_W2_WORLD p = new PKT_FR2C_ENTER_W2_WORLD();
+                    p.m_result = (byte)PKT_FR2C_ENTER_W2_WORLD.Result.SUCCESS;
+                    c.Send((ushort)FR_C_PACKET.FR2C_ENTER_W2_WORLD, p, q.m_taskId);
+                    return "ENTER_W2_WORLD user '" + q.m_userId + "' -> W2_SERVER_INFO 127.0.0.1:" + m_hostPort + " account " + info.m_accountID + ", SUCCESS";
                 }
-                case FR_C_PACKET.C2FR_DEV_ENTER_W2_WORLD:
-                {
-                    PKT_C2FR_DEV_ENTER_W2_WORLD request = new PKT_C2FR_DEV_ENTER_W2_WORLD(ref reader);
-                    EnterWorld(connection, request.m_taskId, request.m_vendorId);
-                    break;
-                }
-                default:
-                    Log("front", "protocol " + protocol + " not answered");
-                    break;
             }
-        }
-
-        private void EnterWorld(Connection connection, uint taskId, string user)
-        {
-            PKT_FR2C_W2_SERVER_INFO info = new PKT_FR2C_W2_SERVER_INFO();
-            lock (Account)
-            {
-                Account.OtpKey = m_random.Next(1, int.MaxValue);
-                info.m_ip = "127.0.0.1";
-                info.m_port = (uint)m_hostPort;
-                info.m_accountID = Account.AccountId;
-                info.m_optKey = Account.OtpKey;
-                info.m_hostRoomIndex = 1;
-            }
-            connection.Send((ushort)FR_C_PACKET.FR2C_W2_SERVER_INFO, info);
-
-            PKT_FR2C_ENTER_W2_WORLD reply = new PKT_FR2C_ENTER_W2_WORLD();
-            reply.m_result = (byte)PKT_FR2C_ENTER_W2_WORLD.Result.SUCCESS;
-            connection.Send((ushort)FR_C_PACKET.FR2C_ENTER_W2_WORLD, reply, taskId);
-            Log("front", "ENTER_W2_WORLD user '" + user + "' -> W2_SERVER_INFO 127.0.0.1:" + m_hostPort + " account " + info.m_accountID + ", SUCCESS");
+            return "protocol " + protocol + " not answered";
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the game's front/host server: host answers for item actions, achievements, ranking and quests.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using HS_C_Packet;
 using PelveVio;
 using TypeDefine;
@@ -53,14 +54,8 @@ namespace GameServerStandIn
             List<ServerItem> changed = a.AddToStorage(row.ItemIndex, count);
             SendStorage(c, changed);
             SendMoney(c);
-            ItemRow itemRow = Data.GetItem(row.ItemIndex);
             p.m_result = (byte)PKT_HS2C_OPEN_RANDOM_BOX.Result.SUCCESS;
             p.m_createdItem = RewardSimple(row.ItemIndex, count);
-            if (itemRow != null)
-            {
-                p.m_createdItem.m_itemType = (ushort)itemRow.Type;
-                p.m_createdItem.m_itemClass = (ushort)itemRow.Class;
-            }
             if (changed.Count > 0)
                 p.m_createdItem.m_itemId = changed[0].Id;
             c.Send(3503, p, q.m_taskId);
@@ -74,15 +69,11 @@ namespace GameServerStandIn
             PKT_HS2C_SELL_ITEM p = new PKT_HS2C_SELL_ITEM();
             p.m_itemIds = new List<ulong>();
             int paid = 0;
-            foreach (ulong id in q.m_itemIds)
+            foreach (ServerItem item in TakeItems(q.m_itemIds, p.m_itemIds))
             {
-                ServerItem item = TakeItem(id);
-                if (item == null)
-                    continue;
                 LevelRow price = Data.GetLevel(item.Origin + item.Level);
                 if (price != null)
                     paid += price.ItemLevelupPrice * item.Count;
-                p.m_itemIds.Add(id);
             }
             a.Gold += paid;
             SendMoney(c);
@@ -99,14 +90,8 @@ namespace GameServerStandIn
             p.m_itemIds = new List<ulong>();
             p.m_getItems = new List<W2SimpleItem>();
             int stones = 0;
-            foreach (ulong id in q.m_itemIds)
-            {
-                ServerItem item = TakeItem(id);
-                if (item == null)
-                    continue;
+            foreach (ServerItem item in TakeItems(q.m_itemIds, p.m_itemIds))
                 stones += item.Origin + item.Level;
-                p.m_itemIds.Add(id);
-            }
             List<ServerItem> changed = a.AddToStorage(Account.EnchantStone, stones);
             SendStorage(c, changed);
             W2SimpleItem got = changed.Count > 0 ? changed[0].ToSimple() : RewardSimple(Account.EnchantStone, stones);
@@ -117,16 +102,22 @@ namespace GameServerStandIn
             return "DECOMPOSITION_ITEM " + q.m_itemIds.Count + " item(s) -> " + (PKT_HS2C_DECOMPOSITION_ITEM.Result)p.m_result + ", " + p.m_itemIds.Count + " decomposed for " + stones + " enchant stone(s)";
         }
 
-        // Removes a non-equipped item from storage or the bag.
-        private ServerItem TakeItem(ulong id)
+        // Removes the non-equipped items of these ids from storage or the bag; the ids found go to taken.
+        private List<ServerItem> TakeItems(List<ulong> ids, List<ulong> taken)
         {
             Account a = Account;
-            ServerItem item = a.FindStorage(id);
-            if (item != null)
-                a.Storage.Remove(item);
-            else if ((item = a.FindBag(id)) != null)
-                a.Bag.Remove(item);
-            return item;
+            List<ServerItem> items = new List<ServerItem>();
+            foreach (ulong id in ids)
+            {
+                ServerItem item = a.FindStorage(id) ?? a.FindBag(id);
+                if (item == null)
+                    continue;
+                if (!a.Storage.Remove(item))
+                    a.Bag.Remove(item);
+                items.Add(item);
+                taken.Add(id);
+            }
+            return items;
         }
 
         // Equip: the item leaves storage for its slot, the item that was there goes back to storage.
@@ -173,9 +164,7 @@ namespace GameServerStandIn
                     if (item == null)
                         continue;
                     a.Bag.Remove(item);
-                    ServerItem stored = a.PutInStorage(item);
-                    if (stored != null && !changed.Contains(stored))
-                        changed.Add(stored);
+                    a.PutInStorage(item, changed);
                     p.m_itemIds.Add(id);
                 }
                 SendMoney(c);
@@ -190,11 +179,7 @@ namespace GameServerStandIn
 
         private List<string> AchievementTypes()
         {
-            List<string> types = new List<string>();
-            foreach (AchievementRow row in Data.Achievements)
-                if (!types.Contains(row.Type))
-                    types.Add(row.Type);
-            return types;
+            return Data.Achievements.Select(row => row.Type).Distinct().ToList();
         }
 
         // Achievement counts come from the account: the type's name says what it counts.

@@ -9,35 +9,13 @@ namespace GameServerStandIn
 {
     public partial class GameServer
     {
-        private const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
         private const ulong EventId = 1;
-
-        // Host server: every request is answered under the account lock, one log line each.
-        private void OnHostPacket(Connection c, ushort protocol, PacketReader reader)
-        {
-            string line;
-            try
-            {
-                lock (Account)
-                    line = Answer(c, protocol, reader);
-            }
-            catch (Exception e)
-            {
-                line = "protocol " + protocol + " failed: " + e.Message;
-            }
-            Log("host", line);
-        }
 
         private string Answer(Connection c, ushort protocol, PacketReader r)
         {
             Account a = Account;
             switch (protocol)
             {
-                case 1:
-                    return "KEEP_ALIVE";
-                case 3:
-                    c.Send(4, (ref PacketWriter ar) => { });
-                    return "USER_KEEP_ALIVE -> USER_KEEP_ALIVE";
                 case 5:
                 {
                     PKT_C2HS_CHECK_VERSION q = new PKT_C2HS_CHECK_VERSION(ref r);
@@ -73,12 +51,6 @@ namespace GameServerStandIn
                     return "GET_MY_MAIL_LIST -> " + a.Mails.Count + " mail(s)";
                 }
                 case 1505: return ReceiveMail(c, new PKT_C2HS_RECEIVE_MAIL_ITEM(ref r));
-                case 1507:
-                {
-                    PKT_C2HS_READ_ALL_MAIL q = new PKT_C2HS_READ_ALL_MAIL(ref r);
-                    c.Send(1508, new PKT_HS2C_READ_ALL_MAIL(), q.m_taskId);
-                    return "READ_ALL_MAIL -> done";
-                }
                 case 2000:
                 {
                     PKT_C2HS_ENTER_COMMUNITY q = new PKT_C2HS_ENTER_COMMUNITY(ref r);
@@ -97,15 +69,6 @@ namespace GameServerStandIn
                     Broadcast(2005, p);
                     return "CHAT_MSG type " + q.m_communityType + " '" + q.m_chatMsg + "' -> to channel " + a.ChatChannel;
                 }
-                case 2006:
-                {
-                    PKT_C2HS_CHAT_MSG_ITEM q = new PKT_C2HS_CHAT_MSG_ITEM(ref r);
-                    PKT_HS2C_CHAT_MSG_ITEM p = new PKT_HS2C_CHAT_MSG_ITEM();
-                    p.m_item = q.m_item;
-                    p.m_chatMsg = ChatMessage(q.m_communityType, q.m_chatMsg);
-                    Broadcast(2007, p);
-                    return "CHAT_MSG_ITEM '" + q.m_chatMsg + "' -> to channel " + a.ChatChannel;
-                }
                 case 2500: return EnterShop(c, new PKT_C2HS_ENTER_SHOP(ref r).m_taskId);
                 case 2503: return EnterPackageShop(c, new PKT_C2HS_ENTER_PACKAGE_SHOP(ref r).m_taskId);
                 case 2507:
@@ -120,18 +83,7 @@ namespace GameServerStandIn
                 case 2513: return BuyShopItem(c, new PKT_C2HS_BUY_SHOP_ITEM(ref r));
                 case 2515: return BuyPackage(c, new PKT_C2HS_BUY_SHOP_PACKAGE_ITEM(ref r));
                 case 2517: return BuySlot(c, new PKT_C2HS_BUY_SHOP_SLOT(ref r));
-                case 2520:
-                {
-                    PKT_C2HS_CHECK_BILL q = new PKT_C2HS_CHECK_BILL(ref r);
-                    ShopRow row;
-                    Data.Shop.TryGetValue(q.m_shopIdx, out row);
-                    return RefuseBill(c, q.m_taskId, row != null ? row.ProductId : string.Empty);
-                }
-                case 2521:
-                {
-                    PKT_C2HS_CHECK_BILL_DEV q = new PKT_C2HS_CHECK_BILL_DEV(ref r);
-                    return RefuseBill(c, q.m_taskId, q.m_productId);
-                }
+                case 2520: return CheckBill(c, new PKT_C2HS_CHECK_BILL(ref r));
                 case 3000:
                 {
                     PKT_C2HS_ENTER_WORLD q = new PKT_C2HS_ENTER_WORLD(ref r);
@@ -165,11 +117,7 @@ namespace GameServerStandIn
                     return "LEAVE_TOWER floor " + q.m_floorId + (q.m_isClear ? " cleared" : " failed") + " -> tower floor " + a.TowerClearFloor;
                 }
                 case 3008: return RewardTower(c, new PKT_C2HS_REWARD_CHALLENGE_TOWER(ref r));
-                case 3011:
-                {
-                    PKT_C2HS_END_FLOOR q = new PKT_C2HS_END_FLOOR(ref r);
-                    return EndFloor(c, q);
-                }
+                case 3011: return EndFloor(c, new PKT_C2HS_END_FLOOR(ref r));
                 case 3014: return ReturnLobby(c, new PKT_C2HS_RETURN_LOBBY(ref r));
                 case 3017:
                 {
@@ -209,23 +157,6 @@ namespace GameServerStandIn
                 case 3506: return Sell(c, new PKT_C2HS_SELL_ITEM(ref r));
                 case 3508: return Decompose(c, new PKT_C2HS_DECOMPOSITION_ITEM(ref r));
                 case 3510: return Equip(c, new PKT_C2HS_EQUIP_ITEM(ref r));
-                case 3512:
-                {
-                    PKT_C2HS_UNEQUIP_ITEM q = new PKT_C2HS_UNEQUIP_ITEM(ref r);
-                    eITEM_SLOT slot = (eITEM_SLOT)(q.m_equipSlot - 1);
-                    ServerItem item;
-                    bool done = a.Equipped.TryGetValue(slot, out item);
-                    if (done)
-                    {
-                        a.Equipped.Remove(slot);
-                        a.Storage.Add(item);
-                        SendStorage(c, new List<ServerItem> { item });
-                    }
-                    PKT_HS2C_UNEQUIP_ITEM p = new PKT_HS2C_UNEQUIP_ITEM();
-                    p.m_result = (byte)(done ? PKT_HS2C_UNEQUIP_ITEM.Result.SUCCESS : PKT_HS2C_UNEQUIP_ITEM.Result.UNKNOWN_ERROR);
-                    c.Send(3513, p);
-                    return "UNEQUIP_ITEM " + slot + " -> " + (PKT_HS2C_UNEQUIP_ITEM.Result)p.m_result;
-                }
                 case 3514: return BagToStorage(c, new PKT_C2HS_TRAVELBAG_TO_STORAGE_ITEM(ref r));
                 case 4003: return ReceiveAchievement(c, new PKT_C2HS_RECEIVE_ACHIEVEMENT_RECOMPENSE(ref r));
                 case 4500: return Ranking(c, new PKT_C2HS_GET_RANKING(ref r));
@@ -318,7 +249,6 @@ namespace GameServerStandIn
             hero.m_heroInfo.m_travelBagSlotCount = a.BagSlots;
             hero.m_heroInfo.m_isMain = 1;
             hero.m_heroInfo.m_heroLevel = a.Level;
-            hero.m_heroInfo.m_statPoint = a.StatPoint;
             hero.m_heroInfo.m_statusInfo = a.Status;
             hero.m_heroInfo.m_worldInfo.m_portalFloor = a.PortalFloor;
             hero.m_heroInfo.m_worldInfo.m_currentFloor = a.CurrentFloor;
@@ -391,9 +321,7 @@ namespace GameServerStandIn
                 foreach (ServerItem item in mail.Items)
                 {
                     p.m_items.Add(MailItem(mail, item));
-                    ServerItem stored = a.PutInStorage(item);
-                    if (stored != null && !changed.Contains(stored))
-                        changed.Add(stored);
+                    a.PutInStorage(item, changed);
                 }
                 a.Mails.Remove(mail);
                 SendMoney(c);

@@ -71,20 +71,11 @@ namespace GameServerStandIn
         private string BuyShopItem(Connection c, PKT_C2HS_BUY_SHOP_ITEM q)
         {
             Account a = Account;
-            ShopRow row;
-            Data.Shop.TryGetValue(q.m_shopIdx, out row);
+            ShopRow row = Data.Shop.GetValueOrDefault(q.m_shopIdx);
             PKT_HS2C_BUY_SHOP_ITEM p = new PKT_HS2C_BUY_SHOP_ITEM();
-            string line;
-            if (row != null && (ePRICE_TYPE)row.PriceType == ePRICE_TYPE.CASH)
-            {
-                p.m_result = (byte)PKT_HS2C_BUY_SHOP_ITEM.Result.UNKNOWN_ERROR;   // not bought here: the store's purchase comes back as CHECK_BILL
-                line = OpenBill(c, row.ProductId);
-            }
-            else if (row == null || !IsGameMoney(row.PriceType))
-            {
+            string line = row == null ? "no such item" : NotForGameMoney(c, row.PriceType, row.ProductId);
+            if (line != null)
                 p.m_result = (byte)PKT_HS2C_BUY_SHOP_ITEM.Result.UNKNOWN_ERROR;
-                line = row == null ? "no such item" : "refused (" + (ePRICE_TYPE)row.PriceType + " is not sold here)";
-            }
             else if (!a.Pay(row.PriceType, row.Price))
             {
                 p.m_result = (byte)PKT_HS2C_BUY_SHOP_ITEM.Result.NOT_MONEY;
@@ -104,20 +95,11 @@ namespace GameServerStandIn
         private string BuyPackage(Connection c, PKT_C2HS_BUY_SHOP_PACKAGE_ITEM q)
         {
             Account a = Account;
-            PackageRow row;
-            Data.Packages.TryGetValue(q.m_shopPackageIdx, out row);
+            PackageRow row = Data.Packages.GetValueOrDefault(q.m_shopPackageIdx);
             PKT_HS2C_BUY_SHOP_PACKAGE_ITEM p = new PKT_HS2C_BUY_SHOP_PACKAGE_ITEM();
-            string line;
-            if (row != null && (ePRICE_TYPE)row.PriceType == ePRICE_TYPE.CASH)
-            {
+            string line = row == null ? "no such package" : NotForGameMoney(c, row.PriceType, row.ProductId);
+            if (line != null)
                 p.m_result = (byte)PKT_HS2C_BUY_SHOP_PACKAGE_ITEM.Result.UNKNOWN_ERROR;
-                line = OpenBill(c, row.ProductId);
-            }
-            else if (row == null || !IsGameMoney(row.PriceType))
-            {
-                p.m_result = (byte)PKT_HS2C_BUY_SHOP_PACKAGE_ITEM.Result.UNKNOWN_ERROR;
-                line = row == null ? "no such package" : "refused (" + (ePRICE_TYPE)row.PriceType + " is not sold here)";
-            }
             else if (a.Packages.Exists(pk => pk.Index == row.Index))
             {
                 p.m_result = (byte)PKT_HS2C_BUY_SHOP_PACKAGE_ITEM.Result.HAVE_SAME_ITEM;
@@ -155,8 +137,7 @@ namespace GameServerStandIn
         private string BuySlot(Connection c, PKT_C2HS_BUY_SHOP_SLOT q)
         {
             Account a = Account;
-            SlotShopRow row;
-            Data.SlotShop.TryGetValue(q.m_shopIdx, out row);
+            SlotShopRow row = Data.SlotShop.GetValueOrDefault(q.m_shopIdx);
             PKT_HS2C_BUY_SHOP_SLOT p = new PKT_HS2C_BUY_SHOP_SLOT();
             bool bought = row != null && a.Pay(row.PriceType, row.Price);
             if (bought)
@@ -178,8 +159,7 @@ namespace GameServerStandIn
         private string EndAd(Connection c, PKT_C2HS_END_AD q)
         {
             Account a = Account;
-            ShopRow row;
-            Data.Shop.TryGetValue(q.m_shopIdx, out row);
+            ShopRow row = Data.Shop.GetValueOrDefault(q.m_shopIdx);
             PKT_HS2C_END_AD p = new PKT_HS2C_END_AD();
             bool given = row != null && (ePRICE_TYPE)row.PriceType == ePRICE_TYPE.AD;
             if (given)
@@ -228,29 +208,30 @@ namespace GameServerStandIn
             return "GAMBLE_ITEM " + q.m_gambleIndex + " -> " + line;
         }
 
-        // Real-money purchases: a bill (CREATE_BILL) sends the client to its store; what the store answers comes back as CHECK_BILL.
-        private string OpenBill(Connection c, string productId)
+        // A price not taken here (null for gold and diamonds): real money opens a bill (CREATE_BILL) that sends the client
+        // to its store, whose answer comes back as CHECK_BILL; anything else (ads) is refused.
+        private string NotForGameMoney(Connection c, int priceType, string productId)
         {
+            if ((ePRICE_TYPE)priceType == ePRICE_TYPE.GOLD || (ePRICE_TYPE)priceType == ePRICE_TYPE.DIAMOND)
+                return null;
+            if ((ePRICE_TYPE)priceType != ePRICE_TYPE.CASH)
+                return "refused (" + (ePRICE_TYPE)priceType + " is not sold here)";
             PKT_HS2C_CREATE_BILL bill = new PKT_HS2C_CREATE_BILL();
             bill.m_transactionId = Account.NewId();
-            bill.m_productId = productId ?? string.Empty;
+            bill.m_productId = productId;
             c.Send(2519, bill);
             return "CREATE_BILL " + bill.m_transactionId + " '" + bill.m_productId + "' (paid in the store)";
         }
 
         // Real-money purchases: this stand-in has no store behind it, so every bill fails.
-        private string RefuseBill(Connection c, uint taskId, string productId)
+        private string CheckBill(Connection c, PKT_C2HS_CHECK_BILL q)
         {
+            ShopRow row = Data.Shop.GetValueOrDefault(q.m_shopIdx);
             PKT_HS2C_CHECK_BILL p = new PKT_HS2C_CHECK_BILL();
             p.m_result = (byte)PKT_HS2C_CHECK_BILL.Result.UNKNOWN_ERROR;
-            p.m_productId = productId ?? string.Empty;
-            c.Send(2522, p, taskId);
+            p.m_productId = row != null ? row.ProductId : string.Empty;
+            c.Send(2522, p, q.m_taskId);
             return "CHECK_BILL '" + p.m_productId + "' -> UNKNOWN_ERROR (no real-money store)";
-        }
-
-        private static bool IsGameMoney(int priceType)
-        {
-            return (ePRICE_TYPE)priceType == ePRICE_TYPE.GOLD || (ePRICE_TYPE)priceType == ePRICE_TYPE.DIAMOND;
         }
 
         // ---- events, coupons, packages ----
@@ -266,8 +247,6 @@ namespace GameServerStandIn
                 item.m_eventId = EventId;
                 item.m_dayIndex = day;
                 item.m_item = RewardSimple(row.Index, 1);
-                item.m_item.m_itemType = (ushort)row.Type;
-                item.m_item.m_itemClass = (ushort)row.Class;
                 items.Add(item);
             }
             return items;
@@ -279,8 +258,8 @@ namespace GameServerStandIn
             EventInfo info = new EventInfo();
             info.m_eventId = EventId;
             info.m_title = "출석 이벤트";
-            info.m_beginTime = DateTime.Today.AddDays(-7).ToString(TimeFormat);
-            info.m_endTime = DateTime.Today.AddDays(30).ToString(TimeFormat);
+            info.m_beginTime = DateTime.Today.AddDays(-7).ToString(Account.TimeFormat);
+            info.m_endTime = DateTime.Today.AddDays(30).ToString(Account.TimeFormat);
             info.m_isEnable = 1;
             events.m_eventInfo.Add(info);
             c.Send(5001, events);
@@ -304,7 +283,7 @@ namespace GameServerStandIn
             p.m_dayIndex = q.m_dayIndex;
             if (q.m_eventId != EventId)
                 p.m_result = (byte)PKT_HS2C_GET_REWARD_EVENT_ITEM.Result.UNKNOWN_ERROR;
-            else if (a.EventRewards.Exists(e => e.m_dayIndex == q.m_dayIndex) || a.EventRewards.Exists(e => DateTime.ParseExact(e.m_recvTime, TimeFormat, CultureInfo.InvariantCulture).Date == DateTime.Today))
+            else if (a.EventRewards.Exists(e => e.m_dayIndex == q.m_dayIndex || DateTime.ParseExact(e.m_recvTime, Account.TimeFormat, CultureInfo.InvariantCulture).Date == DateTime.Today))
                 p.m_result = (byte)PKT_HS2C_GET_REWARD_EVENT_ITEM.Result.DUPULICATE_RECV_ERROR;
             else if (item == null || q.m_dayIndex != a.EventRewards.Count + 1)
                 p.m_result = (byte)PKT_HS2C_GET_REWARD_EVENT_ITEM.Result.DAY_INDEX_ERROR;
@@ -314,7 +293,7 @@ namespace GameServerStandIn
                 W2EventRecompenseInfo got = new W2EventRecompenseInfo();
                 got.m_eventId = EventId;
                 got.m_dayIndex = q.m_dayIndex;
-                got.m_recvTime = DateTime.Now.ToString(TimeFormat);
+                got.m_recvTime = DateTime.Now.ToString(Account.TimeFormat);
                 a.EventRewards.Add(got);
                 PKT_HS2C_GET_EVENT_RECOMPENSE received = new PKT_HS2C_GET_EVENT_RECOMPENSE();
                 received.m_eventRecompenseList.Add(got);

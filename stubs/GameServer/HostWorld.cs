@@ -123,11 +123,7 @@ namespace GameServerStandIn
                     arriving.Add(item);
             }
             foreach (ServerItem item in arriving)
-            {
-                ServerItem stored = a.PutInStorage(item);
-                if (stored != null && !changed.Contains(stored))
-                    changed.Add(stored);
-            }
+                a.PutInStorage(item, changed);
 
             SendMoney(c);
             SendStorage(c, changed);
@@ -194,8 +190,7 @@ namespace GameServerStandIn
         private string RewardTower(Connection c, PKT_C2HS_REWARD_CHALLENGE_TOWER q)
         {
             Account a = Account;
-            TowerRow row;
-            Data.Tower.TryGetValue(q.m_floorId, out row);
+            TowerRow row = Data.Tower.GetValueOrDefault(q.m_floorId);
             PKT_HS2C_REWARD_CHALLENGE_TOWER p = new PKT_HS2C_REWARD_CHALLENGE_TOWER();
             if (row == null || q.m_floorId > a.TowerClearFloor || q.m_floorId <= a.TowerRewardFloor)
             {
@@ -234,13 +229,15 @@ namespace GameServerStandIn
             return changed;
         }
 
-        private static W2SimpleItem RewardSimple(int index, int count)
+        // An item of the tables as a reward shows it: its row's type and class (a consumable where there is no row).
+        private W2SimpleItem RewardSimple(int index, int count)
         {
+            ItemRow row = Data.GetItem(index);
             W2SimpleItem simple = new W2SimpleItem();
             simple.m_itemIndex = (uint)index;
             simple.m_itemCount = count;
-            simple.m_itemType = (ushort)eITEM_TYPE.CONSUMABLE;
-            simple.m_itemClass = (ushort)eITEM_CLASS.NORMAL;
+            simple.m_itemType = (ushort)(row != null ? row.Type : eITEM_TYPE.CONSUMABLE);
+            simple.m_itemClass = (ushort)(row != null ? row.Class : eITEM_CLASS.NORMAL);
             return simple;
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application, RuntimePlatform and SystemInfo (Unity engine): always playing;
+// Stand-in for UnityEngine.Application and SystemInfo (Unity engine): always playing;
 // OpenURL records the address, Quit asks the frame loop to stop.
 using System;
 using System.Security.Cryptography;
@@ -6,21 +6,12 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        Android = 11,
-        LinuxPlayer = 13,
-    }
-
     public static class Application
     {
         // The last address given to OpenURL (tests read it).
         public static string lastOpenedURL;
 
         public static bool isPlaying => true;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 
         public static void OpenURL(string url) => lastOpenedURL = url;
 

@@ -4,14 +4,12 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length => 0f;
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool mute;
         public bool loop;
         public bool playOnAwake = true;
@@ -30,13 +28,6 @@ namespace UnityEngine
             isPlaying = false;
             time = 0f;
         }
-
-        void OnEnable()
-        {
-            if (playOnAwake && clip != null) Play();
-        }
-
-        void OnDisable() => isPlaying = false;
     }
 
     public class AudioListener : Behaviour

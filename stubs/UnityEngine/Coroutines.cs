@@ -1,58 +1,36 @@
-// Stand-in for Unity coroutines (Unity engine): Coroutine, YieldInstruction, WaitForSeconds, WaitForEndOfFrame,
-// CustomYieldInstruction, AsyncOperation, and the scheduler that resumes them each frame after Update.
+// Stand-in for Unity coroutines (Unity engine): Coroutine, WaitForSeconds, AsyncOperation, and the scheduler
+// that resumes them each frame after Update.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_seconds;
         public WaitForSeconds(float seconds) { m_seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    // Everything here finishes at once, so waiting for an AsyncOperation takes one frame.
+    public class AsyncOperation
     {
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
-    }
-
-    // Everything here finishes at once, so an AsyncOperation is always done.
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone => true;
-        public float progress => 1f;
-        public bool allowSceneActivation { get; set; } = true;
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_owner;
-        internal IEnumerator m_routine;
         internal string m_methodName;
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal bool m_done;
         internal int m_resumeFrame;         // not before this frame
         internal float m_resumeTime;        // not before this Time.time (WaitForSeconds)
-        internal bool m_endOfFrame;         // resume in the end-of-frame phase
         internal Coroutine m_waitFor;       // resume when that one is done
     }
 
     internal static class Coroutines
     {
         static readonly List<Coroutine> s_all = new List<Coroutine>();
-        static bool s_inEndOfFrame;
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
@@ -62,7 +40,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_owner = owner, m_routine = routine, m_methodName = methodName };
+            var co = new Coroutine { m_owner = owner, m_methodName = methodName };
             co.m_stack.Push(routine);
             s_all.Add(co);
             Advance(co);
@@ -73,7 +51,6 @@ namespace UnityEngine
         static void Advance(Coroutine co)
         {
             co.m_waitFor = null;
-            co.m_endOfFrame = false;
             co.m_resumeTime = 0f;
             while (true)
             {
@@ -88,16 +65,11 @@ namespace UnityEngine
                     if (co.m_stack.Count == 0) { Finish(co); return; }
                     continue;
                 }
-                object current = top.Current;
                 co.m_resumeFrame = Time.frameCount + 1;
-                switch (current)
+                switch (top.Current)
                 {
                     case WaitForSeconds wait:
                         co.m_resumeTime = Time.time + wait.m_seconds;
-                        return;
-                    case WaitForEndOfFrame _:
-                        co.m_endOfFrame = true;
-                        if (!s_inEndOfFrame) co.m_resumeFrame = Time.frameCount;
                         return;
                     case Coroutine other:
                         co.m_waitFor = other;
@@ -120,24 +92,22 @@ namespace UnityEngine
                     Advance(waiting);
         }
 
-        static bool Ready(Coroutine co, bool endOfFrame)
+        static bool Ready(Coroutine co)
         {
-            if (co.m_endOfFrame != endOfFrame || Time.frameCount < co.m_resumeFrame) return false;
+            if (Time.frameCount < co.m_resumeFrame) return false;
             if (co.m_resumeTime > 0f && Time.time < co.m_resumeTime) return false;
             return co.m_waitFor == null || co.m_waitFor.m_done;
         }
 
-        // One pass over the running coroutines: after Update (endOfFrame false) or at the end of the frame.
-        internal static void Tick(bool endOfFrame)
+        // One pass over the running coroutines, after Update.
+        internal static void Tick()
         {
-            s_inEndOfFrame = endOfFrame;
             foreach (Coroutine co in s_all.ToArray())
             {
                 if (co.m_done) continue;
                 if (co.m_owner.m_destroyed || !co.m_owner.gameObject.activeInHierarchy) { co.m_done = true; continue; }
-                if (Ready(co, endOfFrame)) Advance(co);
+                if (Ready(co)) Advance(co);
             }
-            s_inEndOfFrame = false;
             s_all.RemoveAll(co => co.m_done);
         }
 
@@ -145,12 +115,6 @@ namespace UnityEngine
         {
             foreach (Coroutine co in s_all)
                 if (co.m_owner == (object)owner && co.m_methodName == methodName) co.m_done = true;
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in s_all)
-                if (co.m_owner == (object)owner && co.m_routine == routine) co.m_done = true;
         }
 
         internal static void Stop(Coroutine co)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Debug (Unity engine): log lines go to standard error. (The project's own global
+// Stand-in for UnityEngine.Debug (Unity engine): error lines go to standard error. (The project's own global
 // Debug class shadows this one in the scripts.)
 using System;
 
@@ -9,8 +9,6 @@ namespace UnityEngine
         public static bool developerConsoleVisible { get; set; }
         public static bool isDebugBuild => false;
 
-        public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
-        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
+        internal static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
     }
 }

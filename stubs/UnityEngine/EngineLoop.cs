@@ -33,9 +33,8 @@ namespace UnityEngine
                 if (result is IEnumerator routine && c is MonoBehaviour mb && !mb.m_destroyed) mb.StartCoroutine(routine);
             }
             World.RunEach(m => m.Update);
-            Coroutines.Tick(false);
+            Coroutines.Tick();
             World.RunEach(m => m.LateUpdate);
-            Coroutines.Tick(true);
             World.EndOfFrame();
 
             Time.EndFrame();
@@ -68,7 +67,7 @@ namespace UnityEngine
     // The script messages of a component type, found by reflection at any access level along the base classes.
     internal sealed class Messages
     {
-        public MethodInfo Awake, Start, Update, LateUpdate, OnEnable, OnDisable, OnDestroy;
+        public MethodInfo Awake, Start, Update, LateUpdate, OnDestroy;
 
         static readonly Dictionary<Type, Messages> s_byType = new Dictionary<Type, Messages>();
         static readonly Dictionary<(Type, string), MethodInfo> s_byName = new Dictionary<(Type, string), MethodInfo>();
@@ -83,8 +82,6 @@ namespace UnityEngine
                     Start = FindNoArgs(type, "Start"),
                     Update = FindNoArgs(type, "Update"),
                     LateUpdate = FindNoArgs(type, "LateUpdate"),
-                    OnEnable = FindNoArgs(type, "OnEnable"),
-                    OnDisable = FindNoArgs(type, "OnDisable"),
                     OnDestroy = FindNoArgs(type, "OnDestroy"),
                 };
                 s_byType[type] = m;
@@ -126,8 +123,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly List<Component> Components = new List<Component>();
         static readonly List<(Object obj, float time)> s_pendingDestroy = new List<(Object, float)>();
-        static string s_pendingScene;
-        internal static string ActiveSceneName = "";
+        static bool s_sceneLoadPending;
 
         internal static void Register(GameObject go) => Objects.Add(go);
 
@@ -157,8 +153,7 @@ namespace UnityEngine
         internal static Component AddComponent(GameObject go, Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (needed != null && go.GetComponent(needed) == null) AddComponent(go, needed);
+                if (go.GetComponent(req.m_type) == null) AddComponent(go, req.m_type);
 
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(go, c);
@@ -182,29 +177,18 @@ namespace UnityEngine
                 MethodInfo awake = Messages.Of(c.GetType()).Awake;
                 if (awake != null) Call(c, awake, null);
             }
-            if (c.m_destroyed || !c.m_gameObject.activeInHierarchy || !c.IsEnabledFlag || c.m_enabledNow) return;
-            c.m_enabledNow = true;
-            MethodInfo onEnable = Messages.Of(c.GetType()).OnEnable;
-            if (onEnable != null) Call(c, onEnable, null);
-        }
-
-        static void Disable(Component c)
-        {
-            if (!c.m_enabledNow) return;
-            c.m_enabledNow = false;
-            MethodInfo onDisable = Messages.Of(c.GetType()).OnDisable;
-            if (onDisable != null) Call(c, onDisable, null);
+            if (!c.m_destroyed && c.m_gameObject.activeInHierarchy && (!(c is Behaviour b) || b.m_enabled)) c.m_enabledNow = true;
         }
 
         internal static void EnabledChanged(Behaviour b)
         {
-            if (b.m_gameObject == null || !b.m_gameObject.activeInHierarchy) return;
+            if (!b.m_gameObject.activeInHierarchy) return;
             if (b.m_enabled) AwakeAndEnable(b);
-            else Disable(b);
+            else b.m_enabledNow = false;
         }
 
-        // Applies a change (SetActive, SetParent) and runs Awake/OnEnable/OnDisable on the objects whose
-        // active-in-hierarchy state it changed; deactivated objects lose their coroutines.
+        // Applies a change (SetActive, SetParent) and runs Awake on the objects it activated for the first time;
+        // deactivated objects stop their updates and lose their coroutines.
         internal static void ChangeActivation(GameObject go, Action change)
         {
             var tree = new List<GameObject>();
@@ -223,7 +207,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    foreach (Component c in g.m_components.ToArray()) Disable(c);
+                    foreach (Component c in g.m_components) c.m_enabledNow = false;
                     Coroutines.StopAllOn(g);
                 }
             }
@@ -240,8 +224,7 @@ namespace UnityEngine
                 MethodInfo m = Messages.Find(c.GetType(), methodName);
                 if (m == null) continue;
                 received = true;
-                object result = Call(c, m, m.GetParameters().Length == 1 ? new[] { value } : null);
-                if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
+                Call(c, m, m.GetParameters().Length == 1 ? new[] { value } : null);
             }
             return received;
         }
@@ -260,8 +243,6 @@ namespace UnityEngine
                     var tree = new List<GameObject>();
                     go.CollectTree(tree);
                     foreach (GameObject g in tree)
-                        foreach (Component c in g.m_components.ToArray()) Disable(c);
-                    foreach (GameObject g in tree)
                         foreach (Component c in g.m_components.ToArray()) CallOnDestroy(c);
                     foreach (GameObject g in tree)
                     {
@@ -271,18 +252,11 @@ namespace UnityEngine
                     }
                     go.m_transform.m_parent?.m_children.Remove(go.m_transform);
                     break;
-                case Transform _:
-                    Debug.LogError("Destroying the transform component is not allowed; destroy the GameObject instead.");
-                    break;
                 case Component c:
-                    Disable(c);
                     CallOnDestroy(c);
                     if (c is MonoBehaviour mb) Coroutines.StopAll(mb);
                     c.m_destroyed = true;
-                    c.m_gameObject?.m_components.Remove(c);
-                    break;
-                default:
-                    obj.m_destroyed = true;
+                    c.m_gameObject.m_components.Remove(c);
                     break;
             }
         }
@@ -294,16 +268,15 @@ namespace UnityEngine
             if (onDestroy != null) Call(c, onDestroy, null);
         }
 
-        internal static void LoadScene(string name) => s_pendingScene = name;
+        internal static void LoadScene() => s_sceneLoadPending = true;
 
         // End of frame: due destroys, then a pending scene load destroys every root not kept by DontDestroyOnLoad.
         internal static void EndOfFrame()
         {
             DestroyDue();
-            if (s_pendingScene != null)
+            if (s_sceneLoadPending)
             {
-                ActiveSceneName = s_pendingScene;
-                s_pendingScene = null;
+                s_sceneLoadPending = false;
                 foreach (GameObject go in Objects.ToArray())
                     if (!go.m_destroyed && go.m_transform.m_parent == null && !go.m_dontDestroy) DestroyNow(go);
                 DestroyDue();
@@ -330,8 +303,7 @@ namespace UnityEngine
             Objects.Clear();
             Components.Clear();
             s_pendingDestroy.Clear();
-            s_pendingScene = null;
-            ActiveSceneName = "";
+            s_sceneLoadPending = false;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Object (Unity engine): name, identity, Unity null semantics, Destroy, Instantiate, FindObjectOfType.
+// Stand-in for UnityEngine.Object (Unity engine): name, Unity null semantics, Destroy, Instantiate, FindObjectOfType.
 using System;
 using System.Collections.Generic;
 
@@ -6,14 +6,10 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int s_nextId;
-        int m_instanceId = ++s_nextId;
         string m_name = "";
         internal bool m_destroyed;
 
         public virtual string name { get => m_name; set => m_name = value ?? ""; }
-
-        public int GetInstanceID() => m_instanceId;
 
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.m_destroyed;
 
@@ -29,8 +25,7 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
 
         public override bool Equals(object other) => other is Object o ? this == o : (other == null && IsNull(this));
-        public override int GetHashCode() => m_instanceId;
-        public override string ToString() => name + " (" + GetType().FullName + ")";
+        public override int GetHashCode() => base.GetHashCode();
 
         // Destroy takes effect at the end of the frame (or after t seconds of game time).
         public static void Destroy(Object obj) => Destroy(obj, 0f);
@@ -45,82 +40,49 @@ namespace UnityEngine
             if (!IsNull(obj)) World.DestroyNow(obj);
         }
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => DestroyImmediate(obj);
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.m_dontDestroy = true;
-        }
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).transform.root.gameObject.m_dontDestroy = true;
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (GameObject go in World.Objects)
-            {
-                if (go.m_destroyed || !go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) return go;
-                foreach (Component c in go.m_components)
-                    if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-            }
-            return null;
+            Object[] found = FindAll<Object>(type, true);
+            return found.Length > 0 ? found[0] : null;
         }
 
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+        public static T[] FindObjectsOfType<T>() where T : Object => FindAll<T>(typeof(T), false);
 
-        public static Object[] FindObjectsOfType(Type type)
+        // The live components of that type on active scene objects.
+        static T[] FindAll<T>(Type type, bool firstOnly) where T : Object
         {
-            var found = new List<Object>();
+            var found = new List<T>();
             foreach (GameObject go in World.Objects)
             {
                 if (go.m_destroyed || !go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.m_components)
-                    if (!c.m_destroyed && type.IsInstanceOfType(c)) found.Add(c);
+                    if (!c.m_destroyed && type.IsInstanceOfType(c))
+                    {
+                        found.Add((T)(Object)c);
+                        if (firstOnly) return found.ToArray();
+                    }
             }
             return found.ToArray();
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
-
         // Instantiate: a GameObject (or a component's GameObject) is cloned with its whole tree, components and field values.
-        public static Object Instantiate(Object original) => Cloner.Clone(original, null, false, null, null);
+        public static Object Instantiate(Object original) => Cloner.Clone(original, null, null);
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-            => Cloner.Clone(original, null, false, position, rotation);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation);
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-            => Cloner.Clone(original, parent, true, position, rotation);
-
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, parent, false, null, null);
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-            => Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
-
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false, null, null);
-
-        internal Object ShallowCopy()
-        {
-            var copy = (Object)MemberwiseClone();
-            copy.m_instanceId = ++s_nextId;
-            return copy;
-        }
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null);
     }
 
     // Instantiate's copy: the GameObject tree with every component and its fields; references into the tree
-    // are re-pointed to the clones; then Awake/OnEnable on the clones that are active in hierarchy, in tree order.
+    // are re-pointed to the clones; then Awake on the clones that are active in hierarchy, in tree order.
     internal static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                Object copy = original.ShallowCopy();
-                copy.m_destroyed = false;
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            GameObject source = original as GameObject ?? ((Component)original).gameObject;
 
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<(Component from, Component to)>();
@@ -129,21 +91,8 @@ namespace UnityEngine
             foreach (var (from, to) in pairs) CopyFields(from, to, map);
 
             Transform t = root.m_transform;
-            if (parent != null)
-            {
-                t.m_parent = parent;
-                parent.m_children.Add(t);
-            }
-            if (position != null)
-            {
-                t.position = position.Value;
-                t.rotation = rotation.Value;
-            }
-            else if (parent == null || worldSpace)
-            {
-                t.position = source.m_transform.position;
-                t.rotation = source.m_transform.rotation;
-            }
+            t.position = position ?? source.m_transform.position;
+            t.rotation = rotation ?? source.m_transform.rotation;
 
             var tree = new List<GameObject>();
             root.CollectTree(tree);
@@ -160,7 +109,7 @@ namespace UnityEngine
             {
                 m_activeSelf = source.m_activeSelf,
                 layer = source.layer,
-                tag = source.tag,
+                m_tag = source.m_tag,
             };
             map[source] = go;
             map[source.m_transform] = go.m_transform;

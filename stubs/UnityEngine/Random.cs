@@ -20,7 +20,5 @@ namespace UnityEngine
 
         // max inclusive.
         public static float Range(float min, float max) => min + (max - min) * (s_rng.Next(0, (1 << 24) + 1) / (float)(1 << 24));
-
-        public static float value => Range(0f, 1f);
     }
 }

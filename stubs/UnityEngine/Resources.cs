@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Resources and UnityEngine.TextAsset (Unity engine): loads files from the
 // "Resources" folder beside the program. The extension decides what comes back: a view (.prefab) is a
-// GameObject template, .bytes/.xml/.txt a TextAsset, art and sound blank placeholders; anything else is null.
+// GameObject template, .bytes/.xml a TextAsset, art and sound blank placeholders; anything else is null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         readonly byte[] m_bytes;
 
-        public TextAsset() : this(new byte[0]) { }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 
         public byte[] bytes => m_bytes;
@@ -25,8 +24,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
             }
         }
-
-        public override string ToString() => text;
     }
 
     public static class Resources
@@ -42,16 +39,12 @@ namespace UnityEngine
             s_loaded.Clear();
         }
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-
-        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-
-        public static Object Load(string path, Type systemTypeInstance)
+        public static Object Load(string path)
         {
             foreach (string file in Files(path))
             {
                 Object asset = LoadFile(file);
-                if (asset != null && systemTypeInstance.IsInstanceOfType(asset)) return asset;
+                if (asset != null) return asset;
             }
             return null;
         }
@@ -84,12 +77,11 @@ namespace UnityEngine
             switch (Path.GetExtension(file).ToLowerInvariant())
             {
                 case ".prefab": asset = ViewLoader.Load(file); break;
-                case ".bytes": case ".xml": case ".txt": asset = new TextAsset(File.ReadAllBytes(file)); break;
-                case ".png": case ".jpg": case ".tga": asset = Texture2D.Placeholder(File.ReadAllBytes(file)); break;
-                case ".ogg": case ".wav": case ".mp3": asset = new AudioClip(); break;
-                case ".mat": asset = new Material((Shader)null); break;
+                case ".bytes": case ".xml": asset = new TextAsset(File.ReadAllBytes(file)); break;
+                case ".png": asset = Texture2D.Placeholder(File.ReadAllBytes(file)); break;
+                case ".ogg": asset = new AudioClip(); break;
+                case ".mat": asset = new Material(null); break;
                 case ".shader": asset = new Shader(); break;
-                case ".anim": asset = new AnimationClip(); break;
                 default: return null;
             }
             if (!(asset is GameObject)) asset.name = name;

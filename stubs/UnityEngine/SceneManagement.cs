@@ -2,15 +2,8 @@
 // destroys, at the end of the frame, every root object not kept by DontDestroyOnLoad.
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName) => World.LoadScene(sceneName);
-
-        public static Scene GetActiveScene() => new Scene { name = World.ActiveSceneName };
+        public static void LoadScene(string sceneName) => World.LoadScene();
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's prefab asset loading (Unity engine): reads a view file (plain-text prefab) into a
 // GameObject template that is not in the scene. Format: one object per line, children indented 2 spaces,
-// "-" = starts inactive, " @Layer", then " : " and components "Type(field=value, ...)". A wrong view throws.
+// " @Layer", then " : " and components "Type(field=value, ...)". A wrong view throws.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,15 +49,13 @@ namespace UnityEngine
                     components = trimmed.Substring(sep + 3).Trim();
                 }
 
-                bool active = true;
-                if (head.StartsWith("-")) { active = false; head = head.Substring(1); }
                 string layerName = null;
                 int at = head.LastIndexOf(" @", StringComparison.Ordinal);
                 if (at >= 0) { layerName = head.Substring(at + 2).Trim(); head = head.Substring(0, at); }
                 string name = head.Trim();
                 if (name.Length == 0) throw Error(file, lineNo, "object without a name");
 
-                var go = new GameObject(name, true) { m_activeSelf = active };
+                var go = new GameObject(name, true);
                 if (depth > 0)
                 {
                     GameObject parent = stack[depth - 1];
@@ -76,8 +74,8 @@ namespace UnityEngine
                 stack.Add(go);
                 order.Add(go);
 
-                if (components != null && components != "(none)")
-                    foreach (string spec in SplitTopLevel(components, ','))
+                if (components != null)
+                    foreach (string spec in SplitTopLevel(components))
                         AddComponent(go, spec.Trim(), file, lineNo, values);
             }
             if (top == null) throw Error(file, 0, "empty view");
@@ -97,9 +95,9 @@ namespace UnityEngine
                 args = spec.Substring(open + 1, spec.Length - open - 2);
             }
             Type type = FindType(typeName) ?? throw Error(file, line, "unknown component type '" + typeName + "'");
-            Component c = type == typeof(Transform) ? go.m_transform : World.AddComponent(go, type);
-            if (args == null || args.Trim().Length == 0) return;
-            foreach (string assignment in SplitTopLevel(args, ','))
+            Component c = World.AddComponent(go, type);
+            if (args == null) return;
+            foreach (string assignment in SplitTopLevel(args))
             {
                 int eq = assignment.IndexOf('=');
                 if (eq < 0) throw Error(file, line, "expected field=value in '" + assignment.Trim() + "'");
@@ -112,30 +110,20 @@ namespace UnityEngine
         {
             if (s_types.TryGetValue(name, out Type found) && found != null) return found;
             foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type[] types;
-                try { types = asm.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, t => t != null); }
-                foreach (Type t in types)
+                foreach (Type t in asm.GetTypes())
                     if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
                     {
                         if (found == null || t.FullName == name) found = t;
                     }
-            }
             s_types[name] = found;
             return found;
         }
 
+        // A public field, else a public settable property.
         static void SetValue(PendingValue v, List<GameObject> order, string file)
         {
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             Type type = v.Target.GetType();
-            FieldInfo field = null;
-            for (Type t = type; t != null && field == null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(v.Field, flags | BindingFlags.DeclaredOnly);
-                if (f != null && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))) field = f;
-            }
+            FieldInfo field = type.GetField(v.Field, BindingFlags.Instance | BindingFlags.Public);
             PropertyInfo property = field == null ? type.GetProperty(v.Field, BindingFlags.Instance | BindingFlags.Public) : null;
             if (field == null && (property == null || property.SetMethod == null || !property.SetMethod.IsPublic))
                 throw Error(file, v.Line, "no public field or settable property '" + v.Field + "' on " + type.Name);
@@ -162,45 +150,19 @@ namespace UnityEngine
                     return (object)go.GetComponent(type) ?? throw new FormatException("'" + refName + "' has no " + type.Name);
                 throw new FormatException("a reference cannot go into a field of type " + type.Name);
             }
-            if (text == "null" && !type.IsValueType) return null;
             if (type == typeof(string))
             {
                 if (!text.StartsWith("\"") || !text.EndsWith("\"") || text.Length < 2) throw new FormatException("strings are quoted");
-                return Unquote(text.Substring(1, text.Length - 2));
+                return text.Substring(1, text.Length - 2).Replace("\\n", "\n");
             }
             if (type == typeof(bool)) return bool.Parse(text);
-            if (type.IsEnum) return char.IsDigit(text[0]) || text[0] == '-' ? Enum.ToObject(type, long.Parse(text, CultureInfo.InvariantCulture)) : Enum.Parse(type, text);
-            if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color))
-            {
-                if (!text.StartsWith("(") || !text.EndsWith(")")) throw new FormatException("expected (x, y[, z[, w]])");
-                float[] n = Array.ConvertAll(text.Substring(1, text.Length - 2).Split(','), s => float.Parse(s.Trim(), CultureInfo.InvariantCulture));
-                if (type == typeof(Vector2) && n.Length == 2) return new Vector2(n[0], n[1]);
-                if (type == typeof(Vector3) && (n.Length == 3 || n.Length == 2)) return new Vector3(n[0], n[1], n.Length == 3 ? n[2] : 0f);
-                if (type == typeof(Color) && (n.Length == 3 || n.Length == 4)) return new Color(n[0], n[1], n[2], n.Length == 4 ? n[3] : 1f);
-                throw new FormatException("wrong number of components");
-            }
-            if (type.IsPrimitive || type == typeof(decimal))
-                return System.Convert.ChangeType(text.TrimEnd('f', 'F'), type, CultureInfo.InvariantCulture);
+            if (type.IsEnum) return Enum.Parse(type, text);
+            if (type.IsPrimitive) return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
             throw new FormatException("values of type " + type.Name + " cannot be written in a view");
         }
 
-        static string Unquote(string s)
-        {
-            var sb = new StringBuilder();
-            for (int i = 0; i < s.Length; i++)
-            {
-                if (s[i] == '\\' && i + 1 < s.Length)
-                {
-                    char c = s[++i];
-                    sb.Append(c == 'n' ? '\n' : c == 't' ? '\t' : c);
-                }
-                else sb.Append(s[i]);
-            }
-            return sb.ToString();
-        }
-
-        // Splits on the separator outside parentheses and quoted strings.
-        static List<string> SplitTopLevel(string s, char separator)
+        // Splits on commas outside parentheses and quoted strings.
+        static List<string> SplitTopLevel(string s)
         {
             var parts = new List<string>();
             int depth = 0, start = 0;
@@ -208,15 +170,11 @@ namespace UnityEngine
             for (int i = 0; i < s.Length; i++)
             {
                 char c = s[i];
-                if (quoted)
-                {
-                    if (c == '\\') i++;
-                    else if (c == '"') quoted = false;
-                }
-                else if (c == '"') quoted = true;
+                if (c == '"') quoted = !quoted;
+                else if (quoted) continue;
                 else if (c == '(') depth++;
                 else if (c == ')') depth--;
-                else if (c == separator && depth == 0)
+                else if (c == ',' && depth == 0)
                 {
                     parts.Add(s.Substring(start, i - start));
                     start = i + 1;

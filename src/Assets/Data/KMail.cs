@@ -10,10 +10,6 @@ public class KMail
 
     public void AddItem(W2MailItem item)
     {
-        if (null == m_items)
-        {
-            m_items = new List<W2MailItem>();
-        }
         m_items.Add(item);
     }
 }

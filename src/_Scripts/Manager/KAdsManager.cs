@@ -10,12 +10,6 @@ public class KAdsManager : KMonoSingletonGeneratable<KAdsManager>
 
     public void ShowAD(KTask task)
     {
-        AdService.Show(() =>
-        {
-            if (null != task.DoCallback)
-            {
-                task.DoCallback();
-            }
-        });
+        AdService.Show(task.DoCallback);
     }
 }

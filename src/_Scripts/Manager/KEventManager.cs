@@ -26,11 +26,6 @@ public class KEventManager : KMonoSingletonGeneratable<KEventManager>
         get { return m_eventItems; }
     }
 
-    public List<W2EventRecompenseInfo> Recompenses
-    {
-        get { return m_recompenses; }
-    }
-
     public bool Init()
     {
         Clear();
@@ -75,21 +70,11 @@ public class KEventManager : KMonoSingletonGeneratable<KEventManager>
 
     bool IsNewReward(ulong eventID)
     {
-        List<int> receivedDays = new List<int>();
-        for (int i = 0; i < m_recompenses.Count; ++i)
+        bool todayReceived;
+        List<int> receivedDays = GetReceivedDays(eventID, out todayReceived);
+        if (todayReceived)
         {
-            W2EventRecompenseInfo recompense = m_recompenses[i];
-            if (recompense.m_eventId != eventID)
-            {
-                continue;
-            }
-
-            DateTime recvTime;
-            if (DateTime.TryParse(recompense.m_recvTime, out recvTime) && recvTime.Date == DateTime.Now.Date)
-            {
-                return false;
-            }
-            receivedDays.Add(recompense.m_dayIndex);
+            return false;
         }
 
         for (int i = 0; i < m_eventItems.Count; ++i)
@@ -101,6 +86,30 @@ public class KEventManager : KMonoSingletonGeneratable<KEventManager>
             }
         }
         return false;
+    }
+
+    //! eventID 의 보상을 받은 날짜들. 오늘 받은 것이 있으면 todayReceived
+    public List<int> GetReceivedDays(ulong eventID, out bool todayReceived)
+    {
+        List<int> receivedDays = new List<int>();
+        todayReceived = false;
+        for (int i = 0; i < m_recompenses.Count; ++i)
+        {
+            W2EventRecompenseInfo recompense = m_recompenses[i];
+            if (recompense.m_eventId != eventID)
+            {
+                continue;
+            }
+
+            receivedDays.Add(recompense.m_dayIndex);
+
+            DateTime recvTime;
+            if (DateTime.TryParse(recompense.m_recvTime, out recvTime) && recvTime.Date == DateTime.Now.Date)
+            {
+                todayReceived = true;
+            }
+        }
+        return receivedDays;
     }
 
     #endregion

@@ -22,7 +22,6 @@ public class KMailManager : KMonoSingletonGeneratable<KMailManager>
     //! 서버가 알려 준 우편 개수 (우편 목록을 요청하면 0 으로 돌린다)
     public int NoticeMailCount
     {
-        get { return m_noticeMailCount; }
         set { m_noticeMailCount = value; }
     }
 

@@ -61,13 +61,11 @@ public enum ePROLOGUE_STATE
 //! 가이드 상태 (KGuideSystem)
 public enum eGUIDE_STATE
 {
-    NONE,
 }
 
 //! 맵 구역 상태 (KAgentZone)
 public enum eZONE_STATE
 {
-    NONE,
 }
 
 //! 유닛 상태 (KUnit, KChampion, KMonster, KPet). MAX 는 초기값.
@@ -147,11 +145,10 @@ public enum eELEMENT
     POISON,
 }
 
-//! 유닛 쉐이더 (0 기본, 1 디졸브)
+//! 유닛 쉐이더 (데이터 테이블의 이름)
 public enum eSHADER_TYPE
 {
     NORMAL,
-    DISSOLVE,
     SPECIAL,
     UNIQUE,
 }
@@ -228,24 +225,11 @@ public enum eOPTION_TYPE
     CRITICAL_PER,
     CRITICAL_DMG,
     FLOOR_RECOVERY,
-    HIT_ATTACK_SPEED,
-    HIT_ATTACK_SPEED_REDUCE,
-    HIT_ATTACK_SPEED_SEC,
     HIT_GOLD,
-    HIT_HEAL_REDUCE,
     HIT_POISON,
-    HIT_PULL,
-    HIT_RANGE_REDUCE,
-    HIT_SLOW_DAMAGE,
-    HIT_STUN_DAMAGE,
     HIT_THUNDER,
-    IMMUNE_FREEZ,
     IMMUNE_STUN,
     IN_RANGE_DMG,
-    LEGEND_FREEZ,
-    LEGEND_STUN,
-    POTION_STUN,
-    RANGE_PER_DMG,
     USE_MP_REDUCE,
 }
 
@@ -389,15 +373,11 @@ public enum eACHIEVEMENT_TYPE
 public enum eLANGUAGE
 {
     Korean,
-    English,
-    Japanese,
-    Chinese,
 }
 
 //! 몬스터 데이터의 컨텐츠 종류 (KMonData.m_contentsType 가 int 라서 정수 상수)
 public static class eCONTENTS_TYPE
 {
-    public const int NONE = 0;
     public const int TOWER = 1;
     public const int TOWER_BOSS = 2;
 }

@@ -9,23 +9,15 @@ public static class Ktl
     {
     }
 
-    //! owner 의 "<state>_<suffix>" 인스턴스 메서드(public/protected/private, 부모 클래스 포함)를 TDelegate 로 묶는다. 없으면 fallback.
+    //! owner 의 매개변수 없는 "<state>_<suffix>" 인스턴스 메서드(public/protected/private, 부모 클래스 포함)를 TDelegate 로 묶는다. 없으면 fallback.
     public static TDelegate ConfigureDelegate<TDelegate, TOwner, TState>(string suffix, TOwner owner, TDelegate fallback, TState state) where TDelegate : Delegate
     {
         string name = state.ToString() + "_" + suffix;
-        MethodInfo invoke = typeof(TDelegate).GetMethod("Invoke");
-        ParameterInfo[] parameters = invoke.GetParameters();
-        Type[] types = new Type[parameters.Length];
-        for (int i = 0; i < parameters.Length; ++i)
-        {
-            types[i] = parameters[i].ParameterType;
-        }
-
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         for (Type type = owner.GetType(); type != null; type = type.BaseType)
         {
-            MethodInfo method = type.GetMethod(name, flags, null, types, null);
-            if (method != null && method.ReturnType == invoke.ReturnType)
+            MethodInfo method = type.GetMethod(name, flags, null, Type.EmptyTypes, null);
+            if (method != null)
             {
                 return (TDelegate)Delegate.CreateDelegate(typeof(TDelegate), owner, method);
             }

@@ -5,9 +5,10 @@ public class Seeker : MonoBehaviour
 {
 }
 
-[RequireComponent(typeof(Seeker))]
 public class AIPath : MonoBehaviour
 {
+    const float EndReachedDistance = 0.2f;
+
     public Transform target;
     public bool canSearch = true;
     public bool canMove = true;
@@ -15,24 +16,20 @@ public class AIPath : MonoBehaviour
     public float turningSpeed = 5f;
     public float slowdownDistance = 0.6f;
     public float pickNextWaypointDist = 2f;
-    public float endReachedDistance = 0.2f;
 
     protected Transform tr;
     protected CharacterController controller;
-    protected Seeker seeker;
     protected Vector3 targetDirection;
-    protected bool targetReached;
 
-    protected virtual void Awake()
+    void Awake()
     {
         tr = transform;
-        seeker = GetComponent<Seeker>();
         controller = GetComponent<CharacterController>();
     }
 
-    public virtual void SearchPath()
+    // The path is the straight line to the target, so there is nothing to search.
+    public void SearchPath()
     {
-        targetReached = false;
     }
 
     public virtual Vector3 GetFeetPosition()
@@ -40,11 +37,7 @@ public class AIPath : MonoBehaviour
         return tr.position;
     }
 
-    public virtual void OnTargetReached()
-    {
-    }
-
-    // Velocity straight at the target on the ground plane; zero once within endReachedDistance.
+    // Velocity straight at the target on the ground plane; zero once within EndReachedDistance.
     protected Vector3 CalculateVelocity(Vector3 currentPosition)
     {
         if (target == null)
@@ -57,21 +50,14 @@ public class AIPath : MonoBehaviour
         dir.y = 0f;
         targetDirection = dir;
         float dist = dir.magnitude;
-        if (dist <= endReachedDistance)
-        {
-            if (!targetReached)
-            {
-                targetReached = true;
-                OnTargetReached();
-            }
+        if (dist <= EndReachedDistance)
             return Vector3.zero;
-        }
 
         float slowdown = slowdownDistance > 0f ? Mathf.Clamp01(dist / slowdownDistance) : 1f;
         return dir.normalized * speed * slowdown;
     }
 
-    protected virtual void RotateTowards(Vector3 dir)
+    protected void RotateTowards(Vector3 dir)
     {
         if (dir == Vector3.zero)
             return;

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class AdService
 {
-    static AdServiceRunner s_runner;
+    static Runner s_runner;
 
     public static void Show(Action onWatched)
     {
@@ -13,7 +13,7 @@ public static class AdService
         {
             GameObject go = new GameObject("ad service");
             UnityEngine.Object.DontDestroyOnLoad(go);
-            s_runner = go.AddComponent<AdServiceRunner>();
+            s_runner = go.AddComponent<Runner>();
         }
         s_runner.StartCoroutine(CoWatch(onWatched));
     }
@@ -21,11 +21,11 @@ public static class AdService
     static IEnumerator CoWatch(Action onWatched)
     {
         yield return null;
-        if (onWatched != null)
-            onWatched();
+        onWatched();
     }
-}
 
-public class AdServiceRunner : MonoBehaviour
-{
+    // The object that runs the wait.
+    class Runner : MonoBehaviour
+    {
+    }
 }

@@ -1,40 +1,26 @@
-// Stand-in for NGUI's EventDelegate (NGUI plug-in): a callback kept in a list and run by Execute.
+// Stand-in for NGUI's EventDelegate (NGUI plug-in): a callback kept in a list (once) and run by Execute.
 using System.Collections.Generic;
 
 public class EventDelegate
 {
     public delegate void Callback();
 
-    Callback mCallback;
+    readonly Callback mCallback;
 
-    public EventDelegate(Callback call)
+    EventDelegate(Callback call)
     {
         mCallback = call;
     }
 
-    public void Execute()
+    public static void Add(List<EventDelegate> list, Callback callback)
     {
-        if (mCallback != null)
-            mCallback();
+        if (!list.Exists(d => d.mCallback == callback))
+            list.Add(new EventDelegate(callback));
     }
 
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+    internal static void Execute(List<EventDelegate> list)
     {
-        foreach (EventDelegate d in list)
-        {
-            if (d.mCallback == callback)
-                return d;
-        }
-        EventDelegate ed = new EventDelegate(callback);
-        list.Add(ed);
-        return ed;
-    }
-
-    public static void Execute(List<EventDelegate> list)
-    {
-        if (list == null)
-            return;
         foreach (EventDelegate d in list.ToArray())
-            d.Execute();
+            d.mCallback();
     }
 }

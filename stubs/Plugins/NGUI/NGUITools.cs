@@ -9,15 +9,12 @@ public static class NGUITools
             go.SetActive(state);
     }
 
-    public static void Destroy(Object obj)
+    public static void Destroy(GameObject go)
     {
-        if (obj == null)
+        if (go == null)
             return;
-        if (obj is Transform)
-            obj = ((Transform)obj).gameObject;
-        if (obj is GameObject)
-            ((GameObject)obj).transform.parent = null;
-        Object.Destroy(obj);
+        go.transform.parent = null;
+        Object.Destroy(go);
     }
 
     public static void DestroyChildren(Transform t)

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UIButtonColor/UIButton/UIButtonScale (NGUI plug-in): button state, colours and onClick list; isEnabled switches the collider.
-using System.Collections.Generic;
+// Stand-in for NGUI's UIButtonColor/UIButton/UIButtonScale (NGUI plug-in): button state and colours; isEnabled switches the collider.
 using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
@@ -7,8 +6,6 @@ public class UIButtonColor : MonoBehaviour
     public enum State
     {
         Normal,
-        Hover,
-        Pressed,
         Disabled,
     }
 
@@ -23,37 +20,13 @@ public class UIButtonColor : MonoBehaviour
 
 public class UIButton : UIButtonColor
 {
-    public static UIButton current;
-
-    public List<EventDelegate> onClick = new List<EventDelegate>();
-
+    // Clicks reach only objects whose collider is enabled.
     public bool isEnabled
     {
-        get
-        {
-            if (!enabled)
-                return false;
-            Collider c = GetComponent<Collider>();
-            return c != null && c.enabled;
-        }
         set
         {
-            Collider c = GetComponent<Collider>();
-            if (c != null)
-                c.enabled = value;
-            else
-                enabled = value;
+            GetComponent<Collider>().enabled = value;
             state = value ? State.Normal : State.Disabled;
-        }
-    }
-
-    void OnClick()
-    {
-        if (current == null && isEnabled)
-        {
-            current = this;
-            EventDelegate.Execute(onClick);
-            current = null;
         }
     }
 }

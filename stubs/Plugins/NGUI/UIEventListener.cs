@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIEventListener (NGUI plug-in): per-object click/press delegates, fired only while the object's collider is enabled.
+// Stand-in for NGUI's UIEventListener (NGUI plug-in): per-object click/press delegates; a click fires only while the object's collider is enabled.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -9,25 +9,11 @@ public class UIEventListener : MonoBehaviour
     public VoidDelegate onClick;
     public BoolDelegate onPress;
 
-    bool isColliderEnabled
-    {
-        get
-        {
-            Collider c = GetComponent<Collider>();
-            return c != null && c.enabled;
-        }
-    }
-
     void OnClick()
     {
-        if (isColliderEnabled && onClick != null)
+        Collider c = GetComponent<Collider>();
+        if (c != null && c.enabled && onClick != null)
             onClick(gameObject);
-    }
-
-    void OnPress(bool isPressed)
-    {
-        if (isColliderEnabled && onPress != null)
-            onPress(gameObject, isPressed);
     }
 
     public static UIEventListener Get(GameObject go)

@@ -4,16 +4,8 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement
-    {
-        Horizontal,
-        Vertical,
-    }
+    const float CellWidth = 200f;
 
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public int maxPerLine;
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
     public bool repositionNow;
 
     void Start()
@@ -27,7 +19,7 @@ public class UIGrid : MonoBehaviour
             Reposition();
     }
 
-    // Orders the active children by name (as sibling order and as cell positions).
+    // Orders the active children by name (as sibling order and as cell positions in a row).
     public void Reposition()
     {
         repositionNow = false;
@@ -44,13 +36,7 @@ public class UIGrid : MonoBehaviour
         for (int i = 0; i < list.Count; ++i)
         {
             list[i].SetSiblingIndex(i);
-            int x = maxPerLine > 0 ? i % maxPerLine : i;
-            int y = maxPerLine > 0 ? i / maxPerLine : 0;
-            Vector3 pos = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, 0f)
-                : new Vector3(cellWidth * y, -cellHeight * x, 0f);
-            pos.z = list[i].localPosition.z;
-            list[i].localPosition = pos;
+            list[i].localPosition = new Vector3(CellWidth * i, 0f, list[i].localPosition.z);
         }
     }
 }

@@ -1,20 +1,16 @@
-// Stand-in for NGUI's UIInput (NGUI plug-in): a text field that shows its value on its label and runs onChange/onSubmit.
+// Stand-in for NGUI's UIInput (NGUI plug-in): a text field that shows its value on its label and runs onSubmit.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-    public static UIInput current;
-
     public UILabel label;
     public int characterLimit;
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
-    public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    [SerializeField] string mValue = "";
+    string mValue = "";
     string mDefaultText;
     bool mDefaultSaved;
-    bool mSelected;
 
     public string value
     {
@@ -24,16 +20,8 @@ public class UIInput : MonoBehaviour
             string v = value ?? "";
             if (characterLimit > 0 && v.Length > characterLimit)
                 v = v.Substring(0, characterLimit);
-            bool changed = v != mValue;
             mValue = v;
             UpdateLabel();
-            if (changed)
-            {
-                UIInput prev = current;
-                current = this;
-                EventDelegate.Execute(onChange);
-                current = prev;
-            }
         }
     }
 
@@ -43,13 +31,9 @@ public class UIInput : MonoBehaviour
         set { this.value = value; }
     }
 
-    public bool selected
-    {
-        get { return mSelected; }
-        set { mSelected = value; }
-    }
+    public bool selected { get; set; }
 
-    protected virtual void Awake()
+    void Awake()
     {
         if (label == null)
             label = GetComponentInChildren<UILabel>();
@@ -71,9 +55,6 @@ public class UIInput : MonoBehaviour
 
     public void Submit()
     {
-        UIInput prev = current;
-        current = this;
         EventDelegate.Execute(onSubmit);
-        current = prev;
     }
 }

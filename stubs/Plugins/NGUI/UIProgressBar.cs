@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour
 {
-    [SerializeField] float mValue = 1f;
+    float mValue = 1f;
 
     public float value
     {
@@ -17,15 +17,15 @@ public class UISlider : UIProgressBar
 {
 }
 
+// Keeps the last 100 lines.
 public class UITextList : MonoBehaviour
 {
-    public int paragraphHistory = 100;
     List<string> mLines = new List<string>();
 
     public void Add(string text)
     {
         mLines.Add(text);
-        if (mLines.Count > paragraphHistory)
+        if (mLines.Count > 100)
             mLines.RemoveAt(0);
     }
 }

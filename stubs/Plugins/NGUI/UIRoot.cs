@@ -6,7 +6,6 @@ public class UIRoot : MonoBehaviour
     public enum Scaling
     {
         Flexible,
-        Constrained,
         ConstrainedOnMobiles,
     }
 

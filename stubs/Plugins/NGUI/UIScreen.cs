@@ -73,7 +73,7 @@ public static class UIScreen
             if (input != null)
                 sb.Append("  [").Append(go.name).Append(": ").Append(input.value).AppendLine("]");
             else if (toggle != null)
-                sb.Append("  [").Append(go.name).Append(toggle.value ? ": on]" : ": off]").AppendLine();
+                sb.Append("  [").Append(go.name).Append(toggle.isChecked ? ": on]" : ": off]").AppendLine();
             else if (go.GetComponent<UIEventListener>() != null || go.GetComponent<UIButton>() != null)
                 sb.Append("  [").Append(go.name).AppendLine("]");
         }

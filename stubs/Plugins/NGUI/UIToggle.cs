@@ -4,13 +4,11 @@ using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
-    public static UIToggle current;
-
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    [SerializeField] bool mIsActive;
+    bool mIsActive;
 
-    public bool value
+    public bool isChecked
     {
         get { return mIsActive; }
         set
@@ -18,23 +16,14 @@ public class UIToggle : MonoBehaviour
             if (mIsActive == value)
                 return;
             mIsActive = value;
-            UIToggle prev = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = prev;
         }
-    }
-
-    public bool isChecked
-    {
-        get { return value; }
-        set { this.value = value; }
     }
 
     void OnClick()
     {
         Collider c = GetComponent<Collider>();
         if (enabled && c != null && c.enabled)
-            value = !value;
+            isChecked = !isChecked;
     }
 }

@@ -1,25 +1,13 @@
-// Stand-in for NGUI's UITweener/TweenScale (NGUI plug-in): runs from 0 to 1 over `duration` in Update while enabled, then disables itself.
+// Stand-in for NGUI's UITweener/TweenScale (NGUI plug-in): runs from 0 to 1 over one second in Update while enabled, then disables itself.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public float duration = 1f;
-    public float delay;
-
     float mFactor;
-    float mDelayLeft = -1f;
 
-    protected void Update()
+    void Update()
     {
-        if (mDelayLeft < 0f)
-            mDelayLeft = delay;
-        if (mDelayLeft > 0f)
-        {
-            mDelayLeft -= Time.deltaTime;
-            return;
-        }
-
-        mFactor = duration > 0f ? Mathf.Clamp01(mFactor + Time.deltaTime / duration) : 1f;
+        mFactor = Mathf.Clamp01(mFactor + Time.deltaTime);
         OnUpdate(mFactor);
         if (mFactor >= 1f)
             enabled = false;
@@ -28,15 +16,7 @@ public abstract class UITweener : MonoBehaviour
     public void ResetToBeginning()
     {
         mFactor = 0f;
-        mDelayLeft = -1f;
         OnUpdate(0f);
-    }
-
-    public void PlayForward()
-    {
-        if (mFactor >= 1f)
-            ResetToBeginning();
-        enabled = true;
     }
 
     protected abstract void OnUpdate(float factor);
@@ -44,11 +24,10 @@ public abstract class UITweener : MonoBehaviour
 
 public class TweenScale : UITweener
 {
-    public Vector3 from = Vector3.one;
     public Vector3 to = Vector3.one;
 
     protected override void OnUpdate(float factor)
     {
-        transform.localScale = Vector3.Lerp(from, to, factor);
+        transform.localScale = Vector3.Lerp(Vector3.one, to, factor);
     }
 }

@@ -11,7 +11,6 @@ public class UIWidget : UIRect
     public Color color = Color.white;
     public int width = 100;
     public int height = 100;
-    public int depth;
 
     public override float alpha
     {
@@ -22,7 +21,7 @@ public class UIWidget : UIRect
 
 public class UILabel : UIWidget
 {
-    [SerializeField] string mText = "";
+    string mText = "";
 
     public int fontSize = 16;
     public bool applyGradient;
@@ -52,7 +51,7 @@ public class UIPanel : UIRect
     public int depth;
     public bool useSortingOrder;
     public int sortingOrder;
-    [SerializeField] float mAlpha = 1f;
+    float mAlpha = 1f;
 
     public override float alpha
     {

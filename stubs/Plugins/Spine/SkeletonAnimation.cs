@@ -6,21 +6,16 @@ namespace Spine.Unity
 {
     public class SkeletonAnimation : MonoBehaviour
     {
-        Spine.AnimationState m_state;
+        readonly Spine.AnimationState m_state = new Spine.AnimationState();
 
         public Spine.AnimationState state
         {
-            get
-            {
-                if (m_state == null)
-                    m_state = new Spine.AnimationState();
-                return m_state;
-            }
+            get { return m_state; }
         }
 
         public Spine.AnimationState AnimationState
         {
-            get { return state; }
+            get { return m_state; }
         }
     }
 

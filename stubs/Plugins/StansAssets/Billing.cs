@@ -8,7 +8,6 @@ public enum GooglePurchaseState
 {
     PURCHASED,
     CANCELED,
-    REFUNDED,
 }
 
 public class GoogleProductTemplate
@@ -22,8 +21,6 @@ public class GooglePurchaseTemplate
 {
     public string OrderId;
     public string SKU;
-    public string DeveloperPayload;
-    public string Token;
     public long Time;
     public GooglePurchaseState State;
     public string OriginalJson;
@@ -38,9 +35,9 @@ public class AndroidInventory
 
 public class BillingResult
 {
-    public const int OK = 0;
-    public const int USER_CANCELED = 1;
-    public const int ITEM_ALREADY_OWNED = 7;
+    internal const int OK = 0;
+    internal const int USER_CANCELED = 1;
+    internal const int ITEM_ALREADY_OWNED = 7;
 
     public BillingResult(int response, string message, GooglePurchaseTemplate purchase)
     {
@@ -119,7 +116,7 @@ public class AndroidInAppPurchaseManager : SA.Common.Pattern.Singleton<AndroidIn
             BillingResult result;
             if (m_inventory.Purchases.Exists(p => p.SKU == sku))
             {
-                result = new BillingResult(BillingResult.ITEM_ALREADY_OWNED, "Item already owned.", Unpaid(sku, developerPayload));
+                result = new BillingResult(BillingResult.ITEM_ALREADY_OWNED, "Item already owned.", Unpaid(sku));
             }
             else if (s_paidForTest.Remove(sku))
             {
@@ -129,7 +126,7 @@ public class AndroidInAppPurchaseManager : SA.Common.Pattern.Singleton<AndroidIn
             }
             else
             {
-                result = new BillingResult(BillingResult.USER_CANCELED, "User canceled.", Unpaid(sku, developerPayload));
+                result = new BillingResult(BillingResult.USER_CANCELED, "User canceled.", Unpaid(sku));
             }
             if (ActionProductPurchased != null)
                 ActionProductPurchased(result);
@@ -141,14 +138,11 @@ public class AndroidInAppPurchaseManager : SA.Common.Pattern.Singleton<AndroidIn
         m_inventory.Purchases.RemoveAll(p => p.SKU == sku);
     }
 
-    static GooglePurchaseTemplate Unpaid(string sku, string developerPayload)
+    static GooglePurchaseTemplate Unpaid(string sku)
     {
         GooglePurchaseTemplate purchase = new GooglePurchaseTemplate();
         purchase.SKU = sku;
-        purchase.DeveloperPayload = developerPayload;
         purchase.State = GooglePurchaseState.CANCELED;
-        purchase.OriginalJson = "";
-        purchase.Signature = "";
         return purchase;
     }
 
@@ -157,14 +151,12 @@ public class AndroidInAppPurchaseManager : SA.Common.Pattern.Singleton<AndroidIn
         ++s_orderCount;
         GooglePurchaseTemplate purchase = new GooglePurchaseTemplate();
         purchase.SKU = sku;
-        purchase.DeveloperPayload = developerPayload;
         purchase.OrderId = "GPA.LOCAL-" + s_orderCount.ToString("D4");
-        purchase.Token = "token-" + purchase.OrderId;
         purchase.Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         purchase.State = GooglePurchaseState.PURCHASED;
         purchase.OriginalJson = "{\"orderId\":\"" + purchase.OrderId + "\",\"productId\":\"" + sku
             + "\",\"purchaseTime\":" + purchase.Time + ",\"purchaseState\":0,\"developerPayload\":\""
-            + developerPayload + "\",\"purchaseToken\":\"" + purchase.Token + "\"}";
+            + developerPayload + "\",\"purchaseToken\":\"token-" + purchase.OrderId + "\"}";
         purchase.Signature = "";
         return purchase;
     }

@@ -12,7 +12,6 @@ public enum AN_Permission
 public enum AN_PermissionState
 {
     GRANTED,
-    DENIED,
 }
 
 public class AN_GrantPermissionsResult

@@ -21,7 +21,7 @@ namespace SA.Common.Pattern
             }
         }
 
-        public static bool HasInstance
+        internal static bool HasInstance
         {
             get { return s_instance != null; }
         }

@@ -6,7 +6,6 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
-        linear,
         easeInCubic,
         easeInOutQuart,
         spring,
@@ -15,12 +14,11 @@ public class iTween : MonoBehaviour
     string m_type;
     Vector3 m_from;
     Vector3 m_to;
-    float m_time = 1f;
+    float m_time;
     float m_delay;
     float m_elapsed;
     bool m_started;
-    bool m_isLocal;
-    EaseType m_easeType = EaseType.easeInOutQuart;
+    EaseType m_easeType;
     string m_onComplete;
     GameObject m_onCompleteTarget;
 
@@ -32,18 +30,20 @@ public class iTween : MonoBehaviour
         return table;
     }
 
+    // args: "position", "time", "easetype", optional "delay", "oncomplete" and "oncompletetarget".
     public static void MoveTo(GameObject target, Hashtable args)
     {
-        Launch(target, args, "move");
+        Launch(target, args, "move", (Vector3)args["position"]);
     }
 
+    // args: "scale", "time", "easetype".
     public static void ScaleTo(GameObject target, Hashtable args)
     {
-        Launch(target, args, "scale");
+        Launch(target, args, "scale", (Vector3)args["scale"]);
     }
 
     // A new tween replaces a running one of the same kind on that object.
-    static void Launch(GameObject target, Hashtable args, string type)
+    static void Launch(GameObject target, Hashtable args, string type, Vector3 to)
     {
         foreach (iTween old in target.GetComponents<iTween>())
         {
@@ -56,45 +56,23 @@ public class iTween : MonoBehaviour
 
         iTween tween = target.AddComponent<iTween>();
         tween.m_type = type;
-        if (args.Contains("time"))
-            tween.m_time = System.Convert.ToSingle(args["time"]);
-        if (args.Contains("delay"))
-            tween.m_delay = System.Convert.ToSingle(args["delay"]);
-        if (args.Contains("islocal"))
-            tween.m_isLocal = (bool)args["islocal"];
-        if (args.Contains("easetype"))
-        {
-            object ease = args["easetype"];
-            tween.m_easeType = ease is string ? (EaseType)System.Enum.Parse(typeof(EaseType), (string)ease) : (EaseType)ease;
-        }
-        if (args.Contains("oncomplete"))
-            tween.m_onComplete = (string)args["oncomplete"];
-        tween.m_onCompleteTarget = args.Contains("oncompletetarget") ? (GameObject)args["oncompletetarget"] : target;
-
-        Vector3 to = tween.Current();
-        if (type == "move" && args.Contains("position"))
-            to = (Vector3)args["position"];
-        if (type == "scale" && args.Contains("scale"))
-            to = (Vector3)args["scale"];
-        if (args.Contains("x")) to.x = System.Convert.ToSingle(args["x"]);
-        if (args.Contains("y")) to.y = System.Convert.ToSingle(args["y"]);
-        if (args.Contains("z")) to.z = System.Convert.ToSingle(args["z"]);
         tween.m_to = to;
+        tween.m_time = System.Convert.ToSingle(args["time"]);
+        tween.m_delay = System.Convert.ToSingle(args["delay"]);
+        tween.m_easeType = (EaseType)args["easetype"];
+        tween.m_onComplete = (string)args["oncomplete"];
+        tween.m_onCompleteTarget = (GameObject)args["oncompletetarget"];
     }
 
     Vector3 Current()
     {
-        if (m_type == "scale")
-            return transform.localScale;
-        return m_isLocal ? transform.localPosition : transform.position;
+        return m_type == "scale" ? transform.localScale : transform.position;
     }
 
     void Apply(Vector3 v)
     {
         if (m_type == "scale")
             transform.localScale = v;
-        else if (m_isLocal)
-            transform.localPosition = v;
         else
             transform.position = v;
     }
@@ -114,14 +92,13 @@ public class iTween : MonoBehaviour
 
         m_elapsed += Time.deltaTime;
         float t = m_time > 0f ? Mathf.Clamp01(m_elapsed / m_time) : 1f;
-        Apply(m_from + (m_to - m_from) * Ease(t));
+        Apply(t < 1f ? m_from + (m_to - m_from) * Ease(t) : m_to);
         if (t < 1f)
             return;
 
-        Apply(m_to);
         enabled = false;
         Destroy(this);
-        if (!string.IsNullOrEmpty(m_onComplete) && m_onCompleteTarget != null)
+        if (m_onComplete != null && m_onCompleteTarget != null)
             m_onCompleteTarget.SendMessage(m_onComplete, SendMessageOptions.DontRequireReceiver);
     }
 
@@ -131,16 +108,15 @@ public class iTween : MonoBehaviour
         {
         case EaseType.easeInCubic:
             return t * t * t;
-        case EaseType.easeInOutQuart:
-            if (t < 0.5f)
-                return 8f * t * t * t * t;
-            t = t - 1f;
-            return 1f - 8f * t * t * t * t;
         case EaseType.spring:
             // overshoots the end and settles back on it
             return 1f - Mathf.Cos(t * Mathf.PI * 2.5f) * (1f - t) * (1f - t);
         default:
-            return t;
+            // easeInOutQuart
+            if (t < 0.5f)
+                return 8f * t * t * t * t;
+            t = t - 1f;
+            return 1f - 8f * t * t * t * t;
         }
     }
 }

@@ -34,7 +34,7 @@ public class KChattingWindow : KWindow
 		UIEventListener.Get(m_goMini).onClick = OnClickMini;
 		UIEventListener.Get(m_btnSend.gameObject).onClick = OnClickSend;
 		UIEventListener.Get(m_btnHide.gameObject).onClick = OnClickHide;
-		EventDelegate.Add(m_input.onSubmit, OnInputSubmit);
+		EventDelegate.Add(m_input.onSubmit, Send);
 
 		SetActiveMainChatting(false);
 		return true;
@@ -93,11 +93,6 @@ public class KChattingWindow : KWindow
 	}
 
 	void OnClickSend(GameObject go)
-	{
-		Send();
-	}
-
-	void OnInputSubmit()
 	{
 		Send();
 	}

@@ -37,7 +37,6 @@ public class KDungeonWindow : KWindow
 		UIEventListener.Get(m_btnNextSection.gameObject).onClick	= OnClickNextSection;
 		UIEventListener.Get(m_btnEnter.gameObject).onClick			= OnClickEnter;
 
-		m_floor = 1;
 		return true;
 	}
 

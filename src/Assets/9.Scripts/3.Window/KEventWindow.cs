@@ -63,22 +63,8 @@ public class KEventWindow : KWindow
 		m_labTitle.text = info.m_title;
 		m_labPeriod.text = KString.Format("{0} ~ {1}", info.m_beginTime, info.m_endTime);
 
-		// 받은 날짜들, 오늘 받았는가
-		List<int> receivedDays = new List<int>();
-		bool todayReceived = false;
-		List<W2EventRecompenseInfo> recompenses = KMonoSingletonGeneratable<KEventManager>.Instance.Recompenses;
-		for (int i = 0; i < recompenses.Count; ++i)
-		{
-			W2EventRecompenseInfo recompense = recompenses[i];
-			if (recompense.m_eventId != m_eventID)
-				continue;
-
-			receivedDays.Add(recompense.m_dayIndex);
-
-			DateTime recvTime;
-			if (DateTime.TryParse(recompense.m_recvTime, out recvTime) && recvTime.Date == DateTime.Now.Date)
-				todayReceived = true;
-		}
+		bool todayReceived;
+		List<int> receivedDays = KMonoSingletonGeneratable<KEventManager>.Instance.GetReceivedDays(m_eventID, out todayReceived);
 
 		// 날짜 순 보상. 받을 수 있는 것은 아직 받지 않은 첫 날짜 하나 (하루에 한 번)
 		List<W2EventItem> items = new List<W2EventItem>();

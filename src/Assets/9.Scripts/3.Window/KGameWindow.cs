@@ -189,9 +189,6 @@ public class KGameWindow : KWindow
 	// 챔피언이 죽었을 때 (던전): 서버 부활 또는 마을 귀환
 	public void ShowResurrection()
 	{
-		if (m_isChallengeTower)
-			return;
-
 		KMonoSingletonGeneratable<KGUI>.Instance.ShowMessageBox(eMASSEGE_TYPE.OK_CANCEL, "알  림", "부활 하시겠습니까?\n\n취소하면 마을로 귀환합니다.", OnClickResurrection, OnClickReturnLobby);
 	}
 
@@ -249,26 +246,16 @@ public class KGameWindow : KWindow
 		if (champ.Ablility.m_coolTimeHpPotion > 0.0f || champ.Ablility.m_HP <= 0.0f)
 			return;
 
-		KItem item = KMonoSingletonGeneratable<KMy>.Instance.User.GetItemByItemIndex(900004);
-		if (null == item)
+		if (false == UsePotion(900004))
 			return;
-
-		--item.m_count;
-		if (item.m_count < 1)
-		{
-			KMonoSingletonGeneratable<KMy>.Instance.User.RemoveWarehouse(item);
-		}
 
 		float hp = KUtil.GetPercentValue(champ.Ablility.m_maxHP, champ.Ablility.m_potionRecoveryPer);
 		champ.SetRecoveryHP(Mathf.CeilToInt(hp));
-		KMonoSingletonGeneratable<KSoundManager>.Instance.PlaySoundFx("kfx_potion_0001");
 		UpdateHP();
 		UpdateHpPotionCount();
 
 		champ.Ablility.m_coolTimeHpPotion = DEFINE.COOLTIME_POTION;
 		SetCoolTimeHpPotion(1.0f);
-
-		KMonoSingletonGeneratable<KNetwork>.Instance.SND_USE_ITEM(item.m_ID, 900004);
 	}
 
 	void OnClickMpPotion(GameObject go)
@@ -277,9 +264,24 @@ public class KGameWindow : KWindow
 		if (champ.Ablility.m_coolTimeMpPotion > 0.0f || champ.Ablility.m_HP <= 0.0f)
 			return;
 
-		KItem item = KMonoSingletonGeneratable<KMy>.Instance.User.GetItemByItemIndex(900006);
-		if (null == item)
+		if (false == UsePotion(900006))
 			return;
+
+		champ.Ablility.m_MP = champ.Ablility.m_maxMP;
+		champ.Avatar.SetMpbarValue(champ.Ablility.MpRate);
+		UpdateMP();
+		UpdateMpPotionCount();
+
+		champ.Ablility.m_coolTimeMpPotion = DEFINE.COOLTIME_POTION;
+		SetCoolTimeMpPotion(1.0f);
+	}
+
+	// 포션(itemIndex) 하나를 창고에서 빼고 서버에 알린다. 없으면 false.
+	bool UsePotion(int itemIndex)
+	{
+		KItem item = KMonoSingletonGeneratable<KMy>.Instance.User.GetItemByItemIndex(itemIndex);
+		if (null == item)
+			return false;
 
 		--item.m_count;
 		if (item.m_count < 1)
@@ -287,15 +289,8 @@ public class KGameWindow : KWindow
 			KMonoSingletonGeneratable<KMy>.Instance.User.RemoveWarehouse(item);
 		}
 
-		champ.Ablility.m_MP = champ.Ablility.m_maxMP;
-		champ.Avatar.SetMpbarValue(champ.Ablility.MpRate);
 		KMonoSingletonGeneratable<KSoundManager>.Instance.PlaySoundFx("kfx_potion_0001");
-		UpdateMP();
-		UpdateMpPotionCount();
-
-		champ.Ablility.m_coolTimeMpPotion = DEFINE.COOLTIME_POTION;
-		SetCoolTimeMpPotion(1.0f);
-
-		KMonoSingletonGeneratable<KNetwork>.Instance.SND_USE_ITEM(item.m_ID, 900006);
+		KMonoSingletonGeneratable<KNetwork>.Instance.SND_USE_ITEM(item.m_ID, itemIndex);
+		return true;
 	}
 }

@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 
-// 공격 속도 감소 (KBuffHitAttackSpeedReduce 가 건다): 걸릴 때마다 values[0]% 씩, values[1]% 까지
-public class KDebuffAttackSpeed : KBuff
+// 공격 속도 감소 (KBuffHitAttackSpeedReduce 가 건다): 걸릴 때마다 values[0]% 씩, values[1]% 까지.
+// 지속 시간과 풀릴 때는 KDebuffAttackSpeedSec 과 같다.
+public class KDebuffAttackSpeed : KDebuffAttackSpeedSec
 {
     public override void Init(KUnit unit, float durationTime, List<float> value)
     {
-        m_type = eBUFF_TYPE.AttackSpeed;
         base.Init(unit, durationTime, value);
+        m_type = eBUFF_TYPE.AttackSpeed;
     }
 
     public override void OnActive()
@@ -20,22 +21,5 @@ public class KDebuffAttackSpeed : KBuff
         {
             KMonoSingletonGeneratable<KDamageFontManager>.Instance.AddBuffFont(m_unit.TM.position, eBUFF_FONT.ATK_SPEED_DOWN);
         }
-    }
-
-    public override void Tick()
-    {
-        if (!m_active)
-            return;
-
-        m_durationTime -= KTime.deltaTime;
-        if (0.0f >= m_durationTime)
-        {
-            m_active = false;
-        }
-    }
-
-    public override void OnDeative()
-    {
-        m_unit.Ablility.m_debuffAttackSpeed1 = 0.0f;
     }
 };

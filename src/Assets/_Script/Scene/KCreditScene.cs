@@ -1,20 +1,4 @@
-using UnityEngine;
-using System.Collections;
-
-public class KCreditScene : KScene
+//! 제작진 씬: 빈 씬(KNoneScene)과 같다. 제작진 글은 설정 창의 KCreditWindow 가 보여 준다.
+public class KCreditScene : KNoneScene
 {
-    public override IEnumerator OnEnter()
-    {
-        yield return null;
-    }
-
-    public override void Tick()
-    {
-
-    }
-
-    public override IEnumerator OnExit()
-    {
-        yield return null;
-    }
 }

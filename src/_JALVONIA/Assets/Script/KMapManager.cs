@@ -23,13 +23,11 @@ public class KMapManager : KMonoSingletonGeneratable<KMapManager>
 		return true;
 	}
 
-	//! 맵을 담을 환경을 새로 만든다. 전역 환경은 씬이 바뀌어도 남는다.
+	//! 맵을 담을 환경을 새로 만든다. (전역 환경(isGlobal)은 쓰이지 않는다)
 	public IEnumerator CreateEnvironment(bool isGlobal)
 	{
 		Clear();
 		m_goRoot = new GameObject("root_map");
-		if(isGlobal)
-			KUtil.AttachNodeIdentity(gameObject, m_goRoot);
 		yield return null;
 	}
 

@@ -12,11 +12,6 @@ namespace HS_C_Packet
 			m_chatMsg = new TypeDefine.ChatMsgInfo();
 		}
 		
-		public PKT_HS2C_CHAT_MSG(ref TypeDefine.ChatMsgInfo chatMsg)
-		{
-			m_chatMsg = chatMsg;
-		}
-		
 		public PKT_HS2C_CHAT_MSG( ref PacketReader reader ) : this()
 		{
 			m_chatMsg.UnSerialize( ref reader );

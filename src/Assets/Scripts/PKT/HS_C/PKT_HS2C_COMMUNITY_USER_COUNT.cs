@@ -12,9 +12,5 @@ namespace HS_C_Packet
 		public PKT_HS2C_COMMUNITY_USER_COUNT( ref PacketReader reader ) : this()
 		{
 		}
-		
-		public void Serialize( ref PacketWriter ar )
-		{
-		}
 	};
 }

@@ -8,7 +8,6 @@ namespace HS_C_Packet
 		public enum Result : byte
 		{
 			SUCCESS = 0,
-			UNKNOWN_ERROR = 1,
 			CHANNEL_FULL = 2,
 		}
 		
@@ -17,12 +16,6 @@ namespace HS_C_Packet
 		
 		public PKT_HS2C_ENTER_COMMUNITY()
 		{
-		}
-		
-		public PKT_HS2C_ENTER_COMMUNITY(ref byte result, ref string communityName)
-		{
-			m_result = result;
-			m_communityName = communityName;
 		}
 		
 		public PKT_HS2C_ENTER_COMMUNITY( ref PacketReader reader ) : this()

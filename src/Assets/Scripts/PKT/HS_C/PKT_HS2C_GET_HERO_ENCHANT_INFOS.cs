@@ -14,11 +14,6 @@ namespace HS_C_Packet
 			m_enchantInfos = new List<TypeDefine.W2HeroEnchantInfo>();
 		}
 		
-		public PKT_HS2C_GET_HERO_ENCHANT_INFOS(ref List<TypeDefine.W2HeroEnchantInfo> enchantInfos)
-		{
-			m_enchantInfos = enchantInfos;
-		}
-		
 		public PKT_HS2C_GET_HERO_ENCHANT_INFOS( ref PacketReader reader ) : this()
 		{
 			m_enchantInfos = new List<TypeDefine.W2HeroEnchantInfo>();

@@ -12,11 +12,6 @@ namespace HS_C_Packet
 			m_questInfo = new TypeDefine.W2QuestInfo();
 		}
 		
-		public PKT_HS2C_GET_HERO_QUEST_INFO(ref TypeDefine.W2QuestInfo questInfo)
-		{
-			m_questInfo = questInfo;
-		}
-		
 		public PKT_HS2C_GET_HERO_QUEST_INFO( ref PacketReader reader ) : this()
 		{
 			m_questInfo.UnSerialize( ref reader );

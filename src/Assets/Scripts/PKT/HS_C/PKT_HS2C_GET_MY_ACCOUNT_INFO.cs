@@ -12,11 +12,6 @@ namespace HS_C_Packet
 			m_accountInfo = new TypeDefine.AccountInfo();
 		}
 		
-		public PKT_HS2C_GET_MY_ACCOUNT_INFO(ref TypeDefine.AccountInfo accountInfo)
-		{
-			m_accountInfo = accountInfo;
-		}
-		
 		public PKT_HS2C_GET_MY_ACCOUNT_INFO( ref PacketReader reader ) : this()
 		{
 			m_accountInfo.UnSerialize( ref reader );

@@ -14,11 +14,6 @@ namespace HS_C_Packet
 			m_achievementInfo = new List<TypeDefine.W2AchievementInfo>();
 		}
 		
-		public PKT_HS2C_GET_MY_ACHIEVEMENT_INFO(ref List<TypeDefine.W2AchievementInfo> achievementInfo)
-		{
-			m_achievementInfo = achievementInfo;
-		}
-		
 		public PKT_HS2C_GET_MY_ACHIEVEMENT_INFO( ref PacketReader reader ) : this()
 		{
 			m_achievementInfo = new List<TypeDefine.W2AchievementInfo>();
@@ -30,16 +25,6 @@ namespace HS_C_Packet
 					TypeDefine.W2AchievementInfo __value = new TypeDefine.W2AchievementInfo(); __value.UnSerialize( ref reader );
 					m_achievementInfo.Add(__value);
 				}
-			}
-		}
-		
-		public void Serialize( ref PacketWriter ar )
-		{
-			ar.Write((UInt16)m_achievementInfo.Count);
-			foreach (TypeDefine.W2AchievementInfo _value in m_achievementInfo)
-			{
-				TypeDefine.W2AchievementInfo __value = _value;
-				__value.Serialize( ref ar );
 			}
 		}
 	};

@@ -14,11 +14,6 @@ namespace HS_C_Packet
 			m_equipItems = new List<TypeDefine.W2EquipItem>();
 		}
 		
-		public PKT_HS2C_GET_MY_EQUIP_ITEMS(ref List<TypeDefine.W2EquipItem> equipItems)
-		{
-			m_equipItems = equipItems;
-		}
-		
 		public PKT_HS2C_GET_MY_EQUIP_ITEMS( ref PacketReader reader ) : this()
 		{
 			m_equipItems = new List<TypeDefine.W2EquipItem>();

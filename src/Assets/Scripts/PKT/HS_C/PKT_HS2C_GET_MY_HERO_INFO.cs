@@ -12,11 +12,6 @@ namespace HS_C_Packet
 			m_heroInfo = new TypeDefine.HeroInfo();
 		}
 		
-		public PKT_HS2C_GET_MY_HERO_INFO(ref TypeDefine.HeroInfo heroInfo)
-		{
-			m_heroInfo = heroInfo;
-		}
-		
 		public PKT_HS2C_GET_MY_HERO_INFO( ref PacketReader reader ) : this()
 		{
 			m_heroInfo.UnSerialize( ref reader );

@@ -8,18 +8,12 @@ namespace HS_C_Packet
 		public enum Result : byte
 		{
 			SUCCESS = 0,
-			UNKNOWN_ERROR = 1,
 		}
 		
 		public byte m_result;
 		
 		public PKT_HS2C_GET_MY_INFO()
 		{
-		}
-		
-		public PKT_HS2C_GET_MY_INFO(ref byte result)
-		{
-			m_result = result;
 		}
 		
 		public PKT_HS2C_GET_MY_INFO( ref PacketReader reader ) : this()

@@ -14,11 +14,6 @@ namespace HS_C_Packet
 			m_itemList = new List<TypeDefine.W2MailItem>();
 		}
 		
-		public PKT_HS2C_GET_MY_MAIL_ITEM_LIST(ref List<TypeDefine.W2MailItem> itemList)
-		{
-			m_itemList = itemList;
-		}
-		
 		public PKT_HS2C_GET_MY_MAIL_ITEM_LIST( ref PacketReader reader ) : this()
 		{
 			m_itemList = new List<TypeDefine.W2MailItem>();

@@ -14,11 +14,6 @@ namespace HS_C_Packet
 			m_mercenaryList = new List<TypeDefine.W2MailMercenary>();
 		}
 		
-		public PKT_HS2C_GET_MY_MAIL_MERCENARY_LIST(ref List<TypeDefine.W2MailMercenary> mercenaryList)
-		{
-			m_mercenaryList = mercenaryList;
-		}
-		
 		public PKT_HS2C_GET_MY_MAIL_MERCENARY_LIST( ref PacketReader reader ) : this()
 		{
 			m_mercenaryList = new List<TypeDefine.W2MailMercenary>();

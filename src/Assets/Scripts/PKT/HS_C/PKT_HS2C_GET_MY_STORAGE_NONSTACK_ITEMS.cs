@@ -14,11 +14,6 @@ namespace HS_C_Packet
 			m_storageItems = new List<TypeDefine.W2Item>();
 		}
 		
-		public PKT_HS2C_GET_MY_STORAGE_NONSTACK_ITEMS(ref List<TypeDefine.W2Item> storageItems)
-		{
-			m_storageItems = storageItems;
-		}
-		
 		public PKT_HS2C_GET_MY_STORAGE_NONSTACK_ITEMS( ref PacketReader reader ) : this()
 		{
 			m_storageItems = new List<TypeDefine.W2Item>();

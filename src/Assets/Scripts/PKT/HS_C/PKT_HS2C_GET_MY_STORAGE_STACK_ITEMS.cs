@@ -14,11 +14,6 @@ namespace HS_C_Packet
 			m_storageItems = new List<TypeDefine.W2SimpleItem>();
 		}
 		
-		public PKT_HS2C_GET_MY_STORAGE_STACK_ITEMS(ref List<TypeDefine.W2SimpleItem> storageItems)
-		{
-			m_storageItems = storageItems;
-		}
-		
 		public PKT_HS2C_GET_MY_STORAGE_STACK_ITEMS( ref PacketReader reader ) : this()
 		{
 			m_storageItems = new List<TypeDefine.W2SimpleItem>();

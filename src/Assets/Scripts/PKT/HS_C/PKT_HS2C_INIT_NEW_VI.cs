@@ -9,18 +9,12 @@ namespace HS_C_Packet
 		{
 			SUCCESS = 0,
 			UNKNOWN_ERROR = 1,
-			DUPLICATE_NICKNAME = 2,
 		}
 		
 		public byte m_result;
 		
 		public PKT_HS2C_INIT_NEW_VI()
 		{
-		}
-		
-		public PKT_HS2C_INIT_NEW_VI(ref byte result)
-		{
-			m_result = result;
 		}
 		
 		public PKT_HS2C_INIT_NEW_VI( ref PacketReader reader ) : this()

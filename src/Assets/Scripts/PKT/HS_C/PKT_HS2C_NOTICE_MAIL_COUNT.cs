@@ -11,11 +11,6 @@ namespace HS_C_Packet
 		{
 		}
 		
-		public PKT_HS2C_NOTICE_MAIL_COUNT(ref int mailCount)
-		{
-			m_mailCount = mailCount;
-		}
-		
 		public PKT_HS2C_NOTICE_MAIL_COUNT( ref PacketReader reader ) : this()
 		{
 			reader.Read(out m_mailCount);

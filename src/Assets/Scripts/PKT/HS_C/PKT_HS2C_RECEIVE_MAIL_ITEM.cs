@@ -23,13 +23,6 @@ namespace HS_C_Packet
 			m_items = new List<TypeDefine.W2MailItem>();
 		}
 		
-		public PKT_HS2C_RECEIVE_MAIL_ITEM(ref byte result, ref ulong mailID, ref List<TypeDefine.W2MailItem> items)
-		{
-			m_result = result;
-			m_mailID = mailID;
-			m_items = items;
-		}
-		
 		public PKT_HS2C_RECEIVE_MAIL_ITEM( ref PacketReader reader ) : this()
 		{
 			reader.Read(out m_result);

@@ -9,10 +9,9 @@ namespace PelveVio
     }
 
     // What ISND.IsEncrypt returns. ENCRYPT: sent RC4-encrypted (only ever sent after the key exchange);
-    // NONE and DYNAMIC (front CHECK_VERSION, sent before any key exists): sent plain.
+    // 0 and DYNAMIC (front CHECK_VERSION, sent before any key exists): sent plain.
     public enum eSND_FLAG : byte
     {
-        NONE = 0,
         ENCRYPT = 1,
         DYNAMIC = 2,
     }

@@ -5,10 +5,6 @@ namespace PelveVio
     {
         protected static T msInstance;
 
-        protected Singleton()
-        {
-        }
-
         public static T Instance
         {
             get

@@ -13,7 +13,7 @@ namespace PelveVio
     //   client->server: header, uint sequence (InitializePacket), ushort group, ushort protocol, body (ISND.RPC).
     //   server->client: header, ushort group (0 plain, 1 task), ushort protocol, [int transId if group 1], body.
     // Encryption rule: a request is encrypted and flagged iff its IsEncrypt() == eSND_FLAG.ENCRYPT;
-    // NONE and DYNAMIC go out plain and unflagged (CHECK_VERSION, KEEP_ALIVE). The client sends ENCRYPT
+    // 0 and DYNAMIC go out plain and unflagged (CHECK_VERSION, KEEP_ALIVE). The client sends ENCRYPT
     // requests only after the CIPHER_KEY exchange. The receiver decrypts a packet only when its flag is set,
     // so each side keeps one RC4 stream per direction per connection, advanced only by flagged packets.
     // The server may send any packet plain or encrypted (CIPHER_KEY itself must be plain).

@@ -18,9 +18,7 @@ namespace PelveVio
 
         internal void Remove(TransactionTask task)
         {
-            TransactionTask registered;
-            if (m_tasks.TryGetValue(task.Id, out registered) && registered == task)
-                m_tasks.Remove(task.Id);
+            m_tasks.Remove(task.Id);
         }
 
         public TransactionTask GetTask(int id)
