@@ -19,6 +19,7 @@ namespace GameServerStandIn
         public int Performance2;
         public bool Identified = true;
         public bool Stack;
+        public List<ItemOption> Options = new List<ItemOption>();
 
         public W2SimpleItem ToSimple()
         {
@@ -40,6 +41,8 @@ namespace GameServerStandIn
             item.m_itemOrigen = Origin;
             item.m_itemLevel = Level;
             item.m_isIdentifyed = Identified ? 1 : 0;
+            if (Identified)     // an unidentified item's options are not known yet
+                item.m_options = new List<ItemOption>(Options);
             return item;
         }
     }
@@ -51,6 +54,7 @@ namespace GameServerStandIn
         public string Sender;
         public string LimitTime;
         public List<ServerItem> Items = new List<ServerItem>();
+        public List<W2MercenaryInfo> Mercenaries = new List<W2MercenaryInfo>();
 
         public MailInfo ToMailInfo()
         {
@@ -93,6 +97,7 @@ namespace GameServerStandIn
         public const int EnchantStone = 900007;
         public const int WarpStone = 900008;
         public const int RandomBox = 8;     // an unidentified item of index 8 opens as a random box (KCharacterWindow)
+        public const int Pet = 501;         // UNIT_PET: the cat
 
         public ulong AccountId = 10001;
         public ulong HeroId = 1;
@@ -118,6 +123,7 @@ namespace GameServerStandIn
         public List<ServerItem> Bag = new List<ServerItem>();
         public Dictionary<eITEM_SLOT, ServerItem> Equipped = new Dictionary<eITEM_SLOT, ServerItem>();
         public List<ServerMail> Mails = new List<ServerMail>();
+        public List<W2MercenaryInfo> Mercenaries = new List<W2MercenaryInfo>();     // pets (m_equipSlot 0: not equipped)
         public Dictionary<eITEM_CATEGORY, long> EnchantLevels = new Dictionary<eITEM_CATEGORY, long>();
         public int QuestIndex;
         public int QuestProgress;
@@ -134,7 +140,7 @@ namespace GameServerStandIn
         private Random m_random;
 
         // The account a new player gets: hero 1 with its weapon, potions, portal and warp stones, identify scrolls,
-        // an unidentified item, a random box, a spare weapon and armour, one mail with an item, the attendance package.
+        // an unidentified item, a random box, a spare weapon and armour, one mail with an item and a pet, the attendance package.
         public Account(DataTables data, Random random)
         {
             m_data = data;
@@ -181,6 +187,7 @@ namespace GameServerStandIn
 
             ServerMail welcome = NewMail("환영합니다", "운영자");
             AddToMail(welcome, HpPotion, 5);
+            welcome.Mercenaries.Add(NewMercenary(Pet));
             Mails.Add(welcome);
 
             if (data.Quests.Count > 0)
@@ -217,8 +224,56 @@ namespace GameServerStandIn
             {
                 item.Performance2 = m_random.Next(row.PvariationMin, Math.Max(row.PvariationMin, row.PvariationMax) + 1);
                 UpdatePerformance(item);
+                RollOptions(item);
             }
             return item;
+        }
+
+        // Options as KItemGenerator.GenerateItem gives them by the item's class: NORMAL none; RARE two groups of 1..3
+        // (OPTION_MIN_COUNT..OPTION_MAX_COUNT) random options; LEGEND and SET the row's fixed options and OptionCount random
+        // ones. A random option (GetRandomOption) is of a type not on the item yet whose first OPTION row allows the item's
+        // type (possibleClass), one row of that type; each value is ceil(a random float between the row's min and max).
+        public void RollOptions(ServerItem item)
+        {
+            item.Options.Clear();
+            ItemRow row = m_data.GetItem(item.Index);
+            if (row == null || row.IsStack)
+                return;
+            int randomCount = 0;
+            if (item.Class == eITEM_CLASS.RARE)
+                randomCount = m_random.Next(1, 4) + m_random.Next(1, 4);
+            else if (item.Class == eITEM_CLASS.LEGEND || item.Class == eITEM_CLASS.SET)
+            {
+                foreach (int index in row.FixedOptions)
+                {
+                    OptionRow fixedOption = m_data.GetOption(index);
+                    if (fixedOption != null)
+                        item.Options.Add(RollOption(fixedOption));
+                }
+                randomCount = row.OptionCount;
+            }
+            List<eOPTION_TYPE> types = new List<eOPTION_TYPE>();
+            foreach (OptionRow option in m_data.OptionRows)
+                if (option == m_data.OptionRows.Find(o => o.Type == option.Type) && option.PossibleClass[(int)item.Type])
+                    types.Add(option.Type);
+            foreach (ItemOption mine in item.Options)
+                types.Remove(m_data.GetOption((int)mine.m_optionIndex).Type);
+            for (int i = 0; i < randomCount && types.Count > 0; i++)
+            {
+                eOPTION_TYPE type = types[m_random.Next(types.Count)];
+                types.Remove(type);
+                List<OptionRow> rows = m_data.OptionRows.FindAll(o => o.Type == type);
+                item.Options.Add(RollOption(rows[m_random.Next(rows.Count)]));
+            }
+        }
+
+        private ItemOption RollOption(OptionRow row)
+        {
+            ItemOption option = new ItemOption();
+            option.m_optionIndex = (uint)row.Index;
+            option.m_optionValue = (int)Math.Ceiling(row.Min[0] + (row.Max[0] - row.Min[0]) * m_random.NextDouble());
+            option.m_optionValue2 = (int)Math.Ceiling(row.Min[1] + (row.Max[1] - row.Min[1]) * m_random.NextDouble());
+            return option;
         }
 
         public void UpdatePerformance(ServerItem item)
@@ -316,6 +371,16 @@ namespace GameServerStandIn
             mail.Sender = sender;
             mail.LimitTime = DateTime.Now.AddDays(30).ToString(TimeFormat);
             return mail;
+        }
+
+        public W2MercenaryInfo NewMercenary(int unitIndex)
+        {
+            W2MercenaryInfo mercenary = new W2MercenaryInfo();
+            mercenary.m_mercenaryId = NewId();
+            mercenary.m_unitIndex = (uint)unitIndex;
+            mercenary.m_nickName = string.Empty;
+            mercenary.m_level = 1;
+            return mercenary;
         }
 
         public void AddToMail(ServerMail mail, int index, int count)

@@ -18,6 +18,8 @@ namespace GameServerStandIn
         public int RequireLevel;
         public int PvariationMin;
         public int PvariationMax;
+        public int OptionCount;                                 // random options of a LEGEND or SET item (KItemData.m_optionCount)
+        public List<int> FixedOptions = new List<int>();        // OPTION indexes every LEGEND or SET item has (KItemData.m_options)
 
         public bool IsStack { get { return Category == eITEM_CATEGORY.CONSUMABLE || MaxStackCount > 1; } }
     }
@@ -34,6 +36,7 @@ namespace GameServerStandIn
         public long Exp;                // total exp that ends this level
     }
 
+    public class OptionRow { public int Index; public eOPTION_TYPE Type; public float[] Min = new float[2], Max = new float[2]; public bool[] PossibleClass = new bool[8]; }
     public class ChampRow { public int Index; public int Str, Vit, Dex, Int; public int WeaponIndex; public int InventorySlotCount; }
     public class RandomBoxRow { public int ItemIndex; public float Min, Max; public int[] Counts = new int[6]; }
     public class TowerRow { public int Floor; public eITEM_TYPE ItemType; public eITEM_CLASS ItemClass; public int ItemIndex; public int ItemCount; }
@@ -63,6 +66,7 @@ namespace GameServerStandIn
         public List<PackageRewardRow> PackageRewards = new List<PackageRewardRow>();
         public Dictionary<int, int> FloorMonsters = new Dictionary<int, int>();   // MAP: floor -> monsters and bosses on it
         public List<int> DropItems = new List<int>();                               // ITEM_DROP indexes
+        public List<OptionRow> OptionRows = new List<OptionRow>();                  // OPTION rows in table order whose type has a KOption_<type> class
 
         private byte[] m_bytes;
         private int m_offset;
@@ -97,6 +101,18 @@ namespace GameServerStandIn
                 Float(); Float(); Float(); Float();
                 Champs[row.Index] = row;
             });
+            Load(folder, "OPTION", () =>
+            {
+                OptionRow row = new OptionRow();
+                row.Index = Int();
+                row.Type = Parse<eOPTION_TYPE>(Str());
+                Str(); Int(); Short();
+                row.Min[0] = Float(); row.Max[0] = Float(); row.Min[1] = Float(); row.Max[1] = Float();
+                for (int i = 0; i < 8; i++)
+                    row.PossibleClass[i] = Short() == 1;
+                if (typeof(KOption).Assembly.GetType("KOption_" + row.Type) != null)     // KOptionGenerator makes no option of other types
+                    OptionRows.Add(row);
+            });
             Load(folder, "ITEM_WEAPON", () =>
             {
                 ItemRow row = EquipmentHead(eITEM_CATEGORY.WEAPON);
@@ -104,7 +120,7 @@ namespace GameServerStandIn
                 Float();
                 row.PvariationMin = Int(); row.PvariationMax = Int();
                 Float(); Float(); Int(); Float(); Float();
-                Options();
+                Options(row);
                 AddItem(row);
             });
             Load(folder, "ITEM_ARMOR", () =>
@@ -115,7 +131,7 @@ namespace GameServerStandIn
                 row.MaxStackCount = maxStack; row.RequireLevel = Int();
                 Float();
                 row.PvariationMin = Int(); row.PvariationMax = Int();
-                Options();
+                Options(row);
                 AddItem(row);
             });
             Load(folder, "ITEM_ACCESSORY", () =>
@@ -124,7 +140,7 @@ namespace GameServerStandIn
                 row.MaxStackCount = Int(); row.RequireLevel = Int();
                 Float();
                 row.PvariationMin = Int(); row.PvariationMax = Int();
-                Options();
+                Options(row);
                 AddItem(row);
             });
             Load(folder, "ITEM_CONSUMABLE", () =>
@@ -136,7 +152,7 @@ namespace GameServerStandIn
                 row.Class = Parse<eITEM_CLASS>(Str());
                 Str(); Str(); Str();
                 row.MaxStackCount = Int(); Int(); row.RequireLevel = Int();
-                Options();
+                Options(row);
                 AddItem(row);
             });
             Load(folder, "ITEM_RANDOMBOX", () =>
@@ -243,6 +259,7 @@ namespace GameServerStandIn
 
         public ItemRow GetItem(int index) { return Items.GetValueOrDefault(index); }
         public LevelRow GetLevel(int level) { return Levels.GetValueOrDefault(level); }
+        public OptionRow GetOption(int index) { return OptionRows.Find(o => o.Index == index); }
 
         // The level a hero with this total exp has: KChampionInfo.AddExp levels up when GetExp(level) <= total exp.
         public int LevelOfExp(long exp)
@@ -268,11 +285,15 @@ namespace GameServerStandIn
             return row;
         }
 
-        private void Options()
+        private void Options(ItemRow row)
         {
-            Short();
+            row.OptionCount = Short();
             for (int i = 0; i < 6; i++)
-                Int();
+            {
+                int option = Int();
+                if (option != 0)
+                    row.FixedOptions.Add(option);
+            }
             Int();
         }
 

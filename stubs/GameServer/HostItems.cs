@@ -26,6 +26,7 @@ namespace GameServerStandIn
             else
             {
                 item.Identified = true;
+                a.RollOptions(item);    // identification reveals the item's options: rolled now, by its class
                 SendStorage(c, new List<ServerItem> { item });
                 p.m_result = (byte)PKT_HS2C_IDENTIFY_ITEM.Result.SUCCESS;
             }

@@ -177,9 +177,16 @@ namespace GameServerStandIn
                 {
                     PKT_C2HS_EQUIP_MERCENARY q = new PKT_C2HS_EQUIP_MERCENARY(ref r);
                     PKT_HS2C_EQUIP_MERCENARY p = new PKT_HS2C_EQUIP_MERCENARY();
-                    p.m_result = (byte)PKT_HS2C_EQUIP_MERCENARY.Result.UNKNOWN_ERROR;   // the account has no mercenaries
+                    W2MercenaryInfo pet = a.Mercenaries.Find(m => m.m_mercenaryId == q.m_mercenaryID);
+                    p.m_result = (byte)(pet == null ? PKT_HS2C_EQUIP_MERCENARY.Result.UNKNOWN_ERROR : PKT_HS2C_EQUIP_MERCENARY.Result.SUCCESS);
+                    if (pet != null)
+                    {
+                        pet.m_equipSlot = q.m_equipSlot;
+                        // the reply only says SUCCESS (EquipMercenaryTask reads nothing else): the new slot comes as a list first
+                        c.Send(1005, new PKT_HS2C_GET_MERCENARY_LIST { m_mercenaryList = a.Mercenaries });
+                    }
                     c.Send(6501, p, q.m_taskId);
-                    return "EQUIP_MERCENARY " + q.m_mercenaryID + " -> UNKNOWN_ERROR (no such mercenary)";
+                    return "EQUIP_MERCENARY " + q.m_mercenaryID + " slot " + q.m_equipSlot + " -> " + (PKT_HS2C_EQUIP_MERCENARY.Result)p.m_result;
                 }
                 case 7000: return RewardQuest(c, new PKT_C2HS_REWARD_QUEST(ref r));
             }
@@ -269,7 +276,7 @@ namespace GameServerStandIn
             quest.m_questInfo.m_questProgress = a.QuestProgress;
             c.Send(1004, quest);
 
-            c.Send(1005, new PKT_HS2C_GET_MERCENARY_LIST());
+            c.Send(1005, new PKT_HS2C_GET_MERCENARY_LIST { m_mercenaryList = a.Mercenaries });
 
             PKT_HS2C_GET_MY_EQUIP_ITEMS equip = new PKT_HS2C_GET_MY_EQUIP_ITEMS();
             equip.m_equipItems = new List<W2EquipItem>();
@@ -323,9 +330,11 @@ namespace GameServerStandIn
                     p.m_items.Add(MailItem(mail, item));
                     a.PutInStorage(item, changed);
                 }
+                a.Mercenaries.AddRange(mail.Mercenaries);
                 a.Mails.Remove(mail);
                 SendMoney(c);
                 SendStorage(c, changed);
+                c.Send(1005, new PKT_HS2C_GET_MERCENARY_LIST { m_mercenaryList = mail.Mercenaries }, q.m_taskId);
                 p.m_result = (byte)PKT_HS2C_RECEIVE_MAIL_ITEM.Result.SUCCESS;
             }
             c.Send(1506, p, q.m_taskId);
@@ -338,15 +347,27 @@ namespace GameServerStandIn
             list.m_mailList = new List<MailInfo>();
             PKT_HS2C_GET_MY_MAIL_ITEM_LIST items = new PKT_HS2C_GET_MY_MAIL_ITEM_LIST();
             items.m_itemList = new List<W2MailItem>();
+            PKT_HS2C_GET_MY_MAIL_MERCENARY_LIST pets = new PKT_HS2C_GET_MY_MAIL_MERCENARY_LIST();
             foreach (ServerMail mail in mails)
             {
                 list.m_mailList.Add(mail.ToMailInfo());
                 foreach (ServerItem item in mail.Items)
                     items.m_itemList.Add(MailItem(mail, item));
+                foreach (W2MercenaryInfo pet in mail.Mercenaries)
+                    pets.m_mercenaryList.Add(MailMercenary(mail, pet));
             }
             c.Send(1501, list);
             c.Send(1502, items);
-            c.Send(1503, new PKT_HS2C_GET_MY_MAIL_MERCENARY_LIST());
+            c.Send(1503, pets);
+        }
+
+        private static W2MailMercenary MailMercenary(ServerMail mail, W2MercenaryInfo pet)
+        {
+            W2MailMercenary mailPet = new W2MailMercenary();
+            mailPet.m_mailId = mail.Id;
+            mailPet.m_mailItemId = pet.m_mercenaryId;
+            mailPet.m_unitIndex = pet.m_unitIndex;
+            return mailPet;
         }
 
         private static W2MailItem MailItem(ServerMail mail, ServerItem item)

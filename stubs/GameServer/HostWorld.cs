@@ -223,6 +223,7 @@ namespace GameServerStandIn
                     break;
                 ServerItem item = a.NewItem(row, 1);
                 item.Class = itemClass;
+                a.RollOptions(item);
                 a.Storage.Add(item);
                 changed.Add(item);
             }

@@ -111,6 +111,8 @@ public class DungeonTests
                 Account a = session.Server.Account;
                 a.Equipped[eITEM_SLOT.WEAPON] = a.NewItem(session.Server.Data.GetItem(100003), 1);
                 a.Equipped[eITEM_SLOT.ARMOR] = a.NewItem(session.Server.Data.GetItem(200005), 1);
+                a.Equipped[eITEM_SLOT.WEAPON].Options.Clear();     // no item options: the set's alone
+                a.Equipped[eITEM_SLOT.ARMOR].Options.Clear();
             }
             session.Login("hero");
             EnterFloor(session);
@@ -191,7 +193,9 @@ public class DungeonTests
         {
             session.Login("hero");
             EnterFloor(session);
-            Assert.True(session.RunUntil(() => Info.m_floorInventory.Count > 0, 120f));
+            // a hit breaks the cast (KChampion.SetDamage): cast with no monster left to hit and no gold left to pick up
+            KActorManager actors = KMonoSingletonGeneratable<KActorManager>.Instance;
+            Assert.True(session.RunUntil(() => Info.m_floorInventory.Count > 0 && actors.IsAllDieEnemy() && actors.m_dropMoneys.Count == 0, 120f));
             int stored;
             lock (session.Server.Account)
                 stored = session.Server.Account.Storage.Count;
