@@ -1,6 +1,5 @@
 using System.Linq;
 using GameServerStandIn;
-using TypeDefine;
 using UnityEngine;
 using Xunit;
 
@@ -41,7 +40,7 @@ public class PetTests
             session.WaitFor("환영합니다");
             Assert.Contains(KMonoSingletonGeneratable<KMailManager>.Instance.Mails, m => m.m_mercenarys.Any(p => p.m_unitIndex == Account.Pet));
             session.Click("cell_mail(Clone)/btn");
-            Assert.True(session.RunUntil(() => User.m_pets.Count == 1, 10f), session.Screen);
+            Assert.True(session.RunUntil(() => User.m_pets.Count == 1 && !session.Shows("환영합니다"), 10f), session.Screen);
             Assert.Null(User.GetEquipPet());        // owned, not equipped until the lobby is entered again
             session.Click("btn_close");
 
@@ -54,8 +53,7 @@ public class PetTests
                     UIScreen.Click("btn_portal");
                 return Scene == eSCENE_TYPE.LOBBY && Actors.m_mercenarys.Count == 1;
             }, 60f), "no pet in town; screen:\n" + session.Screen);
-            while (session.Shows("root inventory") || session.Shows("root help"))
-                session.Click("btn_close");
+            session.Run(1f);
             KPet pet = Assert.IsType<KPet>(Actors.m_mercenarys[0]);
             Assert.Equal(Account.Pet, pet.Index);
             Assert.True(Vector3.Distance(KMonoSingletonGeneratable<KMapManager>.Instance.GetPetTransform(1).position, pet.TM.position) < 0.1f);

@@ -19,7 +19,7 @@ public static class NGUITools
 
     public static void DestroyChildren(Transform t)
     {
-        while (t.childCount > 0)
-            Destroy(t.GetChild(0).gameObject);
+        for (int i = t.childCount - 1; i >= 0; --i)
+            Destroy(t.GetChild(i).gameObject);
     }
 }
