@@ -129,7 +129,7 @@ namespace GameServerStandIn
         public int QuestProgress;
         public int MonsterKills;
         public int BossKills;
-        public Dictionary<string, int> AchievementsReceived = new Dictionary<string, int>();
+        public Dictionary<string, int> AchievementsReceived = new Dictionary<string, int>();   // type -> target count of the last claimed tier
         public List<ServerPackage> Packages = new List<ServerPackage>();
         public List<W2EventRecompenseInfo> EventRewards = new List<W2EventRecompenseInfo>();
         public HashSet<string> UsedCoupons = new HashSet<string>();
@@ -286,7 +286,7 @@ namespace GameServerStandIn
             item.Performance = basis * item.Performance2 / 100;     // variation roll = percent of the level's value
         }
 
-        // The random box (index 8) is in no item table: an unidentified consumable, one entry per box.
+        // The random box (ITEM_CONSUMABLE row 8, max stack 1): an unidentified consumable, one entry per box.
         public ServerItem NewBox()
         {
             ServerItem box = NewUnlisted(RandomBox, 1);
@@ -294,7 +294,7 @@ namespace GameServerStandIn
             return box;
         }
 
-        // An item of no item table (the random box, diamonds, gold): a plain consumable.
+        // A plain consumable of an index, made without its table row (the random box; diamonds or gold missing from the tables).
         private ServerItem NewUnlisted(int index, int count)
         {
             ServerItem item = new ServerItem();

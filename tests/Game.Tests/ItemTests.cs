@@ -131,8 +131,11 @@ public class ItemTests
         using (var session = new Session())
         {
             Account a = session.Server.Account;
+            lock (a)
+                a.Storage.Add(a.NewBox()); // a second box: each is an entry of its own
             session.Login("hero");
             OpenCharacter(session);
+            Assert.Equal(2, Shown("warehouse_slots").FindAll(i => i.m_index == 8).Count);
 
             session.Click(Cell("warehouse_slots", i => !i.m_identify && i.m_index != 8));
             session.Click("btn_1"); // 아이템을 감정하시겠습니까? → OK
@@ -158,7 +161,7 @@ public class ItemTests
             int index = 0, count = 0;
             lock (a)
             {
-                Assert.DoesNotContain(a.Storage, i => i.Index == Account.RandomBox);
+                Assert.Single(a.Storage, i => i.Index == Account.RandomBox);
                 if (a.Gold != gold) { index = Account.GoldItem; count = a.Gold - gold; }
                 else if (a.Diamonds != diamonds) { index = Account.DiamondItem; count = a.Diamonds - diamonds; }
                 else
@@ -170,7 +173,7 @@ public class ItemTests
             }
             Assert.Contains(KDataManager.Instance.GetItemData(index).m_name, session.Screen);
             Assert.Contains("X " + count, session.Screen);
-            Assert.DoesNotContain(KMy.Instance.User.m_warehouse, i => i.m_index == 8);
+            Assert.Single(KMy.Instance.User.m_warehouse, i => i.m_index == 8);
             Assert.Empty(EngineLoop.Errors);
         }
     }
