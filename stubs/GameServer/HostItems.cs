@@ -206,7 +206,7 @@ namespace GameServerStandIn
             return info;
         }
 
-        // The type's rows in table order: the next one not yet received pays its reward when its target count is reached.
+        // The type's first row above the received target count (as KDataManager.GetAchievementData) pays its reward when its target count is reached.
         private string ReceiveAchievement(Connection c, PKT_C2HS_RECEIVE_ACHIEVEMENT_RECOMPENSE q)
         {
             Account a = Account;
@@ -218,11 +218,10 @@ namespace GameServerStandIn
             {
                 int received;
                 a.AchievementsReceived.TryGetValue(type, out received);
-                List<AchievementRow> rows = Data.Achievements.FindAll(row => row.Type == type);
-                if (received < rows.Count && AchievementCount(type) >= rows[received].TargetCount)
+                AchievementRow row = Data.Achievements.Find(r => r.Type == type && r.TargetCount > received);
+                if (row != null && AchievementCount(type) >= row.TargetCount)
                 {
-                    AchievementRow row = rows[received];
-                    a.AchievementsReceived[type] = received + 1;
+                    a.AchievementsReceived[type] = row.TargetCount;
                     List<ServerItem> changed = a.AddToStorage(row.RewardItemIndex, row.RewardItemCount);
                     SendMoney(c);
                     SendStorage(c, changed);

@@ -110,6 +110,8 @@ namespace GameServerStandIn
                     PKT_C2HS_LEAVE_TOWER q = new PKT_C2HS_LEAVE_TOWER(ref r);
                     if (q.m_isClear && q.m_floorId > a.TowerClearFloor)
                         a.TowerClearFloor = q.m_floorId;
+                    if (q.m_isClear)
+                        SendProgress(c);
                     PKT_HS2C_LEAVE_TOWER p = new PKT_HS2C_LEAVE_TOWER();
                     p.m_result = (byte)PKT_HS2C_LEAVE_TOWER.Result.SUCCESS;
                     p.m_clearFloorId = (ushort)a.TowerClearFloor;

@@ -112,29 +112,30 @@ public class SocialTests
     }
 
     [Fact]
-    public void AchievementProgressShowsAndCompletedOnePaysOnce()
+    public void AchievementProgressShowsAndCompletedOnePaysOnceThenNextTierShows()
     {
         using (var s = new Session())
         {
             lock (s.Server.Account)
-                s.Server.Account.BossKills = 1;
+                s.Server.Account.MonsterKills = 22;
             s.Login("hero");
-            int before = Count(Account.PortalStone);
+            int before = KMy.Instance.User.m_diamond;
             s.Click("btn_achieve");
-            s.WaitFor("보스 1마리 처치");
-            Assert.Contains("1 / 1", s.Screen);
-            Assert.Contains("0 / 10", s.Screen);    // kill 10 monsters: not complete, no button
+            s.WaitFor("몬스터 10마리 처치");
+            Assert.Contains("22 / 10", s.Screen);
+            Assert.Contains("보스 1마리 처치", s.Screen);
+            Assert.False(UIScreen.Click("1"));     // no boss killed: not complete, no button
 
-            // Pressed twice before the reply: the reward is paid once.
-            Assert.True(UIScreen.Click("1"));
-            Assert.True(UIScreen.Click("1"));
-            s.WaitFor("보스 10마리 처치");
+            // Pressed twice before the reply: the reward is paid once, and the next tier shows.
+            Assert.True(UIScreen.Click("0"));
+            Assert.True(UIScreen.Click("0"));
+            s.WaitFor("몬스터 100마리 처치");
             s.Run(1);
-            Assert.Equal(before + 5, Count(Account.PortalStone));
-            Assert.Contains("1 / 10", s.Screen);
-            Assert.False(UIScreen.Click("1"));
+            Assert.Equal(before + 10, KMy.Instance.User.m_diamond);
+            Assert.Contains("22 / 100", s.Screen);
+            Assert.False(UIScreen.Click("0"));
             lock (s.Server.Account)
-                Assert.Equal(1, s.Server.Account.AchievementsReceived["KILL_BOSSMONSTER"]);
+                Assert.Equal(10, s.Server.Account.AchievementsReceived["KILL_MONSTER"]);
             Assert.Empty(EngineLoop.Errors);
         }
     }

@@ -40,6 +40,7 @@ public class TowerTests
             session.WaitFor("MISSION CLEAR", 60f);
             ReturnToLobby(session);
             Assert.Equal(1, KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_challengeTowerFloor);
+            Assert.True(KMonoSingletonGeneratable<KAchievementManager>.Instance.IsCompleteAchievement());    // 도전의 탑 1층 돌파, at once
 
             session.Click("btn_tower");
             session.WaitFor("보상 수령");                 // floor 1's reward: 5 diamonds
