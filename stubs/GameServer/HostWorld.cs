@@ -114,8 +114,12 @@ namespace GameServerStandIn
             AddExp(q.m_getCurrentFloorExp);
             a.Gold += q.m_getGold;
             AddKills(q.m_monsterKillInfo);
-            List<ServerItem> arriving = new List<ServerItem>(a.Bag);
-            a.Bag.Clear();
+            List<ServerItem> arriving = new List<ServerItem>();
+            if (q.m_returnType != (byte)PKT_C2HS_RETURN_LOBBY.Result.PLAYER_DIE)
+            {
+                arriving.AddRange(a.Bag);   // after a death the travel bag stays: the client asked for nothing to be stored
+                a.Bag.Clear();
+            }
             foreach (W2SimpleItem drop in q.m_dropItems)
             {
                 ServerItem item = DropItem(drop, q.m_floorId);
@@ -127,11 +131,12 @@ namespace GameServerStandIn
 
             SendMoney(c);
             SendStorage(c, changed);
+            SendBag(c);                     // the client emptied its bag: it takes back what the travel bag holds
             SendProgress(c);
             p.m_result = (byte)PKT_HS2C_RETURN_LOBBY.Result.SUCCESS;
             p.m_currentExp = a.Exp;
             c.Send(3015, p, q.m_taskId);
-            return "RETURN_LOBBY type " + q.m_returnType + " floor " + q.m_floorId + " -> " + arriving.Count + " item(s) to storage, level " + a.Level + ", gold " + a.Gold
+            return "RETURN_LOBBY type " + q.m_returnType + " floor " + q.m_floorId + " -> " + arriving.Count + " item(s) to storage, bag " + a.Bag.Count + ", level " + a.Level + ", gold " + a.Gold
                 + ", portal stones " + a.CountOf(Account.PortalStone);
         }
 

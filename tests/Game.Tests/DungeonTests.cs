@@ -14,7 +14,7 @@ public class DungeonTests
     static eSCENE_TYPE Scene { get { return KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType(); } }
 
     // The battle button, the floor list's enter button, the floor: the first visit's help (it pauses) is closed.
-    static void EnterFloor(Session session, string pick = null)
+    internal static void EnterFloor(Session session, string pick = null)
     {
         session.Click("btn_battle");
         session.WaitFor("root dungeon");
@@ -145,7 +145,7 @@ public class DungeonTests
     }
 
     [Fact]
-    public void ChampionFallsIsResurrectedThenFallsAndGoesToTownWithBagInWarehouse()
+    public void ChampionFallsIsResurrectedThenFallsAndGoesToTownWithBagKept()
     {
         using (var session = new Session())
         {
@@ -173,15 +173,16 @@ public class DungeonTests
             session.Click("btn_2");
             BackInTown(session);
 
+            // nothing of the fatal floor is stored; the bag carried from earlier floors comes back and opens in town
             lock (session.Server.Account)
             {
                 Account a = session.Server.Account;
                 Assert.Equal(0, a.CurrentFloor);
-                Assert.Empty(a.Bag);
-                Assert.Contains(a.Storage, i => i.Index == 300001);
+                Assert.Single(a.Bag, i => i.Index == 300001);
+                Assert.DoesNotContain(a.Storage, i => i.Index == 300001);
             }
-            Assert.Contains(User.m_warehouse, i => i.m_index == 300001);
-            Assert.Empty(Info.m_inventory);
+            Assert.Single(Info.m_inventory, i => i.m_index == 300001);
+            session.WaitFor("root inventory");
             Assert.Empty(EngineLoop.Errors);
         }
     }

@@ -359,38 +359,50 @@ public class ItemTests
         }
     }
 
-    // Bag → warehouse: refused while the free slots are fewer than the selection, then when none are left.
+    // Bag → warehouse, the player's way: floors fought until the champion falls on one after the first, the resurrection
+    // refused; the town opens the bag with the earlier floors' items. Refused while the free slots are fewer than the
+    // selection, then when none are left.
     [Fact]
-    public void BagItemsMoveToWarehouseUntilItIsFull()
+    public void BagItemsBroughtHomeByDeathMoveToWarehouseUntilItIsFull()
     {
         using (var session = new Session())
         {
             Account a = session.Server.Account;
-            for (int i = 0; i < 12; i++)
+            while (a.Storage.Count < a.StorageSlots - 2)
                 Give(session, a.Storage, 200001);
-            ServerItem sword = Give(session, a.Bag, 100002);
-            ServerItem ring = Give(session, a.Bag, 300003);
-            ServerItem helmet = Give(session, a.Bag, 200002);
             session.Login("hero");
-            session.WaitFor("던전에서 주운 아이템은 소지품에 들어갑니다.");
+            DungeonTests.EnterFloor(session);
+            KChampionInfo info = KMy.Instance.ChampInfo;
+            Assert.True(session.RunUntil(() => KGameManager.Instance.CurrentState == eGAME_STATE.FLOOR_DIE && info.m_floorNumber > 1, 900f), session.Screen);
+            session.WaitFor("부활 하시겠습니까?");
+            session.Click("btn_2");
+            session.WaitFor("던전에서 주운 아이템은 소지품에 들어갑니다.", 60f); // the bag opens in town, with its first-visit help
             session.Click("btn_close");
+
+            List<ulong> bag;
+            lock (a)
+                bag = a.Bag.ConvertAll(i => i.Id);
+            Assert.True(bag.Count >= 3, "bag: " + bag.Count);
+            Assert.Equal(new HashSet<ulong>(bag), new HashSet<ulong>(Shown("bag_slots").ConvertAll(i => i.m_ID)));
 
             session.Click("btn_select_all");
             session.Click("btn_put_warehouse");
-            Ok(session, "보관함 슬롯이 1개 부족합니다.");
-            session.Click(Cell("bag_slots", i => i.m_ID == helmet.Id)); // unselect one
+            Ok(session, "보관함 슬롯이 " + (bag.Count - 2) + "개 부족합니다.");
+            session.Click("btn_select_all");   // none selected again
+            List<KItem> two = Shown("bag_slots").FindAll(i => i.m_type != eITEM_TYPE.CONSUMABLE).GetRange(0, 2);
+            two.ForEach(item => session.Click(Cell("bag_slots", i => i.m_ID == item.m_ID)));
             session.Click("btn_put_warehouse");
-            session.WaitFor("1/12");
-            session.Click(Cell("bag_slots", i => i.m_ID == helmet.Id));
+            session.WaitFor((bag.Count - 2) + "/12");
+            session.Click(Cell("bag_slots", i => true));
             session.Click("btn_put_warehouse");
             Ok(session, "보관함이 가득 차서 더이상 옮길 수 없습니다.");
 
             Assert.Equal(24, KMy.Instance.User.m_warehouse.Count);
             lock (a)
             {
-                Assert.Equal(new List<ServerItem> { helmet }, a.Bag);
-                Assert.NotNull(a.FindStorage(sword.Id));
-                Assert.NotNull(a.FindStorage(ring.Id));
+                Assert.Equal(bag.Count - 2, a.Bag.Count);
+                Assert.Equal(24, a.Storage.Count);
+                two.ForEach(item => Assert.NotNull(a.FindStorage(item.m_ID)));
             }
             Assert.Empty(EngineLoop.Errors);
         }

@@ -75,8 +75,12 @@ public class KDropItem : KActor {
 		m_tm.position = Vector3.Lerp( lo, m_tmPickup.position, ln );
 	}
 
-	//! 주운 것을 챙긴다. 못 챙기면 false.
+	//! 주운 것을 챙긴다. 못 챙기면 false. 캐릭터가 포탈로 들어간 뒤에는 (가방은 이미 마을로 보냈다) 챙기지 않는다.
 	protected virtual bool Pickup(){
+		KChampion champ = KMonoSingletonGeneratable<KActorManager>.Instance.Chamion;
+		if( eUNIT_STATE.RETURN == champ.CurrentState && champ.Invincible ){
+			return false;
+		}
 		return KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.AddBag( m_item );
 	}
 }
