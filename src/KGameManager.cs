@@ -122,8 +122,8 @@ public class KGameManager : KMonoSingletonGeneratable<KGameManager>
         m_zone = az;
     }
 
-    //! 행동에 대한 입력을 담당
-    void UpdateControll()
+    //! 행동에 대한 입력을 담당 (프롤로그도 쓴다)
+    public void UpdateControll()
     {
         KChampion _champ = KMonoSingletonGeneratable<KActorManager>.Instance.Chamion;
         if (!_champ.IsPossibleControl())

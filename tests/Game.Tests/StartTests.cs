@@ -79,4 +79,26 @@ public class StartTests
             Assert.Empty(EngineLoop.Errors);
         }
     }
+
+    // The offline login (KNetwork.D_Login, which nothing calls) with the prologue on: the champion fights the
+    // prologue zone's monsters until none is left, then the lobby opens.
+    [Fact]
+    public void PrologueIsFoughtToItsEndThenLobbyOpens()
+    {
+        using (var session = new Session())
+        {
+            session.StartUp();
+            KConfig.Instance.m_usePrologue = true;
+            KNetwork.Instance.D_Login();
+            var seen = new System.Collections.Generic.HashSet<KUnit>();
+            Assert.True(session.RunUntil(() =>
+            {
+                seen.UnionWith(KActorManager.Instance.m_units.FindAll(u => u is KMonster));
+                return KSceneManager.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY && KGUI.Instance.LobbyWindow != null;
+            }, 300f), session.Screen);
+            Assert.Equal(10, seen.Count);                       // MAP row 0: ten monsters in two waves
+            Assert.All(seen, monster => Assert.True(monster.IsDie()));
+            Assert.Empty(EngineLoop.Errors);
+        }
+    }
 }

@@ -51,9 +51,13 @@ public class KPrologueManager : KMonoSingletonGeneratable<KPrologueManager>
         ChangeUpdate();
     }
 
+    //! 캐릭터 등장, 프롤로그 구역의 첫 몬스터 생성 (다음 몬스터는 KGameManager.DestoryEnemy 가 만든다).
+    //! 프롤로그에는 맞을 때 갱신할 게임 HUD 가 없어 (KChampion.SetDamage) 캐릭터는 모든 공격을 피한다.
     protected virtual void READY_ENTER()
     {
+        KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.Ablility.m_dodgeChance = 100f;
         KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.SetNextState(eUNIT_STATE.GEN);
+        StartCoroutine(KMonoSingletonGeneratable<KMapManager>.Instance.GetCurrentAgentZone().CreateMonsters());
         StartCoroutine("CoStart");
     }
 
@@ -77,11 +81,22 @@ public class KPrologueManager : KMonoSingletonGeneratable<KPrologueManager>
 
     protected virtual void PLAY_UPDATE()
     {
-        if (KMonoSingletonGeneratable<KActorManager>.Instance.IsAllDieEnemy()
-            || KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.IsDie())
+        KMonoSingletonGeneratable<KGameManager>.Instance.UpdateControll();   //@ 조종 (던전과 같다)
+
+        //! 구역의 몬스터를 다 만들었고 살아있는 적이 없으면 끝 (방금 만든 몬스터는 IsAllDieEnemy 에 아직 없다)
+        KActorManager actorManager = KMonoSingletonGeneratable<KActorManager>.Instance;
+        if (!actorManager.Chamion.IsDie())
         {
-            SetNextState(ePROLOGUE_STATE.END);
+            if (!KMonoSingletonGeneratable<KMapManager>.Instance.GetCurrentAgentZone().IsClear())
+                return;
+            for (int i = 0; i < actorManager.m_units.Count; i++)
+            {
+                KUnit unit = actorManager.m_units[i];
+                if (unit.Team != actorManager.Chamion.Team && !unit.IsDie())
+                    return;
+            }
         }
+        SetNextState(ePROLOGUE_STATE.END);
     }
 
     protected virtual void PLAY_EXIT()

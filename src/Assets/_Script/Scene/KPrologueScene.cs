@@ -65,6 +65,7 @@ public class KPrologueScene : KScene
         K.MSM<KPrologueManager>().Tick();
         K.MSM<KActorManager>().Tick();
         K.MSM<KJudgeManager>().Tick();
+        K.MSM<KAttackManager>().Tick();
     }
 
     public override IEnumerator OnExit()
