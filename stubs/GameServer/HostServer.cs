@@ -1,4 +1,4 @@
-// Stand-in for the game's front/host server: the host server's answers to every request the client sends (network.md §3).
+// Stand-in for the game's front/host server: the host server's answers to every request the client sends.
 using System;
 using System.Collections.Generic;
 using HS_C_Packet;

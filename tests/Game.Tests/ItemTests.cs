@@ -5,7 +5,7 @@ using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// Character window, warehouse, item window, bag (inventory) and mastery jobs from the lobby (issue 11).
+// Character window, warehouse, item window, bag (inventory) and mastery jobs from the lobby.
 public class ItemTests
 {
     // Items put on the server's account before login (the bag is only filled by floors otherwise).
@@ -137,7 +137,9 @@ public class ItemTests
             OpenCharacter(session);
             Assert.Equal(2, Shown("warehouse_slots").FindAll(i => i.m_index == 8).Count);
 
-            session.Click(Cell("warehouse_slots", i => !i.m_identify && i.m_index != 8));
+            KItem hidden = Shown("warehouse_slots").Find(i => !i.m_identify && i.m_index != 8);
+            Assert.Empty(hidden.m_options);     // an unidentified item shows no options
+            session.Click(Cell("warehouse_slots", i => i.m_ID == hidden.m_ID));
             session.Click("btn_1"); // 아이템을 감정하시겠습니까? → OK
             session.WaitFor("레벨");
             lock (a)

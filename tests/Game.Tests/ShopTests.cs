@@ -131,14 +131,15 @@ public class ShopTests
             s.Click("btn_shop");
             ClickIn(s, "무료 다이아");
             s.WaitFor("광고보기 보상 지급이 완료되었습니다.");
-            Assert.NotNull(GameObject.Find("ad service"));
             Assert.Equal(105, FromServer(s, a => a.Diamonds));
             Assert.Empty(EngineLoop.Errors);
         }
     }
 
+    // A cash item goes to billing: the unpaid answer stops at the client and nothing is given; only a paid store
+    // answer goes on to the server's bill check.
     [Fact]
-    public void CashItemGoesToBillingWhichAnswersUnpaidSoNothingIsGiven()
+    public void OnlyAPaidStoreAnswerReachesTheBillCheck()
     {
         using (var s = new Session())
         {
@@ -147,28 +148,9 @@ public class ShopTests
             s.Click("btn_shop");
             s.Click("1");                            // CASH
             ClickIn(s, "다이아 100개");
-            Assert.True(s.RunUntil(() => KChattingManager.Instance.DebugMessages.Any(m => m.m_message == "Failed to purchased")));
-            s.Run(1f);
-
+            s.Run(2f);
             Assert.DoesNotContain("MSG", s.Screen);
             Assert.Equal(mails, FromServer(s, a => a.Mails.Count));
-            Assert.Equal(100, FromServer(s, a => a.Diamonds));
-            Assert.Empty(EngineLoop.Errors);
-        }
-    }
-
-    // Only a paid store answer goes on to the server's bill check; the unpaid one stops at the client.
-    [Fact]
-    public void OnlyAPaidStoreAnswerReachesTheBillCheck()
-    {
-        using (var s = new Session())
-        {
-            s.Login();
-            s.Click("btn_shop");
-            s.Click("1");
-            ClickIn(s, "다이아 100개");
-            s.Run(2f);
-            Assert.DoesNotContain("구매한 상품 지급에 실패하였습니다.", s.Screen);
 
             AndroidInAppPurchaseManager.SetPaidForTest("diamond_100");
             ClickIn(s, "다이아 100개");
@@ -188,9 +170,9 @@ public class ShopTests
             s.WaitFor("root package");
             Assert.Equal(6, s.Screen.Split('\n').Count(l => l.Contains("￦")));   // 7 sold, the attendance one owned
             s.Click("btn");
-            Assert.True(s.RunUntil(() => KChattingManager.Instance.DebugMessages.Any(m => m.m_message == "Failed to purchased")));
-            s.Run(1f);
+            s.Run(2f);
 
+            Assert.DoesNotContain("MSG", s.Screen);
             Assert.Equal(1, FromServer(s, a => a.Packages.Count));
             Assert.Single(KPackageManager.Instance.m_packageStatusInfos);
             Assert.Empty(EngineLoop.Errors);

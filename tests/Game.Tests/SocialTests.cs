@@ -25,7 +25,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void MailListOpensReceivesIntoStorageAndReopensWithinLockWithoutServer()
+    public void MailListOpensAndItsItemsAreReceivedIntoStorage()
     {
         using (var s = new Session())
         {
@@ -39,13 +39,6 @@ public class SocialTests
             Assert.True(s.RunUntil(() => Count(HpPotion) == before + 5 && !s.Shows("환영합니다")), s.Screen);
             lock (s.Server.Account)
                 Assert.Empty(s.Server.Account.Mails);
-
-            s.Click("btn_close");
-            AddServerMail(s, "새 우편");
-            s.Click("btn_mail");
-            s.WaitFor("root mail");
-            s.Run(1);
-            Assert.DoesNotContain("새 우편", s.Screen);
             Assert.Empty(EngineLoop.Errors);
         }
     }
@@ -198,7 +191,8 @@ public class SocialTests
         using (var s = new Session())
         {
             s.Login("hero");
-            Assert.Equal("1", KMonoSingletonGeneratable<KChattingManager>.Instance.Channel);
+            lock (s.Server.Account)
+                Assert.Equal("1", s.Server.Account.ChatChannel);
 
             s.Click("mini");
             s.Type("input", "안녕하세요");

@@ -1,4 +1,5 @@
-// Stand-in for an ad network SDK (ad service): Show reports the ad as watched on the next frame.
+// Stand-in: the plain ad service that KAdsManager plays its ads through (the first commit names no ad SDK).
+// Show reports the ad as watched on the next frame.
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,6 +1,6 @@
 // Host server protocol ids (client <-> host server) that the SND_C2HS_* RPC bodies and the Task.Execute switches
 // name. The C2HS ids used only by ProjectW2/HS_C_Packet/SND_*.cs are not written anywhere; they follow the
-// declaration-order numbering of the host server's protocol table (network.md §1.3).
+// declaration-order numbering of the host server's protocol table.
 public static class HS_C_Constants
 {
     public enum eProtocol : ushort
