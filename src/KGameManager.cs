@@ -63,16 +63,24 @@ public class KGameManager : KMonoSingletonGeneratable<KGameManager>
         m_monsterInfos.Clear();
     }
 
-    //! 적이 죽을 때 (KMonster.DoDestory): 살아있는 적이 없으면 현재 구역의 다음 젠 위치에 몬스터를 만든다
-    public void DestoryEnemy()
+    //! 살아있는 적이 있는가 (방금 만든 몬스터도 본다: KActorManager.IsAllDieEnemy 는 다음 Tick 에야 안다)
+    public bool HasLiveEnemy()
     {
         KActorManager actorManager = KMonoSingletonGeneratable<KActorManager>.Instance;
         for (int i = 0; i < actorManager.m_units.Count; i++)
         {
             KUnit unit = actorManager.m_units[i];
             if (unit.Team != actorManager.Chamion.Team && !unit.IsDie())
-                return;
+                return true;
         }
+        return false;
+    }
+
+    //! 적이 죽을 때 (KMonster.DoDestory): 살아있는 적이 없으면 현재 구역의 다음 젠 위치에 몬스터를 만든다
+    public void DestoryEnemy()
+    {
+        if (HasLiveEnemy())
+            return;
 
         KAgentZone az = KMonoSingletonGeneratable<KMapManager>.Instance.GetCurrentAgentZone();
         if (null == az || az.IsClear())

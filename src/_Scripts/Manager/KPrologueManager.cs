@@ -83,20 +83,13 @@ public class KPrologueManager : KMonoSingletonGeneratable<KPrologueManager>
     {
         KMonoSingletonGeneratable<KGameManager>.Instance.UpdateControll();   //@ 조종 (던전과 같다)
 
-        //! 구역의 몬스터를 다 만들었고 살아있는 적이 없으면 끝 (방금 만든 몬스터는 IsAllDieEnemy 에 아직 없다)
-        KActorManager actorManager = KMonoSingletonGeneratable<KActorManager>.Instance;
-        if (!actorManager.Chamion.IsDie())
+        //! 구역의 몬스터를 다 만들었고 살아있는 적이 없으면 끝
+        if (KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.IsDie()
+            || (KMonoSingletonGeneratable<KMapManager>.Instance.GetCurrentAgentZone().IsClear()
+                && !KMonoSingletonGeneratable<KGameManager>.Instance.HasLiveEnemy()))
         {
-            if (!KMonoSingletonGeneratable<KMapManager>.Instance.GetCurrentAgentZone().IsClear())
-                return;
-            for (int i = 0; i < actorManager.m_units.Count; i++)
-            {
-                KUnit unit = actorManager.m_units[i];
-                if (unit.Team != actorManager.Chamion.Team && !unit.IsDie())
-                    return;
-            }
+            SetNextState(ePROLOGUE_STATE.END);
         }
-        SetNextState(ePROLOGUE_STATE.END);
     }
 
     protected virtual void PLAY_EXIT()
