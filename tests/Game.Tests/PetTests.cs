@@ -84,6 +84,15 @@ public class PetTests
             Assert.True(champAtPickup > Champ.Ablility.m_pickupDistance, "champion " + champAtPickup);
             Assert.True(petAtPickup <= 2f, "pet " + petAtPickup);
             Assert.Contains(drop.Item, KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_inventory);     // into the bag
+
+            // another item beyond the pet; the bag fills while the pet runs for it: it gives the item up and follows the champion
+            KMonoSingletonGeneratable<KItemGenerator>.Instance.ItemDrop(gate + new Vector3(5f, 0f, 0f), 1, eITEM_CLASS.NORMAL);
+            KDropItem drop2 = Actors.m_dropItems.Last();
+            Assert.True(session.RunUntil(() => pet.CurrentState == eUNIT_STATE.TRACE && pet.TagetActor == drop2, 10f));
+            KChampionInfo info = KMonoSingletonGeneratable<KMy>.Instance.ChampInfo;
+            while (info.IsPossiblePickupItem())
+                info.AddBag(KMonoSingletonGeneratable<KItemGenerator>.Instance.AcquireItem(1, eITEM_CLASS.NORMAL));
+            Assert.True(session.RunUntil(() => pet.CurrentState == eUNIT_STATE.FOLLOW, 3f), pet.CurrentState.ToString());
             Assert.Empty(EngineLoop.Errors);
         }
     }

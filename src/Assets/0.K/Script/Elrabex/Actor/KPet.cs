@@ -238,6 +238,7 @@ public class KPet : KUnit
 		// 이동할 아이템이 없거나 주울 수 없으면 Back to stand
 		if( null == m_targetActor || false == KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.IsPossiblePickupItem() )
 		{
+			m_targetActor = null;
 			this.SetNextState( eUNIT_STATE.STAND );
 			return;
 		}
