@@ -52,6 +52,9 @@ public class KStoryWindow : KWindow
     {
         m_title = title;
         m_story = story;
+
+        m_labName.text = m_title;
+        m_labStory.text = m_story;
     }
 
     private void CreateRtt()
