@@ -234,7 +234,7 @@ public class KItemGenerator : KMonoSingletonGeneratable<KItemGenerator>
         item.m_type             = itemData.m_type;
         item.m_class            = itemClass;
         item.m_title            = "알 수 없음";
-        item.m_identify         = false;
+        item.m_identify         = (itemData.m_type == eITEM_TYPE.CONSUMABLE);
         item.m_equiped          = false;
         item.m_isLock           = false;
         item.m_acquireFloorNumber = KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_floorNumber;
