@@ -86,12 +86,14 @@ public class KJudgeCircle : KJudge
 			bool isCollisionTar = KUtil.IsCollisionSphere(tm.position, defence.transform.position, m_radius, defence.Ablility.m_size * 0.5f);
 			if (true == isCollisionTar)
 			{
+				float baseDamage = m_damage;
 				if (limitRange != 0.0f && false == KUtil.IsCollisionSphere(tm.position, defence.transform.position, limitRange, defence.Ablility.m_size * 0.5f))
 				{
 					m_damage = KUtil.GetPercentValue(m_damage, offense.Ablility.m_limitRangeDamagePer);
 				}
                                
 				KMonoSingletonGeneratable<KAttackManager>.Instance.AddAttack(Damage, offense, defence, ActionPath);
+				m_damage = baseDamage;
 				AddApplyID(defence.ID);
 			}
 			
