@@ -2,6 +2,8 @@ using System.Collections.Generic;
 
 public class KBuffDefenseUp : KBuff 
 {
+    private float m_addValue = 0.0f;
+
     public override void Init(KUnit unit, float durationTime, List<float> value)
     {
         m_type = eBUFF_TYPE.DefenseUp;
@@ -10,7 +12,9 @@ public class KBuffDefenseUp : KBuff
 
     public override void OnActive()
     {
-        m_unit.Ablility.m_defense += KUtil.GetPercentValue(m_unit.Ablility.m_defense, m_values[0]);
+        m_unit.Ablility.m_defense -= m_addValue;
+        m_addValue = KUtil.GetPercentValue(m_unit.Ablility.m_defense, m_values[0]);
+        m_unit.Ablility.m_defense += m_addValue;
     }
 
     public override void Tick()
@@ -27,5 +31,7 @@ public class KBuffDefenseUp : KBuff
 
     public override void OnDeative()
     {
+        m_unit.Ablility.m_defense -= m_addValue;
+        m_addValue = 0.0f;
     }
 }
