@@ -2,6 +2,9 @@ using System.Collections.Generic;
 
 public class KBuffPowerUp : KBuff 
 {
+    private float m_addMinDamage = 0.0f;
+    private float m_addMaxDamage = 0.0f;
+
     public override void Init(KUnit unit, float durationTime, List<float> value)
     {
         m_type = eBUFF_TYPE.PowerUp;
@@ -10,8 +13,12 @@ public class KBuffPowerUp : KBuff
 
     public override void OnActive()
     {
-        m_unit.Ablility.m_attackMinDamage += KUtil.GetPercentValue(m_unit.Ablility.m_attackMinDamage, m_values[0]);
-        m_unit.Ablility.m_attackMaxDamage += KUtil.GetPercentValue(m_unit.Ablility.m_attackMaxDamage, m_values[0]);
+        m_unit.Ablility.m_attackMinDamage -= m_addMinDamage;
+        m_unit.Ablility.m_attackMaxDamage -= m_addMaxDamage;
+        m_addMinDamage = KUtil.GetPercentValue(m_unit.Ablility.m_attackMinDamage, m_values[0]);
+        m_addMaxDamage = KUtil.GetPercentValue(m_unit.Ablility.m_attackMaxDamage, m_values[0]);
+        m_unit.Ablility.m_attackMinDamage += m_addMinDamage;
+        m_unit.Ablility.m_attackMaxDamage += m_addMaxDamage;
     }
 
     public override void Tick()
@@ -28,5 +35,9 @@ public class KBuffPowerUp : KBuff
 
     public override void OnDeative()
     {
+        m_unit.Ablility.m_attackMinDamage -= m_addMinDamage;
+        m_unit.Ablility.m_attackMaxDamage -= m_addMaxDamage;
+        m_addMinDamage = 0.0f;
+        m_addMaxDamage = 0.0f;
     }
 }
