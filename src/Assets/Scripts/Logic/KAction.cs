@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 //==============================================================================
@@ -84,6 +85,8 @@ public class KActionController
 
     public bool IsContainSeq(string name)
     {
+        if (m_actionSeq == null)
+            return false;
         return m_actionSeq.m_path.Contains(name);
     }
 
@@ -273,39 +276,39 @@ public class KActionSequence
                 {
                     case "ani":
                         KActionAnimation a = new KActionAnimation();
-                        a.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                        a.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                         a.m_animationName = child.Attributes.GetNamedItem("name").Value;
                         a.m_loop = Convert.ToBoolean(child.Attributes.GetNamedItem("loop").Value);
-                        a.m_speed = float.Parse(child.Attributes.GetNamedItem("speed").Value);
+                        a.m_speed = float.Parse(child.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
                         m_datas.Add(a);
                         break;
                     case "move":
                         KActionMove m = new KActionMove();
-                        m.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
-                        m.m_speed = float.Parse(child.Attributes.GetNamedItem("speed").Value);
-                        m.m_duration = float.Parse(child.Attributes.GetNamedItem("duration").Value) * FIXED_FRAME_TIME;
+                        m.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
+                        m.m_speed = float.Parse(child.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
+                        m.m_duration = float.Parse(child.Attributes.GetNamedItem("duration").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                         m_datas.Add(m);
                         break;
                     case "guided":
                         KActionGuided g = new KActionGuided();
-                        g.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
-                        g.m_rotateSpeed = float.Parse(child.Attributes.GetNamedItem("speed").Value);
-                        g.m_duration = float.Parse(child.Attributes.GetNamedItem("duration").Value) * FIXED_FRAME_TIME;
+                        g.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
+                        g.m_rotateSpeed = float.Parse(child.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
+                        g.m_duration = float.Parse(child.Attributes.GetNamedItem("duration").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                         m_datas.Add(g);
                         break;
                     case "judgeNormal":
                         KActionJudgeNormal jn = new KActionJudgeNormal();
-                        jn.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                        jn.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                         m_datas.Add(jn);
                         break;
                     case "judgeCircle":
                         KActionJudgeCircle jc = new KActionJudgeCircle();
-                        jc.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
-                        jc.m_durationTime = float.Parse(child.Attributes.GetNamedItem("duration").Value);
-                        jc.m_radius = float.Parse(child.Attributes.GetNamedItem("radius").Value);
-                        jc.m_offsetPosition.x = float.Parse(child.Attributes.GetNamedItem("x").Value);
-                        jc.m_offsetPosition.y = float.Parse(child.Attributes.GetNamedItem("y").Value);
-                        jc.m_offsetPosition.z = float.Parse(child.Attributes.GetNamedItem("z").Value);
+                        jc.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
+                        jc.m_durationTime = float.Parse(child.Attributes.GetNamedItem("duration").Value, CultureInfo.InvariantCulture);
+                        jc.m_radius = float.Parse(child.Attributes.GetNamedItem("radius").Value, CultureInfo.InvariantCulture);
+                        jc.m_offsetPosition.x = float.Parse(child.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                        jc.m_offsetPosition.y = float.Parse(child.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                        jc.m_offsetPosition.z = float.Parse(child.Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
                         //스킬은 체크해서 넣어준다.
                         XmlNode attributeSkill = child.Attributes.GetNamedItem("skill");
                         if (attributeSkill != null)
@@ -321,14 +324,14 @@ public class KActionSequence
                         break;
                     case "vfx":
                         KActionVisualFx v = new KActionVisualFx();
-                        v.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                        v.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                         v.m_pathVFx = child.Attributes.GetNamedItem("path").Value;
                         v.m_attachNodeName = child.Attributes.GetNamedItem("node").Value;
-                        v.m_offsetPosition.x = float.Parse(child.Attributes.GetNamedItem("x").Value);
-                        v.m_offsetPosition.y = float.Parse(child.Attributes.GetNamedItem("y").Value);
-                        v.m_offsetPosition.z = float.Parse(child.Attributes.GetNamedItem("z").Value);
-                        v.m_scale = float.Parse(child.Attributes.GetNamedItem("scale").Value);
-                        v.m_speed = float.Parse(child.Attributes.GetNamedItem("speed").Value);
+                        v.m_offsetPosition.x = float.Parse(child.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                        v.m_offsetPosition.y = float.Parse(child.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                        v.m_offsetPosition.z = float.Parse(child.Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
+                        v.m_scale = float.Parse(child.Attributes.GetNamedItem("scale").Value, CultureInfo.InvariantCulture);
+                        v.m_speed = float.Parse(child.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
                         //옵션, auto를 체크해 준다.
                         XmlNode attributeAuto = child.Attributes.GetNamedItem("auto");
                         if (attributeAuto != null)
@@ -337,7 +340,7 @@ public class KActionSequence
                         //옵션, duration을 체크한다.(단위 변경)
                         XmlNode attributeDuration = child.Attributes.GetNamedItem("duration");
                         if (attributeDuration != null)
-                            v.m_duration = float.Parse(attributeDuration.Value) * FIXED_FRAME_TIME;
+                            v.m_duration = float.Parse(attributeDuration.Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
 
                         //옵션, attach를 체크해 준다.
                         XmlNode attributeAttach = child.Attributes.GetNamedItem("attach");
@@ -354,7 +357,7 @@ public class KActionSequence
 
                     case "sfx":
                         KActionSoundFx s = new KActionSoundFx();
-                        s.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                        s.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                         s.m_name = child.Attributes.GetNamedItem("name").Value;
                         //옵션으로 loop를 체크해 준다.
                         XmlNode attribute = child.Attributes.GetNamedItem("loop");
@@ -366,13 +369,13 @@ public class KActionSequence
 
                     case "missile":
                         KActionMissile mi = new KActionMissile();
-                        mi.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                        mi.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                         mi.m_name = child.Attributes.GetNamedItem("name").Value;
-                        mi.m_speed = float.Parse(child.Attributes.GetNamedItem("speed").Value);
-                        mi.m_offsetPosition.x = float.Parse(child.Attributes.GetNamedItem("x").Value);
-                        mi.m_offsetPosition.y = float.Parse(child.Attributes.GetNamedItem("y").Value);
-                        mi.m_offsetPosition.z = float.Parse(child.Attributes.GetNamedItem("z").Value);
-                        mi.m_duration = float.Parse(child.Attributes.GetNamedItem("duration").Value);
+                        mi.m_speed = float.Parse(child.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
+                        mi.m_offsetPosition.x = float.Parse(child.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                        mi.m_offsetPosition.y = float.Parse(child.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                        mi.m_offsetPosition.z = float.Parse(child.Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
+                        mi.m_duration = float.Parse(child.Attributes.GetNamedItem("duration").Value, CultureInfo.InvariantCulture);
                         mi.m_destroyVFxName = child.Attributes.GetNamedItem("dvfx").Value;
 
                         XmlNode genTypeAttribute = child.Attributes.GetNamedItem("element");
@@ -386,14 +389,14 @@ public class KActionSequence
 
                     case "cam":
                         KActionCamera c = new KActionCamera();
-                        c.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
-                        c.m_distance = float.Parse(child.Attributes.GetNamedItem("dist").Value);
+                        c.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
+                        c.m_distance = float.Parse(child.Attributes.GetNamedItem("dist").Value, CultureInfo.InvariantCulture);
                         m_datas.Add(c);
                         break;
 
                     case "end":
                         KActionComplete e = new KActionComplete();
-                        e.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                        e.m_time = float.Parse(child.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                         e.m_complete = true;
                         m_datas.Add(e);
                         break;
