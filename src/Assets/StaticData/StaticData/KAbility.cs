@@ -199,7 +199,7 @@ public class KUnitAbility : KAbility
 
             if (m_onceIncreaseDamage != 0)
             {
-                tmp = KUtil.GetPercentValue(tmp, m_onceIncreaseDamage);
+                tmp += KUtil.GetPercentValue(tmp, m_onceIncreaseDamage);
                 m_onceIncreaseDamage = 0.0f;
             }
 
@@ -220,7 +220,7 @@ public class KUnitAbility : KAbility
     {
         get
         {
-            int dmg = KUtil.GetPercentValue(Attack, m_skillDamage);
+            int dmg = KUtil.GetPercentValue((m_realAttackMaxDamage == 0) ? Random.Range((int)m_attackMinDamage, (int)(m_attackMaxDamage + 1)) : Random.Range((int)m_realAttackMinDamage, (int)(m_realAttackMaxDamage + 1)), m_skillDamage);
 
             if (m_buffAddDamagePer != 0)
                 dmg += KUtil.GetPercentValue(dmg, m_buffAddDamagePer);
@@ -239,7 +239,15 @@ public class KUnitAbility : KAbility
     {
         get
         {
-            int tmp = KUtil.GetPercentValue(MaxDamage, m_skillDamage);
+            int tmp = (m_realAttackMaxDamage == 0) ? (int)m_attackMaxDamage : (int)m_realAttackMaxDamage;
+
+            if (m_onceIncreaseDamage != 0)
+            {
+                tmp += KUtil.GetPercentValue(tmp, m_onceIncreaseDamage);
+                m_onceIncreaseDamage = 0.0f;
+            }
+
+            tmp = KUtil.GetPercentValue(tmp, m_skillDamage);
 
             if (m_buffAddDamagePer != 0)
                 tmp += KUtil.GetPercentValue(tmp, m_buffAddDamagePer);
