@@ -90,6 +90,8 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : base(width, height) { }
+
+        public void Release() { }
     }
 
     public class Renderer : Component

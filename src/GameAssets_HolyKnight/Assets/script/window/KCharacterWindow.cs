@@ -223,6 +223,11 @@ public class KCharacterWindow : KWindow
         KMonoSingletonGeneratable<KActorManager>.Instance.RemoveManneguin();
 
         m_rttCharacter = null;
+        if (m_rtt != null)
+        {
+            m_rtt.Release();
+            UnityEngine.Object.Destroy(m_rtt);
+        }
         m_rtt = null;
         m_goCamera = null;
         m_camera = null;
