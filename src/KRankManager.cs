@@ -80,7 +80,9 @@ public class KRankManager : KMonoSingletonGeneratable<KRankManager>
 
     public List<KRankInfo> GetRankList(eRANK_TYPE type)
     {
-        List<KRankInfo> _rankList = m_rankInfors[type];
+        List<KRankInfo> _rankList;
+        if (!m_rankInfors.TryGetValue(type, out _rankList))
+            _rankList = new List<KRankInfo>();
 
         return _rankList;      
     }

@@ -235,13 +235,14 @@ namespace GameServerStandIn
         }
 
         // One account, so every ranking lists just the player: dungeon by top floor, tower by tower floor.
+        // With no floor yet the player is unranked (rank 0) and the list is empty.
         private string Ranking(Connection c, PKT_C2HS_GET_RANKING q)
         {
             Account a = Account;
             bool tower = (eRANK_TYPE)q.m_rankType == eRANK_TYPE.RANK_TOWER;
             W2RankingInfo me = new W2RankingInfo();
-            me.m_rank = 1;
             me.m_point = tower ? a.TowerClearFloor : a.TopFloor;
+            me.m_rank = me.m_point == 0 ? 0 : 1;
             me.m_accountId = a.AccountId;
             me.m_heroId = a.HeroId;
             me.m_heroicon = (int)a.HeroIndex;
@@ -250,13 +251,13 @@ namespace GameServerStandIn
             if (tower)
             {
                 PKT_HS2C_RANKING_LIST_TOWER list = new PKT_HS2C_RANKING_LIST_TOWER();
-                list.m_rankInfos.Add(me);
+                if (me.m_rank != 0) list.m_rankInfos.Add(me);
                 c.Send(4502, list);
             }
             else
             {
                 PKT_HS2C_RANKING_LIST_WORLD list = new PKT_HS2C_RANKING_LIST_WORLD();
-                list.m_rankInfos.Add(me);
+                if (me.m_rank != 0) list.m_rankInfos.Add(me);
                 c.Send(4501, list);
             }
             PKT_HS2C_GET_RANKING p = new PKT_HS2C_GET_RANKING();
@@ -264,7 +265,7 @@ namespace GameServerStandIn
             p.m_rankType = q.m_rankType;
             p.m_playerRank = me;
             c.Send(4503, p, q.m_taskId);
-            return "GET_RANKING " + (eRANK_TYPE)q.m_rankType + " -> 1 entry, point " + me.m_point;
+            return "GET_RANKING " + (eRANK_TYPE)q.m_rankType + " -> rank " + me.m_rank + ", point " + me.m_point;
         }
 
         private string RewardQuest(Connection c, PKT_C2HS_REWARD_QUEST q)

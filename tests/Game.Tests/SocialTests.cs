@@ -88,16 +88,20 @@ public class SocialTests
         using (var s = new Session())
         {
             lock (s.Server.Account)
-            {
                 s.Server.Account.TopFloor = 7;
-                s.Server.Account.TowerClearFloor = 3;
-            }
             s.Login("hero");
             s.Click("btn_rank");
             s.WaitFor("7층");
             Assert.Equal(new[] { "1 hero 7층 mine", "1 hero 7층" }, RankRows());
 
-            s.Click("1");   // the tower tab (tabs are renamed to their rank type)
+            s.Click("1");   // the tower tab (tabs are renamed to their rank type); no tower floor yet: nobody ranked
+            Assert.True(s.RunUntil(() => RankRows().Count == 0), s.Screen);
+            s.Run(1f);
+            Assert.Empty(EngineLoop.Errors);
+
+            lock (s.Server.Account)
+                s.Server.Account.TowerClearFloor = 3;
+            s.Click("1");
             s.WaitFor("3층");
             Assert.Equal(new[] { "1 hero 3층 mine", "1 hero 3층" }, RankRows());
             Assert.Empty(EngineLoop.Errors);
