@@ -49,7 +49,7 @@ public class KAchievementManager : KMonoSingletonGeneratable<KAchievementManager
         {
             KAchievement ach = KMonoSingletonGeneratable<KDataManager>.Instance.GetAchievementData((eACHIEVEMENT_TYPE)info.m_achievementType, info.m_receivedCount);
             if (ach == null)
-                return false;
+                continue;
 
             if (ach.m_tagetCount <= info.m_currentCount)
                 return true;
