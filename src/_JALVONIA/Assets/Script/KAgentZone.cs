@@ -404,7 +404,7 @@ public class KAgentZone : MonoBehaviour
 				monster.SetNextState( eUNIT_STATE.READY);
 				KMonoSingletonGeneratable<KSoundManager>.Instance.StopBGM("kblack_and_white");
 				KMonoSingletonGeneratable<KSoundManager>.Instance.PauseBGM("kblack_and_white_1",false);
-				m_monsterCount -= count;
+				m_monsterCount -= 1;
 				KMonoSingletonGeneratable<KGUI>.Instance.GameWindow.SetActivePortalButton(false);
 				KMonoSingletonGeneratable<KGUI>.Instance.AddSimpleMessage("보스 출현!!", "귀환 할 수 없습니다.");
 			}
@@ -641,11 +641,11 @@ public class KAgentZone : MonoBehaviour
 
 
 		//minimapImage
-		if(isLoadImage)
 		{
 			int len  = BitConverter.ToInt32(buf,offset);
 			offset += 4;
-			m_minimapImagePath = Encoding.Default.GetString(buf,offset,len);
+			if(isLoadImage)
+				m_minimapImagePath = Encoding.Default.GetString(buf,offset,len);
 			offset += len;
 		}
 
@@ -723,7 +723,9 @@ public class KAgentZone : MonoBehaviour
 			offset += 4;
 			objectRot.z = BitConverter.ToSingle(buf,offset);
 			offset += 4;
-			AddZoneObject(objectFileName, shaderName, objectPos, objectRot);
+			KMapObjectData objectData = new KMapObjectData();
+			objectData.Init(objectFileName, shaderName, objectPos, objectRot);
+			AddObjectData(objectData);
 		}
 
 
