@@ -101,8 +101,11 @@ public class KMapManager : KMonoSingletonGeneratable<KMapManager>
 		for(int i=0; i<zoneCount; i++)
 		{
 			KAgentZone zone = m_agentZones[i];
-			for(int j=0; j<data.m_monsterIndexs.Count; j++)
-				zone.AddMonsterIndex(data.m_monsterIndexs[j]);
+			if(null != data.m_monsterIndexs)
+			{
+				for(int j=0; j<data.m_monsterIndexs.Count; j++)
+					zone.AddMonsterIndex(data.m_monsterIndexs[j]);
+			}
 
 			int count = data.m_count / zoneCount;
 			if(i == zoneCount-1)
