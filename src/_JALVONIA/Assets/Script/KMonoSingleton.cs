@@ -124,9 +124,10 @@ public class KMonoSingletonGeneratable<T> : MonoBehaviour where T : KMonoSinglet
         if (m_kInstance != null)
         {
             GameObject gameObject = m_kInstance.gameObject;
+            T instance = m_kInstance;
             gameObject.BroadcastMessage("OnDestroy", SendMessageOptions.DontRequireReceiver);
-            m_kInstance.__onSingletonDestroy();
-            UnityEngine.Object.Destroy(m_kInstance.gameObject);
+            instance.__onSingletonDestroy();
+            UnityEngine.Object.Destroy(gameObject);
             m_kInstance = null;
         }
     }
