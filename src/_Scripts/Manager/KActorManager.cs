@@ -83,7 +83,7 @@ public class KActorManager : KMonoSingletonGeneratable<KActorManager> {
 		m_allDieEnemy = true;
 		for( int i = m_units.Count-1; i >= 0; --i ) {
 			KUnit unit = m_units[i]; 
-			if( unit.ID == m_champion.ID ) {
+			if( null != m_champion && unit.ID == m_champion.ID ) {
 				continue;
 			}
 			unit.Tick( );
@@ -573,7 +573,7 @@ public class KActorManager : KMonoSingletonGeneratable<KActorManager> {
 			}
             
 			float d = Vector3.SqrMagnitude( unit.transform.position - myUnit.transform.position );
-			if ( d < distance ) {
+			if ( d < distance * distance ) {
 				enemys.Add( unit );
 			}
 		}
