@@ -14,7 +14,9 @@ public class KString
 		m_sb.AppendFormat( format, args );
 
 		string str = m_sb.ToString();
-		str = str.Substring( 0, str.IndexOf( substring ) );
+		int index = str.IndexOf( substring );
+		if( index >= 0 )
+			str = str.Substring( 0, index );
 
 		return str;
 	}
