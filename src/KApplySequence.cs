@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
 using System;
+using System.Globalization;
 
 public class KApplySequence
 {
@@ -48,11 +49,11 @@ public class KApplySequence
                         kActionData.m_damage = m_damage;
                         kActionData.m_attackerID = m_attackerID;
                         kActionData.m_attackerLevel = m_attackerLevel;
-                        kActionData.m_time = float.Parse( childNode.Attributes.GetNamedItem( "frame" ).Value ) * FIXED_FRAME_TIME;
+                        kActionData.m_time = float.Parse( childNode.Attributes.GetNamedItem( "frame" ).Value, CultureInfo.InvariantCulture ) * FIXED_FRAME_TIME;
                         kActionData.m_debuffType = (eBUFF_TYPE)Enum.Parse( typeof( eBUFF_TYPE ), childNode.Attributes.GetNamedItem( "enum" ).Value );
-                        kActionData.m_duration = float.Parse( childNode.Attributes.GetNamedItem( "duration" ).Value );
-                        kActionData.m_values.Add( float.Parse( childNode.Attributes.GetNamedItem( "value1" ).Value ) );
-                        kActionData.m_values.Add( float.Parse( childNode.Attributes.GetNamedItem( "value2" ).Value ) );
+                        kActionData.m_duration = float.Parse( childNode.Attributes.GetNamedItem( "duration" ).Value, CultureInfo.InvariantCulture );
+                        kActionData.m_values.Add( float.Parse( childNode.Attributes.GetNamedItem( "value1" ).Value, CultureInfo.InvariantCulture ) );
+                        kActionData.m_values.Add( float.Parse( childNode.Attributes.GetNamedItem( "value2" ).Value, CultureInfo.InvariantCulture ) );
                         m_datas.Add( kActionData );
                     }
                     break;
@@ -63,8 +64,8 @@ public class KApplySequence
                         kActionData.m_damage = m_damage;
                         kActionData.m_attackerID = m_attackerID;
                         kActionData.m_attackerLevel = m_attackerLevel;
-                        kActionData.m_time = float.Parse( childNode.Attributes.GetNamedItem( "frame" ).Value ) * FIXED_FRAME_TIME;
-                        kActionData.m_percent = float.Parse( childNode.Attributes.GetNamedItem( "per" ).Value );
+                        kActionData.m_time = float.Parse( childNode.Attributes.GetNamedItem( "frame" ).Value, CultureInfo.InvariantCulture ) * FIXED_FRAME_TIME;
+                        kActionData.m_percent = float.Parse( childNode.Attributes.GetNamedItem( "per" ).Value, CultureInfo.InvariantCulture );
 
                         m_datas.Add( kActionData );
                     }
@@ -72,14 +73,14 @@ public class KApplySequence
                 case "vfx":
                     {
                         KActionVisualFx kActionData = new KActionVisualFx();
-                        kActionData.m_time = float.Parse( childNode.Attributes.GetNamedItem( "frame" ).Value ) * FIXED_FRAME_TIME;
+                        kActionData.m_time = float.Parse( childNode.Attributes.GetNamedItem( "frame" ).Value, CultureInfo.InvariantCulture ) * FIXED_FRAME_TIME;
                         kActionData.m_pathVFx = childNode.Attributes.GetNamedItem( "path" ).Value;
                         kActionData.m_attachNodeName = childNode.Attributes.GetNamedItem( "node" ).Value;
-                        kActionData.m_offsetPosition.x = float.Parse( childNode.Attributes.GetNamedItem( "x" ).Value );
-                        kActionData.m_offsetPosition.y = float.Parse( childNode.Attributes.GetNamedItem( "y" ).Value );
-                        kActionData.m_offsetPosition.z = float.Parse( childNode.Attributes.GetNamedItem( "z" ).Value );
-                        kActionData.m_scale = float.Parse( childNode.Attributes.GetNamedItem( "scale" ).Value );
-                        kActionData.m_speed = float.Parse( childNode.Attributes.GetNamedItem( "speed" ).Value );
+                        kActionData.m_offsetPosition.x = float.Parse( childNode.Attributes.GetNamedItem( "x" ).Value, CultureInfo.InvariantCulture );
+                        kActionData.m_offsetPosition.y = float.Parse( childNode.Attributes.GetNamedItem( "y" ).Value, CultureInfo.InvariantCulture );
+                        kActionData.m_offsetPosition.z = float.Parse( childNode.Attributes.GetNamedItem( "z" ).Value, CultureInfo.InvariantCulture );
+                        kActionData.m_scale = float.Parse( childNode.Attributes.GetNamedItem( "scale" ).Value, CultureInfo.InvariantCulture );
+                        kActionData.m_speed = float.Parse( childNode.Attributes.GetNamedItem( "speed" ).Value, CultureInfo.InvariantCulture );
                         XmlNode autoAttribute = childNode.Attributes.GetNamedItem( "auto" );
                         if ( autoAttribute != null )
                         {
@@ -88,7 +89,7 @@ public class KApplySequence
                         XmlNode durationAttribute = childNode.Attributes.GetNamedItem( "duration" );
                         if ( durationAttribute != null )
                         {
-                            kActionData.m_duration = float.Parse( durationAttribute.Value ) * FIXED_FRAME_TIME;
+                            kActionData.m_duration = float.Parse( durationAttribute.Value, CultureInfo.InvariantCulture ) * FIXED_FRAME_TIME;
                         }
                         m_datas.Add( kActionData );
                     }
@@ -96,7 +97,7 @@ public class KApplySequence
                 case "sfx":
                     {
                         KActionSoundFx kActionData = new KActionSoundFx();
-                        kActionData.m_time = float.Parse( childNode.Attributes.GetNamedItem( "frame" ).Value ) * FIXED_FRAME_TIME;
+                        kActionData.m_time = float.Parse( childNode.Attributes.GetNamedItem( "frame" ).Value, CultureInfo.InvariantCulture ) * FIXED_FRAME_TIME;
                         kActionData.m_name = childNode.Attributes.GetNamedItem( "name" ).Value;
                         m_datas.Add( kActionData );
                     }
