@@ -490,7 +490,7 @@ public class KActionJudgeNormal : KActionJudge
 
             if (atker.Ablility.m_onceIncreaseDamage != 0)
             {
-                tmpDamage = KUtil.GetPercentValue(tmpDamage, atker.Ablility.m_onceIncreaseDamage);
+                tmpDamage += KUtil.GetPercentValue(tmpDamage, atker.Ablility.m_onceIncreaseDamage);
                 atker.Ablility.m_onceIncreaseDamage = 0;
 
                 KMonoSingletonGeneratable<KDamageFontManager>.Instance.AddBuffFont(atker.TM.position, eBUFF_FONT.ATK_DOWN);
