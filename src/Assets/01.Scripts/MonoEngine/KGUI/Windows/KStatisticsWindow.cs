@@ -160,9 +160,9 @@ public class KStatWindow : KWindow
         string io_defense = KString.Format("{0:N}", (int)io_chamption.Ablility.m_defense);
         string io_resist = KString.Format("{0:N}",(int)io_chamption.Ablility.Resist);
 
-        AddStat("전투력", io_dps.Substring(0, io_dps.IndexOf(".")), 0);
-        AddStat("방어력", io_defense.Substring(0, io_defense.IndexOf(".")), 0);
-        AddStat("저항력", io_resist.Substring(0, io_resist.IndexOf(".")), 0);
+        AddStat("전투력", KString.FormatSubstring("{0}", ".", io_dps), 0);
+        AddStat("방어력", KString.FormatSubstring("{0}", ".", io_defense), 0);
+        AddStat("저항력", KString.FormatSubstring("{0}", ".", io_resist), 0);
         AddStat("체   력", KString.Format("{0}", (int)io_chamption.Ablility.m_maxHP), 0);
 
 
