@@ -42,6 +42,11 @@ public class KStoryWindow : KWindow
         KMonoSingletonGeneratable<KActorManager>.Instance.RemoveManneguin();
 
         m_image = null;
+        if (m_rtt != null)
+        {
+            m_rtt.Release();
+            UnityEngine.Object.Destroy(m_rtt);
+        }
         m_rtt = null;
         m_goCamera = null;
         m_camera = null;
