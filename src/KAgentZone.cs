@@ -367,7 +367,7 @@ public class KAgentZone : MonoBehaviour
 
 		int genCount = GetGenPointCount();
 		
-		int count = (int)m_monsterCount/genCount;
+		int count = m_monsterCount/genCount;
 		if(genCount == 1)
 			count = m_monsterCount - m_bossMonsterIndexs.Count;
 		
@@ -634,7 +634,7 @@ public class KAgentZone : MonoBehaviour
 			return false;
 
 		//version
-		int version = (int)BitConverter.ToInt32(buf,offset);
+		int version = BitConverter.ToInt32(buf,offset);
 		offset += 4;
 		if(version > VERSION)
 			return false;
@@ -651,25 +651,25 @@ public class KAgentZone : MonoBehaviour
 
 		
 		//distance
-		m_distU = (float)BitConverter.ToSingle(buf,offset);
+		m_distU = BitConverter.ToSingle(buf,offset);
 		offset += 4;
-		m_distB = (float)BitConverter.ToSingle(buf,offset);
+		m_distB = BitConverter.ToSingle(buf,offset);
 		offset += 4;
 
 
 		//지형 데이터
 		//타일
-		int tileCount = (int)BitConverter.ToInt32(buf,offset);
+		int tileCount = BitConverter.ToInt32(buf,offset);
 		offset += 4;
 		for(int i=0; i<tileCount; i++)
 		{
 			
-			int fileNameLen  = (int)BitConverter.ToInt32(buf,offset);
+			int fileNameLen  = BitConverter.ToInt32(buf,offset);
 			offset += 4;
 			string tileFileName = Encoding.Default.GetString(buf,offset,fileNameLen);
 			offset += fileNameLen;
 			
-			fileNameLen  = (int)BitConverter.ToInt32(buf,offset);
+			fileNameLen  = BitConverter.ToInt32(buf,offset);
 			offset += 4;
 			string shaderName = Encoding.Default.GetString(buf,offset,fileNameLen);
 			offset += fileNameLen;
@@ -693,17 +693,17 @@ public class KAgentZone : MonoBehaviour
 		}
 
 		//오브젝트(풀, 나무, 꽃)
-		int objectCount = (int)BitConverter.ToInt32(buf,offset);
+		int objectCount = BitConverter.ToInt32(buf,offset);
 		offset += 4;
 		for(int i=0; i<objectCount; i++)
 		{
 			
-			int fileNameLen  = (int)BitConverter.ToInt32(buf,offset);
+			int fileNameLen  = BitConverter.ToInt32(buf,offset);
 			offset += 4;
 			string objectFileName = Encoding.Default.GetString(buf,offset,fileNameLen);
 			offset += fileNameLen;
 			
-			fileNameLen  = (int)BitConverter.ToInt32(buf,offset);
+			fileNameLen  = BitConverter.ToInt32(buf,offset);
 			offset += 4;
 			string shaderName = Encoding.Default.GetString(buf,offset,fileNameLen);
 			offset += fileNameLen;
@@ -730,11 +730,11 @@ public class KAgentZone : MonoBehaviour
 
 
 		//spot
-		int spotCount = (int)BitConverter.ToInt32(buf,offset);
+		int spotCount = BitConverter.ToInt32(buf,offset);
 		offset += 4;
 		for(int i=0; i<spotCount; i++)
 		{
-			int spotID = (int)BitConverter.ToInt32(buf,offset);
+			int spotID = BitConverter.ToInt32(buf,offset);
 			offset += 4;
 			eSPOT_TYPE type = (eSPOT_TYPE)BitConverter.ToInt32(buf,offset);
 			offset += 4;

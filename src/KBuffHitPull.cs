@@ -47,7 +47,7 @@ public class KBuffHitPull : KBuff
             KUnit farUnit = null;
             for (int i = 0; i < KMonoSingletonGeneratable<KActorManager>.Instance.m_units.Count; ++i)
             {
-                KUnit targetUnit = (KUnit)KMonoSingletonGeneratable<KActorManager>.Instance.m_units[i];
+                KUnit targetUnit = KMonoSingletonGeneratable<KActorManager>.Instance.m_units[i];
 
                 if (true == targetUnit.Ablility.m_immunePull)
                 {

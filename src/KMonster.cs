@@ -683,7 +683,7 @@ public class KMonster : KUnit
 					if(levelRate>1.2f)
 						levelRate = 1.2f;
 
-					int dropMoney =(int)Mathf.FloorToInt(getMoney*levelRate);
+					int dropMoney =Mathf.FloorToInt(getMoney*levelRate);
 					
 					KMonoSingletonGeneratable<KItemGenerator>.Instance.MoneyDrop(this.gameObject.transform.position, dropMoney);
 				}
@@ -757,7 +757,7 @@ public class KMonster : KUnit
 			levelRate = 1.2f;
 		}
 		
-		int championExp =(int)Mathf.FloorToInt(exp*levelRate);
+		int championExp =Mathf.FloorToInt(exp*levelRate);
 
 		KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.AddExp( championExp );
 	}

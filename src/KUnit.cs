@@ -365,7 +365,7 @@ public class KUnit : KActor
 		// Reflect Damage
 		KUnit attacker = KMonoSingletonGeneratable<KActorManager>.Instance.GetUnit( attackerID );
 		procDamage = 0.0f;
-		if( attacker ) procDamage = attacker.AgentBuff.OnHitDamage( this as KUnit, damage );
+		if( attacker ) procDamage = attacker.AgentBuff.OnHitDamage( this, damage );
 		damage += procDamage;
 
 		// Decrease HP

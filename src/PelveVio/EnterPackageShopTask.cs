@@ -17,7 +17,7 @@ namespace PelveVio
             {
                 return;
             }
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_ENTER_PACKAGE_SHOP(Id));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_ENTER_PACKAGE_SHOP(Id));
         }
 
         public override void Success()

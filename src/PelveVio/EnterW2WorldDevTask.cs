@@ -21,7 +21,7 @@ namespace PelveVio
 
         public override void Start()
         {
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_frontServerNet.Send((ISND)new FR_C_Packet.SND_C2FR_DEV_ENTER_W2_WORLD(Id, m_vendorType, m_vendorId, m_email, m_name));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_frontServerNet.Send(new FR_C_Packet.SND_C2FR_DEV_ENTER_W2_WORLD(Id, m_vendorType, m_vendorId, m_email, m_name));
         }
 
         public override void Success()

@@ -21,7 +21,7 @@ namespace PelveVio
 
         public override void Start()
         {
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_frontServerNet.Send((ISND)new FR_C_Packet.SND_C2FR_ENTER_W2_WORLD(Id, m_vendorType, m_autoToken, m_email, m_userID));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_frontServerNet.Send(new FR_C_Packet.SND_C2FR_ENTER_W2_WORLD(Id, m_vendorType, m_autoToken, m_email, m_userID));
         }
 
         public override void Success()

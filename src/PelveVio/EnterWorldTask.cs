@@ -25,7 +25,7 @@ namespace PelveVio
             {
                 return;
             }
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_ENTER_WORLD(Id, m_floorId));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_ENTER_WORLD(Id, m_floorId));
         }
 
         public override void Success()

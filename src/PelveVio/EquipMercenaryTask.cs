@@ -20,7 +20,7 @@ namespace PelveVio
             {
                 return;
             }
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_EQUIP_MERCENARY(Id, m_mercenaryId, m_equipSlot));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_EQUIP_MERCENARY(Id, m_mercenaryId, m_equipSlot));
         }
 
         public override void Success()

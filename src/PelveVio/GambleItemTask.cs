@@ -15,7 +15,7 @@ namespace PelveVio
             {
                 return;
             }
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_GAMBLE_ITEM(Id, m_gambleIndex));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_GAMBLE_ITEM(Id, m_gambleIndex));
         }
 
         public override void Success()

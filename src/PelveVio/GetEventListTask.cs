@@ -16,7 +16,7 @@ namespace PelveVio
             {
                 return;
             }
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_GET_EVENT_LIST(Id));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_GET_EVENT_LIST(Id));
         }
 
         public override void Success()

@@ -14,7 +14,7 @@ namespace PelveVio
 
         public override void Start()
         {
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_GET_RANKING(Id, m_rankType));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_GET_RANKING(Id, m_rankType));
         }
 
         public override void Success()

@@ -16,7 +16,7 @@ namespace PelveVio
             {
                 return;
             }
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_IDENTIFY_ITEM(Id, m_itemId));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_IDENTIFY_ITEM(Id, m_itemId));
         }
 
         public override void Success()

@@ -20,7 +20,7 @@ namespace PelveVio
             {
                 return;
             }
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_INIT_NEW_VI(Id, m_heroIndex, m_nickName));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_INIT_NEW_VI(Id, m_heroIndex, m_nickName));
         }
 
         public override void Success()

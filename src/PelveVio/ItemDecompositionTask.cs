@@ -19,7 +19,7 @@ namespace PelveVio
             {
                 return;
             }
-            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send((ISND)new HS_C_Packet.SND_C2HS_DECOMPOSITION_ITEM(Id, m_itemlist));
+            KMonoSingletonGeneratable<KNetwork>.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_DECOMPOSITION_ITEM(Id, m_itemlist));
         }
 
         public override void Success()

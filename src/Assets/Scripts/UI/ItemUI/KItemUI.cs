@@ -79,7 +79,7 @@ public class KItemUI : MonoBehaviour {
 
         m_item.InitItem(kItemData);
 
-        KDropItemData kDropItemData = KMonoSingletonGeneratable<KDataManager>.Instance.GetDropItemDataByType((eITEM_TYPE)kItemData.m_type);
+        KDropItemData kDropItemData = KMonoSingletonGeneratable<KDataManager>.Instance.GetDropItemDataByType(kItemData.m_type);
 
         if( 0 == m_item.m_options.Count )
         {
@@ -95,13 +95,13 @@ public class KItemUI : MonoBehaviour {
             m_title.text = kItemData.m_name;
             m_title.color = m_name.color = color;
             m_name.text = KString.Format("{0} {1}",
-                KItem.GetItemClassName((eITEM_CLASS)kItemData.m_class),
+                KItem.GetItemClassName(kItemData.m_class),
                 kDropItemData.m_name
                 );
         }
 
         string gradeBack, grade;
-        KItem.GetSpriteNameByClass((eITEM_CLASS)kItemData.m_class, out gradeBack, out grade);
+        KItem.GetSpriteNameByClass(kItemData.m_class, out gradeBack, out grade);
 
         m_grade.spriteName = grade;
         m_gradeBack.spriteName = gradeBack;
@@ -184,7 +184,7 @@ public class KItemUI : MonoBehaviour {
             lab.text = "제련";
             UIEventListener.Get(m_btn3.gameObject).onClick = OnClickItemGrow;
         }
-        if( (eITEM_TYPE)kItemData.m_type == eITEM_TYPE.CONSUMABLE )
+        if( kItemData.m_type == eITEM_TYPE.CONSUMABLE )
         {
             m_btn1.gameObject.SetActive(false);
             m_btn2.gameObject.SetActive(false);

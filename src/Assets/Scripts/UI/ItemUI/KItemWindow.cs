@@ -58,7 +58,7 @@ public class KItemWindow : KWindow
         }
         else
         {
-            eITEM_SLOT slot = KParse.GetItemSlotByItemType((eITEM_TYPE)newItemData.m_type);
+            eITEM_SLOT slot = KParse.GetItemSlotByItemType(newItemData.m_type);
             KItem equipItem = null;
             chInfo.m_equipItems.TryGetValue(slot, out equipItem);
 
@@ -113,7 +113,7 @@ public class KItemWindow : KWindow
         }
         else
         {
-            eITEM_SLOT slot = KParse.GetItemSlotByItemType((eITEM_TYPE)newItemData.m_type);
+            eITEM_SLOT slot = KParse.GetItemSlotByItemType(newItemData.m_type);
 
             KItem equipItem = null;
             chInfo.m_equipItems.TryGetValue(slot, out equipItem);

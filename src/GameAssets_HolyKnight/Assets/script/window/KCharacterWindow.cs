@@ -691,7 +691,7 @@ public class KCharacterWindow : KWindow
     public void OnClickBuyWarehouse(GameObject go)
     {
         int index = int.Parse(go.name);
-        KSlotShopData data = KMonoSingletonGeneratable<KDataManager>.Instance.GetSlotShopData((int)index);
+        KSlotShopData data = KMonoSingletonGeneratable<KDataManager>.Instance.GetSlotShopData(index);
 
         KMonoSingletonGeneratable<KGUI>.Instance.ShowMessageBoxEx(eMASSEGE_TYPE.OK_CANCEL, "알  림",
             "보관함을 확장 하시겠습니까?","diamond_0004",

@@ -122,7 +122,7 @@ public class KForgeWindow : KWindow
         KItemData itemData = KMonoSingletonGeneratable<KDataManager>.Instance.GetItemData(m_item.m_index);
         KDropItemData dropItemData = KMonoSingletonGeneratable<KDataManager>.Instance.GetDropItemDataByType(itemData.m_type);
 
-        if ((int)m_item.m_options.Count == 0)
+        if (m_item.m_options.Count == 0)
         {
             m_title.color = m_grade.color = m_name.color = Color.white;
             m_title.text = itemData.m_name;
@@ -130,12 +130,12 @@ public class KForgeWindow : KWindow
         }
         else
         {
-            switch ((eITEM_CLASS)m_item.m_class)
+            switch (m_item.m_class)
             {
                 case eITEM_CLASS.RARE:
                     {
                         KOptionData topOptionData = KMonoSingletonGeneratable<KDataManager>.Instance.GetOptionData(m_item.m_options[0].m_index);
-                        KOptionData bottomOptionData = KMonoSingletonGeneratable<KDataManager>.Instance.GetOptionData(m_item.m_options[(int)m_item.m_options.Count - 1].m_index);
+                        KOptionData bottomOptionData = KMonoSingletonGeneratable<KDataManager>.Instance.GetOptionData(m_item.m_options[m_item.m_options.Count - 1].m_index);
                         m_title.text = KString.Format("{0} {1}", topOptionData.m_name, bottomOptionData.m_name);
                         break;
                     }
