@@ -158,20 +158,33 @@ public class KUnitAbility : KAbility
         }
     }
 	
+    // 버프 적용 전 공격력 (약간의 편차가 있다)
+    int RollAttack()
+    {
+        if (m_realAttackMaxDamage == 0)
+            return Random.Range((int)m_attackMinDamage, (int)(m_attackMaxDamage + 1));
+        return Random.Range((int)m_realAttackMinDamage, (int)(m_realAttackMaxDamage + 1));
+    }
+
+    // 버프 적용 전 최대 공격력, 1회 데미지 증가가 있으면 적용하고 소모한다
+    int TakeOnceIncreasedMaxDamage()
+    {
+        int tmp = (m_realAttackMaxDamage == 0) ? (int)m_attackMaxDamage : (int)m_realAttackMaxDamage;
+
+        if (m_onceIncreaseDamage != 0)
+        {
+            tmp += KUtil.GetPercentValue(tmp, m_onceIncreaseDamage);
+            m_onceIncreaseDamage = 0.0f;
+        }
+
+        return tmp;
+    }
+
 	public float Attack
     {
         get
         {
-            int tmp = 0;
-
-            if (m_realAttackMaxDamage == 0)
-            {
-                tmp = Random.Range((int)m_attackMinDamage, (int)(m_attackMaxDamage + 1));
-            }
-            else
-            {
-                tmp = Random.Range((int)m_realAttackMinDamage, (int)(m_realAttackMaxDamage + 1));   //약간의 편차가 있다.
-            }
+            int tmp = RollAttack();
 
             if (m_buffAddDamagePer != 0)
                 tmp += KUtil.GetPercentValue(tmp, m_buffAddDamagePer);
@@ -190,18 +203,7 @@ public class KUnitAbility : KAbility
     {
         get
         {
-            int tmp = 0;
-
-            if (m_realAttackMaxDamage == 0)
-                tmp = (int)m_attackMaxDamage;
-            else
-                tmp = (int)m_realAttackMaxDamage;
-
-            if (m_onceIncreaseDamage != 0)
-            {
-                tmp += KUtil.GetPercentValue(tmp, m_onceIncreaseDamage);
-                m_onceIncreaseDamage = 0.0f;
-            }
+            int tmp = TakeOnceIncreasedMaxDamage();
 
             if (m_buffAddDamagePer != 0)
                 tmp += KUtil.GetPercentValue(tmp, m_buffAddDamagePer);
@@ -220,7 +222,7 @@ public class KUnitAbility : KAbility
     {
         get
         {
-            int dmg = KUtil.GetPercentValue((m_realAttackMaxDamage == 0) ? Random.Range((int)m_attackMinDamage, (int)(m_attackMaxDamage + 1)) : Random.Range((int)m_realAttackMinDamage, (int)(m_realAttackMaxDamage + 1)), m_skillDamage);
+            int dmg = KUtil.GetPercentValue(RollAttack(), m_skillDamage);
 
             if (m_buffAddDamagePer != 0)
                 dmg += KUtil.GetPercentValue(dmg, m_buffAddDamagePer);
@@ -239,15 +241,7 @@ public class KUnitAbility : KAbility
     {
         get
         {
-            int tmp = (m_realAttackMaxDamage == 0) ? (int)m_attackMaxDamage : (int)m_realAttackMaxDamage;
-
-            if (m_onceIncreaseDamage != 0)
-            {
-                tmp += KUtil.GetPercentValue(tmp, m_onceIncreaseDamage);
-                m_onceIncreaseDamage = 0.0f;
-            }
-
-            tmp = KUtil.GetPercentValue(tmp, m_skillDamage);
+            int tmp = KUtil.GetPercentValue(TakeOnceIncreasedMaxDamage(), m_skillDamage);
 
             if (m_buffAddDamagePer != 0)
                 tmp += KUtil.GetPercentValue(tmp, m_buffAddDamagePer);
