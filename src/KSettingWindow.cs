@@ -81,7 +81,6 @@ public class KSettingWindow : KWindow
     {
         KMonoSingletonGeneratable<KSoundManager>.Instance.PlaySoundFx("kfx_menu_click_0001");
         base.StartCoroutine("CoCredit");
-        base.StartCoroutine("CoCreditInput");
     }
 
     private void OnClickCoupon(GameObject go)
@@ -101,6 +100,7 @@ public class KSettingWindow : KWindow
         yield return null;
         KMonoSingletonGeneratable<KSoundManager>.Instance.PlayBGM("kcataclysmic_molten_core");
         yield return StartCoroutine(KMonoSingletonGeneratable<KGUI>.Instance.CoOffScreenCurtain());
+        base.StartCoroutine("CoCreditInput");
     }
 
     private IEnumerator CoCreditInput()
