@@ -97,7 +97,7 @@ public class KDataManager : KMonoSingletonGeneratable<KDataManager>
         yield return StartCoroutine(LoadAssetWithLoopCallback("MAP"                                 , DoLoopMap  ));
         yield return StartCoroutine(LoadAssetWithLoopCallback("TIP"                                 , DoLoopTip  ));
         yield return StartCoroutine(LoadAssetWithLoopCallback("SLANG_ID"                            , DoLoopSlangId  ));
-        yield return StartCoroutine(LoadAssetWithLoopCallback("SLANG_ID"                            , DoLoopSlangChat  ));
+        yield return StartCoroutine(LoadAssetWithLoopCallback("SLANG_CHAT"                          , DoLoopSlangChat  ));
         yield return StartCoroutine(LoadAssetWithLoopCallback("KICKCODE"                            , DoLoopKickcode  ));
         yield return StartCoroutine(LoadAssetWithLoopCallback("ACHIEVEMENT"                         , DoLoopAchievement  ));
         yield return StartCoroutine(LoadAssetWithLoopCallback("QUEST"                               , DoLoopQuest  ));
