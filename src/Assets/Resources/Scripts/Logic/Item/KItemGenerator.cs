@@ -108,6 +108,9 @@ public class KItemGenerator : KMonoSingletonGeneratable<KItemGenerator>
                     List<KOptionData>   options1        = new List<KOptionData>();
                     List<KOptionData>   options2        = new List<KOptionData>();
 
+                    GetRandomOption(itemType, optionCount1, ref KMonoSingletonGeneratable<KDataManager>.Instance.m_optionDatas, ref options1, ref item.m_options);
+                    GetRandomOption(itemType, optionCount2, ref KMonoSingletonGeneratable<KDataManager>.Instance.m_optionDatas, ref options2, ref item.m_options);
+
                     //옵션 이름
                     item.m_title = KString.Format("{0} {1}", options1[0].m_name, options2[0].m_name);
                 }
@@ -161,6 +164,9 @@ public class KItemGenerator : KMonoSingletonGeneratable<KItemGenerator>
                         //random option
                         List<KOptionData>   options1    = new List<KOptionData>();
                         List<KOptionData>   options2    = new List<KOptionData>();
+
+                        GetRandomOption(itemType, optionCount1, ref KMonoSingletonGeneratable<KDataManager>.Instance.m_optionDatas, ref options1, ref item.m_options);
+                        GetRandomOption(itemType, optionCount2, ref KMonoSingletonGeneratable<KDataManager>.Instance.m_optionDatas, ref options2, ref item.m_options);
 
                         //옵션 이름
                         item.m_title = itemData.m_name;
