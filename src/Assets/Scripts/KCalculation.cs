@@ -48,7 +48,7 @@ public class KCalculation : MonoBehaviour
 
 		maxDMG += ( accumValue * level );
 		maxDMG += KCalculation.Balance( level, 30, 20 );
-		maxDMG += KCalculation.Balance( level, 30, 40 );
+		maxDMG += KCalculation.Balance( level, 50, 40 );
 	}
 
 	public static void GetBalanceDEFbyLevel( ref float minDEF, ref float maxDEF, int level, float accumValue )
