@@ -203,6 +203,9 @@ public class SocialTests
             s.WaitFor("[hero] 안녕하세요");
             Assert.Contains("[input: ]", s.Screen);
 
+            s.Type("input", "admin 계정 문의");          // a word barred only from nicknames
+            s.WaitFor("[hero] admin 계정 문의");
+
             s.Type("input", "badword");                 // the chat slang list refuses it
             s.WaitFor("금지어가 포함되어 있습니다.");
             s.Click("btn_0");
@@ -291,6 +294,7 @@ public class SocialTests
         Assert.Contains("[switch: on]\n  [switch: off]", s.Screen.Replace("\r", ""));
 
         s.Click("dev/btn");
+        Input.PressKey(KeyCode.Mouse0);                     // a click while the curtain falls is not yet the closing one
         s.WaitFor("CREDITS");
         Assert.True(s.RunUntil(() => KMonoSingletonGeneratable<KSoundManager>.Instance.IsPlayBGM("kcataclysmic_molten_core"), 5f));
         s.Run(2);                                           // the curtain lifts

@@ -90,6 +90,8 @@ public class StartTests
             session.StartUp();
             KConfig.Instance.m_usePrologue = true;
             KNetwork.Instance.D_Login();
+            // its ten start items: ITEM_WEAPON's set sword, with its one fixed option and two random ones
+            Assert.Equal(10, KMy.Instance.User.m_warehouse.FindAll(item => item.m_class == eITEM_CLASS.SET && item.m_options.Count == 3).Count);
             var seen = new System.Collections.Generic.HashSet<KUnit>();
             Assert.True(session.RunUntil(() =>
             {
